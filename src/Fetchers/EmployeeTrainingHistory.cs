@@ -1,0 +1,29 @@
+using IdeaBlade.EntityModel;
+
+using DordaDor.Core;
+using DordaDor.ReportEngine;
+using DordaDor.SkillCon;
+
+using DordaDor.ConfigurationSettings;
+
+using DomainModel;
+using DomainModel.Controllers;
+
+using DomainModelAuditTrail;
+using DomainModelAuditTrail.Controllers;
+
+using DomainModelControlledDocuments;
+using DomainModelControlledDocuments.Controllers;
+
+namespace DomainModel.Fetchers
+{
+    #region class EmployeeTrainingHistory
+
+    /// <summary>
+    /// Holds no members; it serves only as a named type in the Fetchers namespace.
+    /// </summary>
+    public class EmployeeTrainingHistory
+    {
+    }
+    #endregion
+}
