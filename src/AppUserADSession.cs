@@ -7,7 +7,7 @@ using System.Security.Cryptography;
 using DomainModel.Security;
 using IdeaBlade.EntityModel.Security;
 using DomainModel;
-using DordaDor.ObdeLix;
+using DordaDor.SkillCon;
 
 namespace DomainModel
 {

@@ -13,8 +13,8 @@ namespace DomainModel
     /// <summary>
     /// AppUserGroupMember
     /// </summary>
-    [DataContract(IsReference=true), DefaultEntitySetName("DataModelObdeLixContext.AppUserGroupMembers")]
-    [DataSourceKeyName("DataModelObdeLixContext")]
+    [DataContract(IsReference=true), DefaultEntitySetName("DataModelSkillConContext.AppUserGroupMembers")]
+    [DataSourceKeyName("DataModelSkillConContext")]
     public class AppUserGroupMember : BaseEntity
     {
         public class PropertyMetadata
@@ -369,7 +369,7 @@ namespace DomainModel
         /// modification is logged as an ordinary edit, and rows the manager does not count as added
         /// or modified write nothing.
         /// </summary>
-        protected override void OnLogAction(DomainModelAuditTrailEntityManager em, DProcess.Security.UserIdentity user, DateTime dateTimeStamp)
+        protected override void OnLogAction(DomainModelAuditTrailEntityManager em, DordaDor.Security.UserIdentity user, DateTime dateTimeStamp)
         {
             var entityState = this.EntityAspect.EntityState;
             switch (entityState)
@@ -397,7 +397,7 @@ namespace DomainModel
                     throw new NotSupportedException();
             }
         }
-        protected override void OnLogDataAdded(DomainModelAuditTrailEntityManager em, DProcess.Security.UserIdentity user, DateTime dateTimeStamp, string actionCategory)
+        protected override void OnLogDataAdded(DomainModelAuditTrailEntityManager em, DordaDor.Security.UserIdentity user, DateTime dateTimeStamp, string actionCategory)
         {
 
             var entityType = GetType();
@@ -414,7 +414,7 @@ namespace DomainModel
 
             AddLogDetail(em,auAct);
         }
-        protected override void OnLogDataDeleted(DomainModelAuditTrailEntityManager em, DProcess.Security.UserIdentity user, DateTime dateTimeStamp, string actionCategory)
+        protected override void OnLogDataDeleted(DomainModelAuditTrailEntityManager em, DordaDor.Security.UserIdentity user, DateTime dateTimeStamp, string actionCategory)
         {
 
             var entityType = GetType();

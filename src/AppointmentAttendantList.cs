@@ -24,7 +24,7 @@ namespace DomainModel
         { 
             // CloneDocument assigns the working copy through the ref argument, so the null start
             // value is always replaced before use.
-            Document doc = null;
+            Aspose.Words.Document doc = null;
             CloneDocument(ref doc, false);
             // Set before any merge so paragraphs whose fields all merge empty, such as unused
             // location name lines, are dropped.
@@ -61,7 +61,7 @@ namespace DomainModel
             IList<Person> emps = GetEmployeeAsPerson();
             foreach (var emp in emps)
             {
-                Document doc = null;
+                Aspose.Words.Document doc = null;
                 CloneDocument(ref doc, false);
                 doc.MailMerge.RemoveEmptyParagraphs = true;
 

@@ -28,7 +28,7 @@ namespace DomainModel
         /// </summary>
         protected override void GenerateSingleDoc()
         {
-            Document doc = null;
+            Aspose.Words.Document doc = null;
             // The accumulating target is cloned with true while each certificate below is cloned
             // with false, so the two clones are prepared differently before certificates are
             // appended.
@@ -40,7 +40,7 @@ namespace DomainModel
             foreach (var att in attendantList)
             {
                 //clone from empty and append after
-                Document cert = null;
+                Aspose.Words.Document cert = null;
                 // Each attendee gets a fresh clone, because a mail merge replaces its fields and a
                 // merged document cannot be merged again for the next person.
                 CloneDocument(ref cert, false);
@@ -79,7 +79,7 @@ namespace DomainModel
             var attendantList = GetEmployeeAsPerson();
             foreach (var att in attendantList)
             {
-                Document cert = null;
+                Aspose.Words.Document cert = null;
                 CloneDocument(ref cert, false);
                 cert.MailMerge.RemoveEmptyParagraphs = true;
 

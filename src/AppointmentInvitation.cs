@@ -32,7 +32,7 @@ namespace DomainModel
         /// </summary>
         protected override void GenerateSingleDoc()
         {
-            Document mainDoc = null;
+            Aspose.Words.Document mainDoc = null;
             // The true flag here and false for the per-attendee copies separate the container from
             // the merged pages; what the flag changes is decided by CloneDocument.
             CloneDocument(ref mainDoc, true);
@@ -41,7 +41,7 @@ namespace DomainModel
 
             foreach (Person p in persons)
             {
-                Document doc = null;
+                Aspose.Words.Document doc = null;
                 CloneDocument(ref doc, false);
 
                 string departmentFull = string.Empty;
@@ -100,7 +100,7 @@ namespace DomainModel
             
             foreach (Person p in persons)
             {
-                Document doc = null;
+                Aspose.Words.Document doc = null;
                 CloneDocument(ref doc, false);
 
                 string departmentFull = string.Empty;
@@ -178,7 +178,7 @@ namespace DomainModel
             // Checked first so nothing is built when mail transmission is off.
             EmailConfig.CheckMailTransmissionEnabled();
 
-            Document mainDoc = null;
+            Aspose.Words.Document mainDoc = null;
             CloneDocument(ref mainDoc, false);
 
             mainDoc.MailMerge.RemoveEmptyParagraphs = true;

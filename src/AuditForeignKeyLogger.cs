@@ -2,14 +2,14 @@ using System;
 using System.ServiceModel;
 
 using DomainModelAuditTrail;
-using DProcess.Core.Reflection;
-using DProcess.Core.Time;
+using DordaDor.Core.Reflection;
+using DordaDor.Core.Time;
 using DordaDor.SkillCon;
 using DomainModel.Resources;
 using DomainModelAuditTrail.Resources;
 using IdeaBlade.EntityModel;
 
-using DProcess.Core;
+using DordaDor.Core;
 
 namespace DomainModel
 {

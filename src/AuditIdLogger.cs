@@ -1,5 +1,5 @@
 using System;
-using DProcess;
+using DordaDor;
 using DordaDor.SkillCon;
 using IdeaBlade.EntityModel;
 using System.ServiceModel;

@@ -2,7 +2,7 @@ using System;
 using IdeaBlade.EntityModel;
 using DordaDor.ThirdParty.IdeaBlade;
 using IdeaBlade.EntityModel.Security;
-using DordaDor.ObdeLix;
+using DordaDor.SkillCon;
 
 
 namespace DomainModel

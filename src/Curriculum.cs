@@ -1,8 +1,8 @@
-using DProcess.Core;
-using DProcess.Security;
+using DordaDor.Core;
+using DordaDor.Security;
 using DordaDor.SkillCon;
-using DProcess.ThirdParty.IdeaBlade;
-using DProcess.Core.MessageQueue;
+using DordaDor.ThirdParty.IdeaBlade;
+using DordaDor.Core.MessageQueue;
 using DomainModel.MessageTypes;
 using DomainModelAuditTrail;
 using DomainModel.MessageProcessing;
@@ -553,7 +553,7 @@ namespace DomainModel {
 		/// Static method to create new Curriculum entity with the supplied initial property values
 		/// 	</summary>
 		/// <param name="manager"></param> <param name="name"></param> <param name="version"></param> <param name="versionEffectivity"></param> <param name="info"></param> <param name="parent"></param> <param name="childLevel"></param> 
-		public static Curriculum Create(EntityManager manager, string name, string version, DProcess.Core.TimeRange versionEffectivity, string info, Curriculum parent, int childLevel) {
+		public static Curriculum Create(EntityManager manager, string name, string version, DordaDor.Core.TimeRange versionEffectivity, string info, Curriculum parent, int childLevel) {
 			var entity = CreateInternal(manager, name, version, versionEffectivity, info, parent, childLevel);
 			return entity;
 		}
@@ -561,13 +561,13 @@ namespace DomainModel {
 		/// Static method to create new Curriculum entity with the supplied initial property values
 		/// 	</summary>
 		/// <param name="manager"></param> <param name="versionEffectivity"></param> <param name="parent"></param> <param name="childLevel"></param> 
-		public static Curriculum Create(EntityManager manager, DProcess.Core.TimeRange versionEffectivity, Curriculum parent, int childLevel) {
+		public static Curriculum Create(EntityManager manager, DordaDor.Core.TimeRange versionEffectivity, Curriculum parent, int childLevel) {
 			// Name, version and info are passed as empty strings. CreateInternal skips empty
 			// values, so Name stays unset even though it is required, up to 80 characters.
 			var entity = CreateInternal(manager, string.Empty, string.Empty, versionEffectivity, string.Empty, parent, childLevel);
 			return entity;
 		}
-		private static Curriculum CreateInternal(EntityManager manager, string name, string version, DProcess.Core.TimeRange versionEffectivity, string info, Curriculum parent, int childLevel) {
+		private static Curriculum CreateInternal(EntityManager manager, string name, string version, DordaDor.Core.TimeRange versionEffectivity, string info, Curriculum parent, int childLevel) {
 			var entity = manager.CreateEntity<Curriculum>();
 
 			// A new Guid key is assigned before the parent link and the version are created,
@@ -1102,7 +1102,7 @@ namespace DomainModel {
 		#endregion
 
         #region Logging
-        protected override void OnLogAction(DomainModelAuditTrailEntityManager em, DProcess.Security.UserIdentity user, DateTime dateTimeStamp) {
+        protected override void OnLogAction(DomainModelAuditTrailEntityManager em, DordaDor.Security.UserIdentity user, DateTime dateTimeStamp) {
             var state = EntityAspect.EntityState;
             switch (state) {
                 case EntityState.Added:
@@ -1170,7 +1170,7 @@ namespace DomainModel {
             }
         }
 
-        protected override void OnLogDataAdded(DomainModelAuditTrailEntityManager em, DProcess.Security.UserIdentity user, DateTime dateTimeStamp, string actionCategory) {
+        protected override void OnLogDataAdded(DomainModelAuditTrailEntityManager em, DordaDor.Security.UserIdentity user, DateTime dateTimeStamp, string actionCategory) {
             Type type = this.GetType();
             actionCategory = string.IsNullOrEmpty(actionCategory) ? type.Name : actionCategory;
             var actionName = AuditActionID.Created;
@@ -1180,7 +1180,7 @@ namespace DomainModel {
             this.AddLogDetail(em, auAction);
         }
 
-        protected override void OnLogDataDeleted(DomainModelAuditTrailEntityManager em, DProcess.Security.UserIdentity user, DateTime dateTimeStamp, string actionCategory) {
+        protected override void OnLogDataDeleted(DomainModelAuditTrailEntityManager em, DordaDor.Security.UserIdentity user, DateTime dateTimeStamp, string actionCategory) {
             Type type = this.GetType();
             actionCategory = string.IsNullOrEmpty(actionCategory) ? type.Name : actionCategory;
             var actionName = AuditActionID.Deleted;
@@ -1203,7 +1203,7 @@ namespace DomainModel {
         }
         #endregion
 
-        protected override DProcess.Core.MessageTrigger.BaseMessageTrigger OnGetTrigger() {
+        protected override DordaDor.Core.MessageTrigger.BaseMessageTrigger OnGetTrigger() {
             // Without settings or without an endpoint, no trigger is returned.
             if (SkillConConfig.Settings == null || string.IsNullOrEmpty(SkillConConfig.Settings.MessageProcessorEndpoint))
                 return null;

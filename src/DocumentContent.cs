@@ -16,8 +16,8 @@ namespace DomainModel {
   /// <summary>
   /// Entity wrapper for the table: DocumentContent
   /// </summary>
-  [DefaultEntitySetName("DataModelObdeLixContext.DocumentContents")]
-  [DataSourceKeyName("DataModelObdeLixContext")]
+  [DefaultEntitySetName("DataModelSkillConContext.DocumentContents")]
+  [DataSourceKeyName("DataModelSkillConContext")]
   [DataContract(IsReference = true)]
   public class DocumentContent : BaseEntity {
 

@@ -19,8 +19,8 @@ namespace DomainModel {
     /// Each instance of this type represents a single
     /// row of the ImportFileLogEntries database table. 
     /// </remarks>
-    [DataSourceKeyName("DataModelObdeLixContext")]
-    [DefaultEntitySetName("DataModelObdeLixContext.ImportFileLogEntries")]
+    [DataSourceKeyName("DataModelSkillConContext")]
+    [DefaultEntitySetName("DataModelSkillConContext.ImportFileLogEntries")]
     [DataContract(IsReference=true)]
     public class ImportFileLogEntry : Entity {
 

@@ -6,8 +6,8 @@ using System.IO;
 using IdeaBlade.Core;
 using IdeaBlade.EntityModel;
 using IdeaBlade.Linq;
-using DProcess;
-using DProcess.Core;
+using DordaDor;
+using DordaDor.Core;
 
 namespace DomainModel
 {
@@ -100,7 +100,7 @@ namespace DomainModel
         /// The default employment lasts up to the system's maximum date, so a new trainee role has
         /// no practical end.
         /// </summary>
-        private static DateTime m_DefaultEmploymentEnd = DProcess.Core.Defines.MaxDate;
+        private static DateTime m_DefaultEmploymentEnd = DordaDor.Core.Defines.MaxDate;
 
         /// <summary>
         /// Instance defaults come from resource strings, so the title and email type names that are

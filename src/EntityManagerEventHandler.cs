@@ -6,7 +6,7 @@ using System.Diagnostics;
 using System.Reflection;
 
 using IdeaBlade.EntityModel;
-using DProcess.ThirdParty.IdeaBlade;
+using DordaDor.ThirdParty.IdeaBlade;
 
 namespace DomainModel
 {
@@ -55,7 +55,7 @@ namespace DomainModel
             lock (m_Types)
             {
                 Trace.WriteLine("*** Subscribing EntityManagerCreated ***"); 
-                EntityManager.EntityManagerCreated += new EventHandler<EntityManagerCreatedEventArgs>(EntityManagerCreated);
+                IdeaBlade.EntityModel.EntityManager.EntityManagerCreated += new EventHandler<EntityManagerCreatedEventArgs>(EntityManagerCreated);
                 CacheTypes();                
             }
         }
@@ -245,7 +245,7 @@ namespace DomainModel
                && (fromEM.Tag as EntityManagerEventHandler).Initialized) return;
 
             //unsubscribe this static method, as the EntityManagerCreated event is created again when the domainEntityManager is created
-            EntityManager.EntityManagerCreated -= new EventHandler<EntityManagerCreatedEventArgs>(EntityManagerCreated);
+            IdeaBlade.EntityModel.EntityManager.EntityManagerCreated -= new EventHandler<EntityManagerCreatedEventArgs>(EntityManagerCreated);
 
             //support for live changing datasource internal
             //try to parse out live changing datasource info from system settings or from the file
@@ -260,7 +260,7 @@ namespace DomainModel
                 }
                 else
                 {
-                    m_EntityManager = new DomainModelEntityManager(true, serviceEndPointExtension: datasourceExtension);
+                    m_EntityManager = new DomainModelEntityManager(true, dataSourceExtension: datasourceExtension);
                 }
             }
             else
@@ -270,7 +270,7 @@ namespace DomainModel
 
             m_EntityManager.Tag = this;
 
-            EntityManager.EntityManagerCreated += new EventHandler<EntityManagerCreatedEventArgs>(EntityManagerCreated);
+            IdeaBlade.EntityModel.EntityManager.EntityManagerCreated += new EventHandler<EntityManagerCreatedEventArgs>(EntityManagerCreated);
         }
 
         /// <summary>

@@ -263,7 +263,7 @@ namespace DomainModel {
 		/// must match that enum's values. After Delete the value is 1, and an unset Status on a new
 		/// entity reads as 0.
 		/// </summary>
-		public override DProcess3rdParty.BaseEntity.EntityStatus GetEntityStatus() {
+		public override BaseEntity.EntityStatus GetEntityStatus() {
 			BaseEntity.EntityStatus status = (BaseEntity.EntityStatus) this.Status;
 			return status;
 		}

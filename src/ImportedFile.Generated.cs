@@ -12,8 +12,8 @@ namespace DomainModel {
 	/// <summary>
 	/// Represents the ImportedFile entity.
 	/// </summary>
-	[IdeaBlade.EntityModel.DefaultEntitySetName("DataModelObdeLixContext.ImportedFiles")]
-	[IdeaBlade.EntityModel.DataSourceKeyName("DataModelObdeLixContext")]
+	[IdeaBlade.EntityModel.DefaultEntitySetName("DataModelSkillConContext.ImportedFiles")]
+	[IdeaBlade.EntityModel.DataSourceKeyName("DataModelSkillConContext")]
 [DataContract(IsReference=true)]
 	public class ImportedFile : Entity {
 	

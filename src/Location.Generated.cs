@@ -6,7 +6,7 @@ namespace DomainModel {
     using System.Runtime.Serialization;
     using DomainModel.Properties;
     using DomainModelAuditTrail;
-    using DProcess.Security;
+    using DordaDor.Security;
     using IdeaBlade.Core;
     using IdeaBlade.EntityModel;
     using IdeaBlade.Validation;

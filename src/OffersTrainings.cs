@@ -327,7 +327,7 @@ namespace DomainModel {
 
     #region OnLogAction
 
-    protected override void OnLogAction(DomainModelAuditTrailEntityManager em, DProcess.Security.UserIdentity user, DateTime dateTimeStamp)
+    protected override void OnLogAction(DomainModelAuditTrailEntityManager em, DordaDor.Security.UserIdentity user, DateTime dateTimeStamp)
     {
       switch (EntityAspect.EntityState)
       {

@@ -6,8 +6,8 @@ using DomainModelAuditTrail;
 using IdeaBlade.EntityModel;
 using IdeaBlade.Core;
 using DomainModel.MessageTypes;
-using DProcess.Core;
-using DProcess.Core.MessageQueue;
+using DordaDor.Core;
+using DordaDor.Core.MessageQueue;
 
 namespace DomainModel
 {
@@ -94,13 +94,13 @@ namespace DomainModel
 					foreach (RelEmployeeTraining t in tobedone)
 					{
 						RelEmployeeTraining dt = t;
-						if ((t.ManualNextAttendance.HasValue && !(DProcess.Core.Defines.IsEmptyDate(dt.ManualNextAttendance.Value)))
-						&& !(DProcess.Core.Defines.IsEmptyDate(dt.ManualNextAttendance.Value)))
+						if ((t.ManualNextAttendance.HasValue && !(DordaDor.Core.Defines.IsEmptyDate(dt.ManualNextAttendance.Value)))
+						&& !(DordaDor.Core.Defines.IsEmptyDate(dt.ManualNextAttendance.Value)))
 						{
 							rtv.ManualNextAttendance = t.ManualNextAttendance.Value;
 						}
-						if ((t.ToBeDoneDate.HasValue && !(DProcess.Core.Defines.IsEmptyDate(dt.ToBeDoneDate.Value)))
-						&& !(DProcess.Core.Defines.IsEmptyDate(dt.ToBeDoneDate.Value)))
+						if ((t.ToBeDoneDate.HasValue && !(DordaDor.Core.Defines.IsEmptyDate(dt.ToBeDoneDate.Value)))
+						&& !(DordaDor.Core.Defines.IsEmptyDate(dt.ToBeDoneDate.Value)))
 						{
 							rtv.ToBeDoneDate = t.ToBeDoneDate.Value;
 						}
@@ -140,15 +140,15 @@ namespace DomainModel
 				//
 				IdeaBlade.EntityModel.EntityManager em = this.EntityAspect.EntityManager;
 
-				DProcess.ThirdParty.IdeaBlade.AppHelperEntityManager helper
-					= new DProcess.ThirdParty.IdeaBlade.AppHelperEntityManager(em);
+				DordaDor.ThirdParty.IdeaBlade.AppHelperEntityManager helper
+					= new DordaDor.ThirdParty.IdeaBlade.AppHelperEntityManager(em);
 
 				// Get additional log info
 				var user = helper.GetUserIdentity();
 				// A missing user stops the save, because every message needs the user's name and
 				// ID.
 				if (user == null)
-					throw new ArgumentNullException(typeof(DProcess.Security.UserIdentity).ToString());
+					throw new ArgumentNullException(typeof(DordaDor.Security.UserIdentity).ToString());
 
 				DomainModelEntityManager dmMgr = em as DomainModelEntityManager;
 				DateTime timestamp = SysConfig.GetCurrentDate(dmMgr);
@@ -196,8 +196,8 @@ namespace DomainModel
 				    actual.EntityAspect.EntityState == EntityState.Deleted)
 				{
 					IdeaBlade.EntityModel.EntityManager em = this.EntityAspect.EntityManager;
-					DProcess.ThirdParty.IdeaBlade.AppHelperEntityManager helper
-						= new DProcess.ThirdParty.IdeaBlade.AppHelperEntityManager(em);
+					DordaDor.ThirdParty.IdeaBlade.AppHelperEntityManager helper
+						= new DordaDor.ThirdParty.IdeaBlade.AppHelperEntityManager(em);
 
 					// Get additional log info
 					var user = helper.GetUserIdentity();

@@ -7,9 +7,9 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel;
 using System.Linq;
 using System.Linq.Expressions;
-using DProcess;
-using DProcess.Core;
-using DProcess.Core.MessageTrigger;
+using DordaDor;
+using DordaDor.Core;
+using DordaDor.Core.MessageTrigger;
 using DomainModel.MessageTypes;
 using MessageProcessing = DomainModel.MessageProcessing;
 using DomainModelAuditTrail;
@@ -578,7 +578,7 @@ namespace DomainModel
         }
 	    
 	    // Add appointment employee
-        protected override void OnLogAction(DomainModelAuditTrailEntityManager em, DProcess.Security.UserIdentity user, DateTime dateTimeStamp)
+        protected override void OnLogAction(DomainModelAuditTrailEntityManager em, DordaDor.Security.UserIdentity user, DateTime dateTimeStamp)
         {
             // Each state leads to one audit path: Added logs an addition, Modified logs either a
             // removal or an edit, and a physical delete is refused.
@@ -630,7 +630,7 @@ namespace DomainModel
 	                    // the downstream "AppointmentEmployeeUpdated" event is raised only after
 	                    // attendance has been processed.
 	                    this.EnqueueMessageNRtDW(
-		                    new DProcess.Core.MessageQueue.WaitForMessageCompletion(user.Name, dateTimeStamp,
+		                    new DordaDor.Core.MessageQueue.WaitForMessageCompletion(user.Name, dateTimeStamp,
 			                    InternalId, this.GetType().Name, user.UserId, updTrainingAttendance.MessageId,
 			                    "SkillConNRtDWMessageTypes.AppointmentEmployeeUpdated"));
 
@@ -675,7 +675,7 @@ namespace DomainModel
 					     // Waits on the delete message's ID, so "AppointmentEmployeeDeleted"
 					     // follows the deletion of attendance.
 					     this.EnqueueMessageNRtDW(
-						     new DProcess.Core.MessageQueue.WaitForMessageCompletion(user.Name, dateTimeStamp,
+						     new DordaDor.Core.MessageQueue.WaitForMessageCompletion(user.Name, dateTimeStamp,
 							     InternalId, this.GetType().Name, user.UserId, delTrainingAttendance.MessageId,
 							     "SkillConNRtDWMessageTypes.AppointmentEmployeeDeleted"));
 					    
@@ -700,7 +700,7 @@ namespace DomainModel
 							    user.UserId));
 
 					    this.EnqueueMessageNRtDW(
-						    new DProcess.Core.MessageQueue.WaitForMessageCompletion(user.Name, dateTimeStamp,
+						    new DordaDor.Core.MessageQueue.WaitForMessageCompletion(user.Name, dateTimeStamp,
 							    InternalId, this.GetType().Name, user.UserId, updTrainingAttendance.MessageId,
 							    "SkillConNRtDWMessageTypes.AppointmentEmployeeUpdated"));
 				    }
@@ -725,7 +725,7 @@ namespace DomainModel
 	    /// <param name="actionCategory">Log entity's changes with the same action category plus what ever the entity wants to log.</param>
 	    /// <param name="auAct">Action</param>
 	    /// <returns>The action argument or a new auAction based on what category value was passed. Could also return null.</returns>
-	    protected override auAction OnLogDataEdited(DomainModelAuditTrailEntityManager em, DProcess.Security.UserIdentity user, DateTime dateTimeStamp, string actionCategory, auAction auAct)
+	    protected override auAction OnLogDataEdited(DomainModelAuditTrailEntityManager em, DordaDor.Security.UserIdentity user, DateTime dateTimeStamp, string actionCategory, auAction auAct)
 	    {
 		    // The status foreign key is logged by name, taken through AppointmentStatus.Name,
 		    // rather than as a raw Guid.

@@ -2,7 +2,7 @@ using System;
 
 using DomainModel.Resources;
 using DomainModel.MessageTypes;
-using DProcess.Core.MessageQueue;
+using DordaDor.Core.MessageQueue;
 
 using DomainModelAuditTrail;
 
@@ -71,7 +71,7 @@ namespace DomainModel
         }
 
 
-        protected override void OnLogAction(DomainModelAuditTrailEntityManager em, DProcess.Security.UserIdentity user, DateTime dateTimeStamp)
+        protected override void OnLogAction(DomainModelAuditTrailEntityManager em, DordaDor.Security.UserIdentity user, DateTime dateTimeStamp)
         {
             // One entity state picks which audit entries and messages are produced; a Modified
             // state matches no case and logs nothing.
@@ -136,7 +136,7 @@ namespace DomainModel
         }
 
         #region Audit logging methods
-        protected override void OnLogDataAdded(DomainModelAuditTrailEntityManager em, DProcess.Security.UserIdentity user, DateTime dateTimeStamp, string actionCategory)
+        protected override void OnLogDataAdded(DomainModelAuditTrailEntityManager em, DordaDor.Security.UserIdentity user, DateTime dateTimeStamp, string actionCategory)
         {
             Type sourceObject = this.GetType();
             // A null or empty category falls back to the entity type name, and AddLogDetail then
@@ -150,7 +150,7 @@ namespace DomainModel
             AddLogDetail(em, auAct);
         }
 
-        protected override void OnLogDataDeleted(DomainModelAuditTrailEntityManager em, DProcess.Security.UserIdentity user, DateTime dateTimeStamp, string actionCategory)
+        protected override void OnLogDataDeleted(DomainModelAuditTrailEntityManager em, DordaDor.Security.UserIdentity user, DateTime dateTimeStamp, string actionCategory)
         {
             Type sourceObject = this.GetType();
             actionCategory = string.IsNullOrEmpty(actionCategory) ? sourceObject.Name : actionCategory;
@@ -190,14 +190,14 @@ namespace DomainModel
         }
         #endregion
 
-        protected override DProcess.Core.MessageTrigger.BaseMessageTrigger OnGetTrigger()
+        protected override DordaDor.Core.MessageTrigger.BaseMessageTrigger OnGetTrigger()
         {
             // Without settings or an endpoint, null is returned and no processor trigger is set
             // up.
             var trigger = SkillConConfig.Settings != null
                             && !string.IsNullOrEmpty(SkillConConfig.Settings.MessageProcessorEndpoint)
                 ? new DomainModel.MessageProcessing.MessageProcessorTrigger(SkillConConfig.Settings.MessageProcessorEndpoint)
-                : (DProcess.Core.MessageTrigger.BaseMessageTrigger)null;
+                : (DordaDor.Core.MessageTrigger.BaseMessageTrigger)null;
 
             return trigger;
         }
@@ -210,7 +210,7 @@ namespace DomainModel
             if (MessageProcessing.MessageProcessorFactory.Instance().IsCreatingPseudos())
             {
                 IdeaBlade.EntityModel.EntityManager em = this.EntityAspect.EntityManager;
-                var adapter = new DProcess.ThirdParty.IdeaBlade.AppHelperEntityManager(em);
+                var adapter = new DordaDor.ThirdParty.IdeaBlade.AppHelperEntityManager(em);
                 var user = adapter.GetUserIdentity();
                 // Only a removal from a curriculum version whose own status is 0 rebuilds the
                 // assignments.

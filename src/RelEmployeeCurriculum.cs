@@ -8,9 +8,9 @@ using System.Runtime.Serialization;
 using IdeaBlade.Core;
 using IdeaBlade.EntityModel;
 using IdeaBlade.Validation;
-using DProcess.Security;
-using DProcess.Core.Permission;
-using DProcess.Core.MessageQueue;
+using DordaDor.Security;
+using DordaDor.Core.Permission;
+using DordaDor.Core.MessageQueue;
 using DomainModel.Commands;
 using DomainModel.Security;
 using DomainModelAuditTrail;
@@ -563,9 +563,9 @@ namespace DomainModel
             // Saving needs at least one of Modify, Insert or Remove containment on the root
             // organisation, and also the Enable command permission for ManageEmployeeCurriculum.
             // Either check alone is not enough.
-            if (principal.HasContainmentPermission(rootContainer, DProcess.Core.Permission.ContainmentPermission.Modify) || principal.HasContainmentPermission(rootContainer, DProcess.Core.Permission.ContainmentPermission.Insert) || principal.HasContainmentPermission(rootContainer, DProcess.Core.Permission.ContainmentPermission.Remove))
+            if (principal.HasContainmentPermission(rootContainer, DordaDor.Core.Permission.ContainmentPermission.Modify) || principal.HasContainmentPermission(rootContainer, DordaDor.Core.Permission.ContainmentPermission.Insert) || principal.HasContainmentPermission(rootContainer, DordaDor.Core.Permission.ContainmentPermission.Remove))
             {
-                if (principal.HasCommandPermission(rootContainer, ManageEmployeeCurriculum.CommandID, DProcess.Core.Permission.CommandPermission.Enable))
+                if (principal.HasCommandPermission(rootContainer, ManageEmployeeCurriculum.CommandID, DordaDor.Core.Permission.CommandPermission.Enable))
                 {
                     return true;
                 }
@@ -793,11 +793,11 @@ namespace DomainModel
         /// Gets the trigger.
         /// </summary>
         /// <returns></returns>
-        protected override DProcess.Core.MessageTrigger.BaseMessageTrigger OnGetTrigger() {
+        protected override DordaDor.Core.MessageTrigger.BaseMessageTrigger OnGetTrigger() {
             // No trigger is returned when settings or the endpoint are missing. Callers must
             // accept a null trigger.
             if (SkillConConfig.Settings == null || string.IsNullOrEmpty(SkillConConfig.Settings.MessageProcessorEndpoint)) { return null; }
-            DProcess.Core.MessageTrigger.BaseMessageTrigger trigger = new DomainModel.MessageProcessing.MessageProcessorTrigger(SkillConConfig.Settings.MessageProcessorEndpoint);
+            DordaDor.Core.MessageTrigger.BaseMessageTrigger trigger = new DomainModel.MessageProcessing.MessageProcessorTrigger(SkillConConfig.Settings.MessageProcessorEndpoint);
             return trigger;
         }
  
@@ -814,7 +814,7 @@ namespace DomainModel
                 // no loaded Employee throws before any message is built.
                 bool isActiveEmployee = this.Employee.Status == (int)EntityStatus.Active;
                 var entityManager = this.EntityAspect.EntityManager;
-                var appEntityManager = new DProcess.ThirdParty.IdeaBlade.AppHelperEntityManager(entityManager);
+                var appEntityManager = new DordaDor.ThirdParty.IdeaBlade.AppHelperEntityManager(entityManager);
                 var user = appEntityManager.GetUserIdentity();
                 // A status change to Deleted arrives here as Modified, not Deleted, because Delete
                 // only sets Status. This branch therefore catches soft-deletes before the general

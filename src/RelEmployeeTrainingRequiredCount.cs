@@ -18,8 +18,8 @@ namespace DomainModel {
   using IdeaBlade.Core.Reflection;
   using DomainModel.Filters;
   using System.ServiceModel;
-  using DProcess;
-  using DProcess.Core.Permission;
+  using DordaDor;
+  using DordaDor.Core.Permission;
   using DomainModelAuditTrail;
   using DomainModelNRtDW;
   using DomainModel.Resources;
@@ -27,7 +27,7 @@ namespace DomainModel {
   /// <summary>
   /// There are no comments for RelEmployeeTrainingRequiredCount in the schema.
   /// </summary>
-  [DataContract(IsReference=true)][DefaultEntitySetNameAttribute("DataModelObdeLixContext.RelEmployeeTrainingRequiredCounts")][DataSourceKeyNameAttribute("DataModelObdeLixContext")]
+  [DataContract(IsReference=true)][DefaultEntitySetNameAttribute("DataModelSkillConContext.RelEmployeeTrainingRequiredCounts")][DataSourceKeyNameAttribute("DataModelSkillConContext")]
   public class RelEmployeeTrainingRequiredCount : BaseEntity, IPermissable {
     /// <summary>
     /// Returns the full path name for a property on this entity type,
@@ -433,7 +433,7 @@ namespace DomainModel {
        * ObdeLix web specific override methods
        *****************************************************************/
 
-      protected override void OnLogAction(DomainModelAuditTrailEntityManager em, DProcess.Security.UserIdentity user, DateTime dateTimeStamp)
+      protected override void OnLogAction(DomainModelAuditTrailEntityManager em, DordaDor.Security.UserIdentity user, DateTime dateTimeStamp)
       {
           // Chooses the audit entry and the reporting message from the entity state at save time.
           // The state has to be read before the save completes, because the branch depends on
@@ -450,7 +450,7 @@ namespace DomainModel {
                   AddLogDetail(em, auAct);
 
                   // add NRtDW message body
-                  EnqueueMessageNRtDW(new DProcess.Core.MessageQueue.BaseProxyMessage(user.Name, dateTimeStamp, InternalId, this.GetType().Name, this.ToString(), user.UserId, "ObdeLixNRtDWMessageTypes.TrainingRequiredCountAssigned"));
+                  EnqueueMessageNRtDW(new DordaDor.Core.MessageQueue.BaseProxyMessage(user.Name, dateTimeStamp, InternalId, this.GetType().Name, this.ToString(), user.UserId, "SkillConNRtDWMessageTypes.TrainingRequiredCountAssigned"));
                   break;
               case EntityState.Modified:
                   // A soft-deleted entry reaches this point as a modification, so the status has
@@ -462,7 +462,7 @@ namespace DomainModel {
                       AddLogDetail(em, auAct2);
 
                       // add NRtDW message body
-                      EnqueueMessageNRtDW(new DProcess.Core.MessageQueue.BaseProxyMessage(user.Name, dateTimeStamp, InternalId, this.GetType().Name, this.ToString(), user.UserId, "ObdeLixNRtDWMessageTypes.TrainingRequiredCountRemoved"));
+                      EnqueueMessageNRtDW(new DordaDor.Core.MessageQueue.BaseProxyMessage(user.Name, dateTimeStamp, InternalId, this.GetType().Name, this.ToString(), user.UserId, "SkillConNRtDWMessageTypes.TrainingRequiredCountRemoved"));
                   }
                   else // any other change
                   {
@@ -473,7 +473,7 @@ namespace DomainModel {
                       OnLogDataEdited(em, user, dateTimeStamp, actionCategory, null);
 
                       // add NRtDW message body
-                      EnqueueMessageNRtDW(new DProcess.Core.MessageQueue.BaseProxyMessage(user.Name, dateTimeStamp, InternalId, this.GetType().Name, this.ToString(), user.UserId, "ObdeLixNRtDWMessageTypes.TrainingRequiredCountAssigned"));
+                      EnqueueMessageNRtDW(new DordaDor.Core.MessageQueue.BaseProxyMessage(user.Name, dateTimeStamp, InternalId, this.GetType().Name, this.ToString(), user.UserId, "SkillConNRtDWMessageTypes.TrainingRequiredCountAssigned"));
                   }
                   break;
               // Entities are never physically deleted through this type, because Delete only sets
@@ -488,7 +488,7 @@ namespace DomainModel {
       /// the base implementation as the parent action so that any further details are attached to
       /// the same entry.
       /// </summary>
-      protected override auAction OnLogDataEdited(DomainModelAuditTrailEntityManager em, DProcess.Security.UserIdentity user, DateTime dateTimeStamp, string actionCategory, DomainModelAuditTrail.auAction auAct)
+      protected override auAction OnLogDataEdited(DomainModelAuditTrailEntityManager em, DordaDor.Security.UserIdentity user, DateTime dateTimeStamp, string actionCategory, DomainModelAuditTrail.auAction auAct)
       {
           string actionID = AuditActionID.RequiredTrainingCountEdited;
 

@@ -10,10 +10,10 @@ using IdeaBlade.Core;
 using IdeaBlade.Validation;
 using DomainModel.Security;
 using DomainModelAuditTrail;
-using DProcess.Core;
-using DProcess.Core.Permission;
+using DordaDor.Core;
+using DordaDor.Core.Permission;
 using DomainModel.Commands;
-using DProcess.Security;
+using DordaDor.Security;
 #pragma warning disable 1591
 
 namespace DomainModel {
@@ -398,7 +398,7 @@ namespace DomainModel {
                     this.AddLogDetail(em, auActAdd);
                     // The message carries the user's name and id, the time stamp, this entity's
                     // id, type name and ToString text, and a fixed message type string.
-                    this.EnqueueMessageNRtDW(new DProcess.Core.MessageQueue.BaseProxyMessage(user.Name, dateTimeStamp, this.InternalId, base.GetType().Name, this.ToString(), user.UserId, "SkillConNRtDWMessageTypes.RequiredTrainingDisabled")); ;
+                    this.EnqueueMessageNRtDW(new DordaDor.Core.MessageQueue.BaseProxyMessage(user.Name, dateTimeStamp, this.InternalId, base.GetType().Name, this.ToString(), user.UserId, "SkillConNRtDWMessageTypes.RequiredTrainingDisabled")); ;
                     break;
                 case EntityState.Modified:
                     // Other modifications write no audit entry and queue no message. Delete only
@@ -407,7 +407,7 @@ namespace DomainModel {
                         AuditTrailLogger atlModi = new AuditTrailLogger(em);
                         auAction auActModi = atlModi.LogAction(AuditActionCategoryID.Employee, AuditActionID.RequiredTrainingEnabled, this, this.Training, this.Employee, user.Name, dateTimeStamp);
                         this.AddLogDetail(em, auActModi);
-                        this.EnqueueMessageNRtDW(new DProcess.Core.MessageQueue.BaseProxyMessage(user.Name, dateTimeStamp, this.InternalId, base.GetType().Name, this.ToString(), user.UserId, "SkillConNRtDWMessageTypes.RequiredTrainingEnabled")); ;
+                        this.EnqueueMessageNRtDW(new DordaDor.Core.MessageQueue.BaseProxyMessage(user.Name, dateTimeStamp, this.InternalId, base.GetType().Name, this.ToString(), user.UserId, "SkillConNRtDWMessageTypes.RequiredTrainingEnabled")); ;
                     }
                     break;
                 case EntityState.Deleted:

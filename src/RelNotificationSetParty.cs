@@ -6,7 +6,7 @@ using IdeaBlade.EntityModel;
 using System.Linq.Expressions;
 using System.ComponentModel.DataAnnotations;
 using IdeaBlade.Validation;
-using DProcess.Security;
+using DordaDor.Security;
 
 namespace DomainModel
 {

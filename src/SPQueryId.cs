@@ -15,8 +15,8 @@ namespace DomainModel {
   /// up the whole set by that single value. InternalId is the only key, so the same EntityId may
   /// appear many times, in one set or across sets.
   /// </summary>
-  [DefaultEntitySetName("DataModelObdeLixContext.SPQueryIds")]
-  [DataSourceKeyName("DataModelObdeLixContext")]
+  [DefaultEntitySetName("DataModelSkillConContext.SPQueryIds")]
+  [DataSourceKeyName("DataModelSkillConContext")]
   [DataContract(IsReference = true)]
   public class SPQueryId : IdeaBlade.EntityModel.Entity {
     public static string PathFor(System.Linq.Expressions.Expression<Func<SPQueryId, Object>> expr) { return PropertyPath.For<SPQueryId>(expr); }

@@ -16,8 +16,8 @@ namespace DomainModel {
   /// Links a parent AppUserGroup to a child AppUserGroup. Removal is a soft delete through Status,
   /// not a physical delete. Every add, edit or removal is audited under the UserSecurity category.
   /// </summary>
-  [DefaultEntitySetName("DataModelObdeLixContext.SubAppUserGroups")]
-  [DataSourceKeyName("DataModelObdeLixContext")]
+  [DefaultEntitySetName("DataModelSkillConContext.SubAppUserGroups")]
+  [DataSourceKeyName("DataModelSkillConContext")]
   [DataContract(IsReference = true)]
   public class SubAppUserGroup : BaseEntity {
     public static string PathFor(System.Linq.Expressions.Expression<Func<SubAppUserGroup, Object>> expr) { return PropertyPath.For<SubAppUserGroup>(expr); }

@@ -10,7 +10,7 @@ using System.ComponentModel;
 using IdeaBlade.EntityModel;
 using System.Transactions;
 using IdeaBlade.Validation;
-using DProcess.Core.Permission;
+using DordaDor.Core.Permission;
 using DomainModel;
 using DomainModel.Exceptions;
 using DomainModel.Connection;
@@ -26,13 +26,13 @@ using DomainModelAuditTrail;
 using System.ComponentModel.DataAnnotations;
 using Aspose.Words;
 using System.Data.SqlClient;
-using DProcess;
-using DProcess.DataConstants;
+using DordaDor;
+using DordaDor.DataConstants;
 using DProcess3rdParty;
-using DProcess.ThirdParty.IdeaBlade;
+using DordaDor.ThirdParty.IdeaBlade;
 using KeyDP.Relationships;
 using ClinicalProcessModel;
-using DProcess.CommandPatternUtilities;
+using DordaDor.CommandPatternUtilities;
 using ServiceContracts.Security;
 using ServiceContracts.DTO;
 
@@ -562,7 +562,7 @@ namespace DomainModel
             // Used for viewing only. Editing rights are checked in CanSaveChanges.
             EntityManager em = EntityAspect.EntityManager;
             var helperEm = new AppHelperEntityManager( em );
-            DProcess.Security.UserPrincipal principal = helperEm.GetUserPrincipal( );
+            DordaDor.Security.UserPrincipal principal = helperEm.GetUserPrincipal( );
             // Principals that skip permission checks see every link, even ones whose child is
             // outside their organisations.
             if( principal.IgnorePermissionChecks( ) )
@@ -737,7 +737,7 @@ namespace DomainModel
         /// <param name="em">The em.</param>
         /// <param name="user">The user.</param>
         /// <param name="dateTimeStamp">The date time stamp.</param>
-        protected override void OnLogAction( DomainModelAuditTrailEntityManager em, DProcess.Security.UserIdentity user, DateTime dateTimeStamp )
+        protected override void OnLogAction( DomainModelAuditTrailEntityManager em, DordaDor.Security.UserIdentity user, DateTime dateTimeStamp )
         {
             // A link without a parent is never audited, whatever its state.
             Organisation parent = Parent;

@@ -8,7 +8,6 @@ namespace DomainModel
     using System.Linq.Expressions;
     using System.Runtime.Serialization;
     using System.Collections.Generic;
-    using DomainModel.Party;
     
     using IdeaBlade.EntityModel;
     using IdeaBlade.Core;
@@ -112,7 +111,7 @@ namespace DomainModel
     [DataMember]
     [Bindable(false)]
     [Display(Name = "Party", AutoGenerateField = false)]
-    public Party.Party Party {
+    public DomainModel.Party Party {
       get {
    
         return PropertyMetadata.Party.GetValue(this); 
@@ -383,7 +382,7 @@ namespace DomainModel
               // Party and Issue are resolved through the associations Party_TrackingDetail and
               // TrackingIssue_TrackingDetail. These names must match the association names in the
               // model.
-              Party = new NavigationScalarEntityProperty<TrackingDetail, DomainModel.Party.Party>("Party", true, "Party_TrackingDetail", IdeaBlade.EntityModel.QueryDirection.Backward, true);
+              Party = new NavigationScalarEntityProperty<TrackingDetail, DomainModel.Party>("Party", true, "Party_TrackingDetail", IdeaBlade.EntityModel.QueryDirection.Backward, true);
               Issue = new NavigationScalarEntityProperty<TrackingDetail, TrackingIssue>("Issue", true, "TrackingIssue_TrackingDetail", IdeaBlade.EntityModel.QueryDirection.Backward, true);
             }
             
@@ -399,7 +398,7 @@ namespace DomainModel
             public static readonly DataEntityProperty<TrackingDetail, Nullable<DateTime>> LastModifiedOn;
             public static readonly DataEntityProperty<TrackingDetail, string> CreatedByEmployee;
             public static readonly DataEntityProperty<TrackingDetail, string> LastModifiedByEmployee;
-            public static readonly NavigationScalarEntityProperty<TrackingDetail, DomainModel.Party.Party> Party;
+            public static readonly NavigationScalarEntityProperty<TrackingDetail, DomainModel.Party> Party;
             public static readonly NavigationScalarEntityProperty<TrackingDetail, TrackingIssue> Issue;
         }
     
@@ -436,7 +435,7 @@ namespace DomainModel
         /// CreateEntity only constructs the object, and it joins the manager and becomes pending
         /// for insert at AddToManager.
         /// </summary>
-        public static TrackingDetail Create(EntityManager manager, DomainModel.Party.Person person, TrackingIssue issue, DateTime date)
+        public static TrackingDetail Create(EntityManager manager, DomainModel.Person person, TrackingIssue issue, DateTime date)
         {
             var result = manager.CreateEntity<TrackingDetail>();
 
@@ -490,7 +489,7 @@ namespace DomainModel
             var root = this.GetRootContainer();
             var secPrincipal = user.GetSecurityPrincipal();
         
-            if (secPrincipal.HasCommandPermission(root, Commands.ManageIssueTracking.CommandID, DProcess.Core.Permission.CommandPermission.View))
+            if (secPrincipal.HasCommandPermission(root, Commands.ManageIssueTracking.CommandID, DordaDor.Core.Permission.CommandPermission.View))
                 return true;
             return false;
         }
@@ -505,7 +504,7 @@ namespace DomainModel
             var root = this.GetRootContainer();
             var secPrincipal = user.GetSecurityPrincipal();
 
-            if (secPrincipal.HasCommandPermission(root, Commands.ManageIssueTracking.CommandID, DProcess.Core.Permission.CommandPermission.Edit))
+            if (secPrincipal.HasCommandPermission(root, Commands.ManageIssueTracking.CommandID, DordaDor.Core.Permission.CommandPermission.Edit))
                 return true;
             return false;
         }
@@ -516,7 +515,7 @@ namespace DomainModel
         }
 		#endregion
 
-        public DomainModel.Security.AppUserPermission GetPermissionFor(AppUser user)
+        public AppUserPermission GetPermissionFor(AppUser user)
         {
             return null;
         }
@@ -552,10 +551,10 @@ namespace DomainModel
         {
             if (this.Party == null)
                 return null;
-            if (this.Party is DomainModel.Party.Organisation)
+            if (this.Party is DomainModel.Organisation)
                 return this.Party;
-            if (this.Party is DomainModel.Party.Person)
-                return ((this.Party as DomainModel.Party.Person).Organisation as Organisation);
+            if (this.Party is DomainModel.Person)
+                return ((this.Party as DomainModel.Person).Organisation as Organisation);
 
             return this.Party;
         }

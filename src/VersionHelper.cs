@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using DProcess.Core;
+using DordaDor.Core;
 
 namespace DomainModel
 {
@@ -15,7 +15,7 @@ namespace DomainModel
         /// </summary>
         public bool HasGap(TrainingVersion ver1, TrainingVersion ver2)
         {
-            DProcess.Core.TimeRange timeRange;
+            DordaDor.Core.TimeRange timeRange;
             timeRange = ver1.Effectivity.Gap(ver2.Effectivity);
             if (timeRange != null)
             {
@@ -25,9 +25,9 @@ namespace DomainModel
             return false;
         }
 
-        public bool HasGap(DProcess.Core.TimeRange range1, DProcess.Core.TimeRange range2)
+        public bool HasGap(DordaDor.Core.TimeRange range1, DordaDor.Core.TimeRange range2)
         {
-            DProcess.Core.TimeRange timeRange;
+            DordaDor.Core.TimeRange timeRange;
             timeRange = range1.Gap(range2);
             if (timeRange != null)
             {
@@ -45,7 +45,7 @@ namespace DomainModel
         /// </summary>
         public bool IsMax(TrainingVersion ver)
         {
-            if (ver.EffectiveTo.Date.Equals(DProcess.Core.Defines.MaxDate.Date))
+            if (ver.EffectiveTo.Date.Equals(DordaDor.Core.Defines.MaxDate.Date))
             {
                 return true;
             }
@@ -55,7 +55,7 @@ namespace DomainModel
 
         public bool IsMax(DateTime dateTime)
         {
-            if (dateTime.Date.Equals(DProcess.Core.Defines.MaxDate.Date))
+            if (dateTime.Date.Equals(DordaDor.Core.Defines.MaxDate.Date))
             {
                 return true;
             }

@@ -1,6 +1,6 @@
 using System.Text;
-using DProcess.Core;
-using DProcess.Core.Collections;
+using DordaDor.Core;
+using DordaDor.Core.Collections;
 using DomainModel;
 
 namespace DomainModel
@@ -11,7 +11,7 @@ namespace DomainModel
     /// </summary>
     public abstract class VersionTimeRangeValidatorBase
     {
-        private DProcess.Core.TimeRange m_ReferenceRange;
+        private DordaDor.Core.TimeRange m_ReferenceRange;
         private StringBuilder m_ErrBuilder;
         private DomainModelEntityManager m_EntityManager;
 
@@ -57,7 +57,7 @@ namespace DomainModel
         /// Gets the reference range.
         /// </summary>
         /// <value>The reference range.</value>
-        protected DProcess.Core.TimeRange ReferenceRange
+        protected DordaDor.Core.TimeRange ReferenceRange
         {
             get
             {
@@ -71,7 +71,7 @@ namespace DomainModel
         /// </summary>
         /// <param name="desiredRange">The desired range.</param>
         /// <param name="entityManager">The entity manager.</param>
-        public VersionTimeRangeValidatorBase(DProcess.Core.TimeRange desiredRange, DomainModelEntityManager entityManager)
+        public VersionTimeRangeValidatorBase(DordaDor.Core.TimeRange desiredRange, DomainModelEntityManager entityManager)
         {
             // The builder is created here so ErrorMessage can be read before any validation has
             // run.
@@ -99,7 +99,7 @@ namespace DomainModel
         /// <param name="newRange">The new range.</param>
         /// <param name="minMaxRange">The min max range.</param>
         /// <returns></returns>
-        protected bool BeyondMinMax(DProcess.Core.TimeRange newRange, DProcess.Core.TimeRange minMaxRange)
+        protected bool BeyondMinMax(DordaDor.Core.TimeRange newRange, DordaDor.Core.TimeRange minMaxRange)
         {
             // True when newRange covers minMaxRange completely, boundaries included; for example 1
             // Jan to 31 Dec covers 1 Mar to 1 Jun.

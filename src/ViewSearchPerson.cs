@@ -514,14 +514,14 @@ namespace DomainModel {
       // flags are passed on as given, including Guid.Empty or a null string. The exception is
       // created with no parameter name, so callers cannot tell which of the two arguments was
       // missing.
-      if (em == null || DProcess.Core.Entity.BaseEntity.IsNullEntity(user))
+      if (em == null || BaseEntity.IsNullEntity(user))
         throw new ArgumentNullException();
       AppUser appuser = null;
-      DProcess.ThirdParty.IdeaBlade.AppHelperEntityManager helper = new DProcess.ThirdParty.IdeaBlade.AppHelperEntityManager(em);
+      DordaDor.ThirdParty.IdeaBlade.AppHelperEntityManager helper = new DordaDor.ThirdParty.IdeaBlade.AppHelperEntityManager(em);
       // The principal comes from the entity manager's login, not from the user argument. The
       // Obsolete note on this method states that the entity manager must already be logged in and
       // hold a UserPrincipal.
-      DProcess.Security.UserPrincipal userPrincipal = helper.GetUserPrincipal();
+      DordaDor.Security.UserPrincipal userPrincipal = helper.GetUserPrincipal();
       // When the principal ignores permission checks, the user passed in is searched for directly.
       // Otherwise the search runs for the user or group resolved from that user's security
       // principal, which may be a different record from the one passed in.
@@ -547,8 +547,8 @@ namespace DomainModel {
     {
       if (em == null)
         throw new ArgumentNullException();
-      DProcess.ThirdParty.IdeaBlade.AppHelperEntityManager helper = new DProcess.ThirdParty.IdeaBlade.AppHelperEntityManager(em);
-      DProcess.Security.UserPrincipal userPrincipal = helper.GetUserPrincipal();
+      DordaDor.ThirdParty.IdeaBlade.AppHelperEntityManager helper = new DordaDor.ThirdParty.IdeaBlade.AppHelperEntityManager(em);
+      DordaDor.Security.UserPrincipal userPrincipal = helper.GetUserPrincipal();
       // userid starts as Guid.Empty, and one branch below always overwrites it. Moving the search
       // call above the branch would send Guid.Empty.
       Guid userid = Guid.Empty;
@@ -557,7 +557,7 @@ namespace DomainModel {
       // UserGroupId, so results follow the group rather than the individual user.
       if (userPrincipal.IgnorePermissionChecks())
       {
-        DProcess.Security.UserIdentity UserULocIdent = helper.GetUserIdentity();
+        DordaDor.Security.UserIdentity UserULocIdent = helper.GetUserIdentity();
         userid = UserULocIdent.UserId;
       }
       else

@@ -13,8 +13,8 @@ namespace DomainModel
   using IdeaBlade.EntityModel.Security;
   using DomainModel;
   using System.ComponentModel;
-  using DProcess.Core;
-  using DProcess.Core.DomainEntity;
+  using DordaDor.Core;
+  using DordaDor.Core.DomainEntity;
 
   /// <summary>
   /// Entity mapped to a read-only row set of the DataModelSkillConContext data source. Every

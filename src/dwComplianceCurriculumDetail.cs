@@ -19,7 +19,7 @@ namespace DomainModel
 	using IdeaBlade.EntityModel;
 	using IdeaBlade.Validation;
 	using IdeaBlade.Core;
-	using DProcess.Core;
+	using DordaDor.Core;
 	
 	
 	/// <summary>

@@ -17,7 +17,7 @@ using IdeaBlade.Core;
 using IdeaBlade.Linq;
 using IdeaBlade.EntityModel;
 using IdeaBlade.Validation;
-using DProcess.Core;
+using DordaDor.Core;
 
 namespace DomainModel {
 
@@ -731,7 +731,7 @@ namespace DomainModel {
       newDWR.TrainingVersionId = trainingVersionId;
       // Stored as EmptyDate instead of null so the readers below report EmptyDate for a row that
       // has no attendance yet.
-      newDWR.LastSuccessfulAttended =  DProcess.Core.Defines.EmptyDate;
+      newDWR.LastSuccessfulAttended =  DordaDor.Core.Defines.EmptyDate;
       newDWR.DateTimeStamp = DateTime.Now;
       newDWR.Status = 0;
       // AddToManager is needed here because the new entity is only attached to the manager once
@@ -953,7 +953,7 @@ namespace DomainModel {
     {
       // EmptyDate is the result when no row is found or the row has no date, so callers compare
       // against EmptyDate rather than checking for null.
-      DateTime date = DProcess.Core.Defines.EmptyDate;
+      DateTime date = DordaDor.Core.Defines.EmptyDate;
       dwRegisterLatestSuccessfulTraining reg = GetRegisteredLatestSuccessfulTraining(dem, employeeId, trainingVersionId );
       if ( reg != null && reg.LastSuccessfulAttended.HasValue )
       { 
@@ -977,7 +977,7 @@ namespace DomainModel {
     /// </summary>
     public static DateTime GetLastSuccessfulDateTime(Employee employee, TrainingVersion tv, IList<dwRegisterLatestSuccessfulTraining> registerList)
     {
-      DateTime date = DProcess.Core.Defines.EmptyDate;
+      DateTime date = DordaDor.Core.Defines.EmptyDate;
       dwRegisterLatestSuccessfulTraining reg = registerList.Where(reg1 => reg1.EmployeeId.HasValue).Where(reg1 => reg1.TrainingVersionId.HasValue).Where(reg1 => reg1.EmployeeId.Value.Equals(employee.InternalId)).Where(reg1 => reg1.TrainingVersionId.Value.Equals(tv.InternalId)).FirstOrDefault();
       if (reg != null && reg.LastSuccessfulAttended.HasValue)
       {
@@ -991,7 +991,7 @@ namespace DomainModel {
     /// </summary>
     public static DateTime GetLastSuccessfulDateTime(Employee employee, TrainingVersion tv, IList<dwViewLightRegisterLST> registerList)
     {
-      DateTime date = DProcess.Core.Defines.EmptyDate;
+      DateTime date = DordaDor.Core.Defines.EmptyDate;
       dwViewLightRegisterLST reg = registerList.Where(reg1 => reg1.EmployeeId.HasValue).Where(reg1 => reg1.TrainingVersionId.HasValue).Where(reg1 => reg1.EmployeeId.Value.Equals(employee.InternalId)).Where(reg1 => reg1.TrainingVersionId.Value.Equals(tv.InternalId)).FirstOrDefault();
       if (reg != null && reg.LastSuccessfulAttended.HasValue)
       {
@@ -1005,7 +1005,7 @@ namespace DomainModel {
     {
       //key format: employeeId.ToString + "|" + trainingVersionId.ToString
       string key = employee.InternalId.ToString() + "|" + tv.InternalId.ToString();
-      DateTime date = DProcess.Core.Defines.EmptyDate;
+      DateTime date = DordaDor.Core.Defines.EmptyDate;
       // Any exception raised while reading the dictionary is swallowed here, so the caller always
       // gets a date and gets EmptyDate when the key is absent.
       try
@@ -1017,9 +1017,9 @@ namespace DomainModel {
       }
       catch
       {
-        return DProcess.Core.Defines.EmptyDate;
+        return DordaDor.Core.Defines.EmptyDate;
       }
-      return DProcess.Core.Defines.EmptyDate;
+      return DordaDor.Core.Defines.EmptyDate;
     }
 
     /// <summary>
@@ -1159,13 +1159,13 @@ namespace DomainModel {
       String toStrng = this.GetType().Name + ":" + InternalId.ToString();
       if (String.IsNullOrEmpty(TrainingIDName) == false && String.IsNullOrEmpty(TrainingVersionName) == false && LastSuccessfulAttended.HasValue )
       {
-        toStrng = String.Format("{0}. TrainingVersion:{1},{2} LastSuccessfulAttended:{3}", toStrng, TrainingIDName, TrainingVersionName, LastSuccessfulAttended.Value.ToString(DProcess.Core.DateTimeHelper.ShortDateFormat));
+        toStrng = String.Format("{0}. TrainingVersion:{1},{2} LastSuccessfulAttended:{3}", toStrng, TrainingIDName, TrainingVersionName, LastSuccessfulAttended.Value.ToString(DordaDor.Core.DateTimeHelper.ShortDateFormat));
       }
       else
       {
         if (TrainingVersionId.HasValue && (LastSuccessfulAttended.HasValue))
         {
-          toStrng = String.Format("{0}. TrainingVersionId:{1} LastSuccessfulAttended:{2}", toStrng, TrainingVersionId.Value, LastSuccessfulAttended.Value.ToString(DProcess.Core.DateTimeHelper.ShortDateFormat));
+          toStrng = String.Format("{0}. TrainingVersionId:{1} LastSuccessfulAttended:{2}", toStrng, TrainingVersionId.Value, LastSuccessfulAttended.Value.ToString(DordaDor.Core.DateTimeHelper.ShortDateFormat));
         }
       }
       return toStrng;

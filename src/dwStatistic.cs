@@ -1562,7 +1562,7 @@ namespace DomainModel
 		/// Runs the employee statistics query against the last finished computation run. It always
 		/// returns through the out parameters, whatever happens. Without such a run, retList stays
 		/// an empty list, processCompletedId stays Guid.Empty and the result is
-		/// DProcess.Core.Defines.EmptyDate. A caller can therefore detect "nothing computed yet"
+		/// DordaDor.Core.Defines.EmptyDate. A caller can therefore detect "nothing computed yet"
 		/// from the returned date or the id, without checking for null.
 		/// </summary>
 		private static DateTime GetLastComputedRealtimeForEmployee(DomainModelEntityManager em, dwStatisticDefinitions.StatisticDefinitionType statisticType, out System.Collections.Generic.IList<dwStatistic> retList, out Guid processCompletedId)
@@ -1618,11 +1618,11 @@ namespace DomainModel
 				// A run with a LinkId but no CompletedOn still returns its rows. The date falls
 				// back to EmptyDate, so a caller must not take an empty date alone to mean the
 				// list is empty.
-				return process.CompletedOn ?? DProcess.Core.Defines.EmptyDate;
+				return process.CompletedOn ?? DordaDor.Core.Defines.EmptyDate;
 			}
 			// Reached when no completed run exists or it has no LinkId. The out parameters keep
 			// the empty values set at the top.
-			return DProcess.Core.Defines.EmptyDate;
+			return DordaDor.Core.Defines.EmptyDate;
 		}
 
 		#endregion // Private Methods

@@ -8,7 +8,7 @@ using System.Runtime.Serialization;
 using IdeaBlade.Core;
 using IdeaBlade.EntityModel;
 using IdeaBlade.Validation;
-using DProcess.Core;
+using DordaDor.Core;
 
 namespace DomainModel
 {

@@ -305,10 +305,10 @@ namespace DomainModel
                 // Rows may have been returned even when CompletedOn is null. The caller then gets
                 // EmptyDate together with a non-empty list, so an EmptyDate result does not always
                 // mean the list is empty.
-                return (dwPC.CompletedOn ?? DProcess.Core.Defines.EmptyDate);
+                return (dwPC.CompletedOn ?? DordaDor.Core.Defines.EmptyDate);
             }
             else
-                return DProcess.Core.Defines.EmptyDate;
+                return DordaDor.Core.Defines.EmptyDate;
         }
 
         /// <summary>

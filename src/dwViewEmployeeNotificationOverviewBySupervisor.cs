@@ -11,9 +11,9 @@ namespace DomainModel {
   /// <summary>
   /// EmployeeNotificationOverviewBySupervisor entity class.
   /// </summary>
-  [DataSourceKeyName("ObdeLixDataWarehouseContext")]
+  [DataSourceKeyName("SkillConDataWarehouseContext")]
   [DataContract(IsReference = true)]
-  [DefaultEntitySetName("ObdeLixDataWarehouseContext.dwViewEmployeeNotificationOverviewBySupervisor")]
+  [DefaultEntitySetName("SkillConDataWarehouseContext.dwViewEmployeeNotificationOverviewBySupervisor")]
   public partial class dwViewEmployeeNotificationOverviewBySupervisor : Entity {
 
     #region IEntity interface 

@@ -11,9 +11,9 @@ namespace DomainModel {
   /// <summary>
   /// LightRegisterLST entity class.
   /// </summary>
-  [DataSourceKeyName("ObdeLixDataWarehouseContext")]
+  [DataSourceKeyName("SkillConDataWarehouseContext")]
   [DataContract(IsReference = true)]
-  [DefaultEntitySetName("ObdeLixDataWarehouseContext.dwViewLightRegisterLSTs")]
+  [DefaultEntitySetName("SkillConDataWarehouseContext.dwViewLightRegisterLSTs")]
   public partial class dwViewLightRegisterLST : Entity {
 
     #region IEntity interface 

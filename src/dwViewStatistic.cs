@@ -7,9 +7,9 @@ namespace DomainModel
     /// Two rows are the same entity only when all columns match, and assigning any property changes
     /// that identity.
     /// </summary>
-    [global::IdeaBlade.EntityModel.DefaultEntitySetNameAttribute("ObdeLixDataWarehouseContext.dwViewStatistic")]
+    [global::IdeaBlade.EntityModel.DefaultEntitySetNameAttribute("SkillConDataWarehouseContext.dwViewStatistic")]
     [global::System.Runtime.Serialization.DataContractAttribute(IsReference=true)]
-    [global::IdeaBlade.EntityModel.DataSourceKeyNameAttribute("ObdeLixDataWarehouseContext")]
+    [global::IdeaBlade.EntityModel.DataSourceKeyNameAttribute("SkillConDataWarehouseContext")]
     public class dwViewStatistic : global::IdeaBlade.EntityModel.Entity
     {
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DomainModel;
 using DomainModelAuditTrail;
-using DProcess.Core;
+using DordaDor.Core;
 using IdeaBlade.EntityModel;
 
 namespace DomainModel.AuditTrail

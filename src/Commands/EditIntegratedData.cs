@@ -1,7 +1,7 @@
 using System;
 
 using DomainModel.Resources;
-using DProcess.ThirdParty.IdeaBlade;
+using DordaDor.ThirdParty.IdeaBlade;
 
 namespace DomainModel.Commands
 {
@@ -34,14 +34,14 @@ namespace DomainModel.Commands
         {
             IdeaBlade.EntityModel.EntityManager em = TheEntityManager;
             AppHelperEntityManager ideapps = new AppHelperEntityManager(em);
-            DProcess.Security.UserPrincipal up = ideapps.GetUserPrincipal();
+            DordaDor.Security.UserPrincipal up = ideapps.GetUserPrincipal();
             if (up.IgnorePermissionChecks()) return true;
             AppUser appUser = AppUser.GetCurrentUser(em);
             if (appUser == null || appUser.EntityAspect.IsNullEntity) return false;
             Security.AppSecurityPrincipal principal = appUser.GetSecurityPrincipal();
             if (principal == null) return false;
             return principal.HasCommandPermission(ID,
-                                                  DProcess.Core.Permission.CommandPermission.
+                                                  DordaDor.Core.Permission.CommandPermission.
                                                       AllowedToBuildChildControls);
         }
 

@@ -1,10 +1,10 @@
 using System;
-using DProcess.Core;
+using DordaDor.Core;
 using System.Security.Principal;
 using DomainModel.Security;
-using DProcess.Security;
-using DProcess.ThirdParty.IdeaBlade;
-using DProcess.Core.Permission;
+using DordaDor.Security;
+using DordaDor.ThirdParty.IdeaBlade;
+using DordaDor.Core.Permission;
 
 namespace DomainModel.Commands
 {

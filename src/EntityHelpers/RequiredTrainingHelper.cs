@@ -3,7 +3,7 @@ using System.Linq;
 
 using DomainModel;
 
-using DProcess.Core;
+using DordaDor.Core;
 using DomainModel.EntityHelpers;
 using DomainModel.Fetchers;
 

@@ -4,8 +4,8 @@ using System.Linq;
 using System.Data;
 using IdeaBlade.EntityModel;
 using IdeaBlade.Core;
-using DProcess;
-using DProcess.Core;
+using DordaDor;
+using DordaDor.Core;
 using DomainModel;
 using DomainModel.Queries;
 

@@ -1,13 +1,13 @@
 using IdeaBlade.EntityModel;
 using System.Collections.Generic;
 using System.Linq;
-using DProcess.ThirdParty.IdeaBlade;
+using DordaDor.ThirdParty.IdeaBlade;
 using DomainModel.Models.Interfaces;
-using DProcess.Core;
+using DordaDor.Core;
 using DomainModel.Extensions;
 using IdeaBlade.Core;
 using DomainModelControlledDocuments;
-using DProcess.Core.Serialization;
+using DordaDor.Core.Serialization;
 
 namespace DomainModel.Fetchers
 {

@@ -4,7 +4,7 @@ using System.Linq;
 
 using DomainModel.EntityHelpers;
 using DomainModel.Logger;
-using DProcess.Core;
+using DordaDor.Core;
 using DomainModel.Resources;
 
 namespace DomainModel.Fetchers
@@ -331,7 +331,7 @@ namespace DomainModel.Fetchers
 			// in days.
 			DateTime tilDate = dateFuture.AddDays(SysConfig.GetParamVersionLeadTimeInDays(trg.EntityAspect.EntityManager));
 
-			DProcess.Core.TimeRange range = new DProcess.Core.TimeRange(dateFuture, tilDate);
+			DordaDor.Core.TimeRange range = new DordaDor.Core.TimeRange(dateFuture, tilDate);
 			tv = trg.GetLatestVersionAt(range);
 
 			return tv;

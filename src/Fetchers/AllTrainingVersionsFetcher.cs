@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-
-using DProcess.Core;
+using IdeaBlade.EntityModel;
+using DordaDor.Core;
 using DomainModel.EntityHelpers;
 
 namespace DomainModel.Fetchers

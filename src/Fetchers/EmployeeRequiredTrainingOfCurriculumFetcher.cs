@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DProcess.Core;
+using DordaDor.Core;
 
 namespace DomainModel.Fetchers
 {

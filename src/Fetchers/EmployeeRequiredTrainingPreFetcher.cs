@@ -2,13 +2,13 @@ using IdeaBlade.EntityModel;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DProcess.ThirdParty.IdeaBlade;
-using DProcess.Core;
+using DordaDor.ThirdParty.IdeaBlade;
+using DordaDor.Core;
 using DomainModel.Models.Interfaces;
 using DomainModel.Extensions;
 using IdeaBlade.Core;
 using DomainModelControlledDocuments;
-using DProcess.Core.Serialization;
+using DordaDor.Core.Serialization;
 
 namespace DomainModel.Fetchers
 {

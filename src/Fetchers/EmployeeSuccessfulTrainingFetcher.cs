@@ -2,9 +2,9 @@ using IdeaBlade.EntityModel;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using DProcess.ThirdParty.IdeaBlade;
-using DProcess.ThirdParty.IdeaBlade.Validation;
-using DProcess.Core;
+using DordaDor.ThirdParty.IdeaBlade;
+using DordaDor.ThirdParty.IdeaBlade.Validation;
+using DordaDor.Core;
 
 namespace DomainModel.Fetchers
 {

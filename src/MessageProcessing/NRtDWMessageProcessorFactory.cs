@@ -1,12 +1,12 @@
 using System;
 using System.Diagnostics;
 
-using DProcess.Core;
-using DProcess.Core.Reflection;
-using DProcess.Core.Logger;
-using DProcess.Core.MessageProcessing;
+using DordaDor.Core;
+using DordaDor.Core.Reflection;
+using DordaDor.Core.Logger;
+using DordaDor.Core.MessageProcessing;
 using DordaDor.SkillCon;
-using DProcess.Core.MessageQueue;
+using DordaDor.Core.MessageQueue;
 
 using IdeaBlade.EntityModel;
 using DomainModel.Resources;
@@ -26,7 +26,7 @@ namespace DomainModel.MessageProcessing
 		/// A single process-wide instance. Configuration is read once, when the type is first used.
 		/// </summary>
 		private static readonly NRtDWMessageProcessorFactory m_Instance = new NRtDWMessageProcessorFactory();
-		public string m_DefaultMessageProcessorTypeName = "DProcess.Core.MessageProcessing.PseudoMessageProcessor";
+		public string m_DefaultMessageProcessorTypeName = "DordaDor.Core.MessageProcessing.PseudoMessageProcessor";
 		// Optional path plus file name.  If only the file name is provided, it's assumed to be in the current directory.
 		public string m_DomainModelAssembly = String.Empty;
 		private string m_MessageProcessorTypeName;

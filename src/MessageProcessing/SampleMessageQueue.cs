@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using IdeaBlade.EntityModel;
-using DProcess.ThirdParty.IdeaBlade;
-using DProcess.Core;
-using DProcess.Core.MessageQueue;
-using DProcess.Core.Serialization;
+using DordaDor.ThirdParty.IdeaBlade;
+using DordaDor.Core;
+using DordaDor.Core.MessageQueue;
+using DordaDor.Core.Serialization;
 
 
 namespace DomainModel.MessageProcessing

@@ -5,10 +5,10 @@ using System.Xml.Serialization;
 using System.Data;
 
 using DomainModel;
-using DProcess.Core;
-using DProcess.Core.Retryer;
+using DordaDor.Core;
+using DordaDor.Core.Retryer;
 using DordaDor.SkillCon;
-using DProcess.ThirdParty.IdeaBlade;
+using DordaDor.ThirdParty.IdeaBlade;
 
 using IdeaBlade.EntityModel;
 

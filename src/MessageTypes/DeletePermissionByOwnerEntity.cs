@@ -1,9 +1,9 @@
 using System;
 using IdeaBlade.EntityModel;
 using DomainModel.Filters;
-using DProcess.ThirdParty.IdeaBlade;
-using DProcess.Core;
-using DProcess.Core.MessageQueue;
+using DordaDor.ThirdParty.IdeaBlade;
+using DordaDor.Core;
+using DordaDor.Core.MessageQueue;
 using System.ServiceModel;
 using DomainModel.MessageProcessing;
 

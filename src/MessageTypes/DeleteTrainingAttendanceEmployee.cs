@@ -3,14 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using IdeaBlade.EntityModel;
 using DomainModel.Filters;
-using DProcess.ThirdParty.IdeaBlade;
-using DProcess.Core;
-using DProcess.Core.MessageQueue;
+using DordaDor.ThirdParty.IdeaBlade;
+using DordaDor.Core;
+using DordaDor.Core.MessageQueue;
 using System.ServiceModel;
 using DomainModel.MessageProcessing;
 using IdeaBlade.Core;
 using DordaDor.SkillCon;
-using DProcess.Core.Retryer;
+using DordaDor.Core.Retryer;
 
 
 

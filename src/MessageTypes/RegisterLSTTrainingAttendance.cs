@@ -4,6 +4,7 @@ using DordaDor.Core;
 using DordaDor.Core.Retryer;
 using DordaDor.SkillCon;
 using DordaDor.ThirdParty.IdeaBlade;
+using IdeaBlade.EntityModel;
 
 namespace DomainModel.MessageTypes
 {

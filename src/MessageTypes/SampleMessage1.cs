@@ -6,7 +6,7 @@ using DomainModel;
 using DomainModel.EntityHelpers;
 using DomainModel.Fetchers;
 
-using DProcess.Core.Logger;
+using DordaDor.Core.Logger;
 
 namespace DomainModel.MessageTypes
 {
@@ -55,7 +55,7 @@ namespace DomainModel.MessageTypes
 
             DomainModelEntityManager em = this.DomainEntityManager;
 
-            DProcess.ThirdParty.IdeaBlade.AppHelperEntityManager helperEM = new DProcess.ThirdParty.IdeaBlade.AppHelperEntityManager(em);
+            DordaDor.ThirdParty.IdeaBlade.AppHelperEntityManager helperEM = new DordaDor.ThirdParty.IdeaBlade.AppHelperEntityManager(em);
             
             try
             {

@@ -2,10 +2,10 @@ using System;
 using System.Linq;
 using System.ServiceModel;
 using IdeaBlade.EntityModel;
-using DProcess.Core;
-using DProcess.Core.Logger;
+using DordaDor.Core;
+using DordaDor.Core.Logger;
 using DordaDor.SkillCon;
-using DProcess.ThirdParty.IdeaBlade;
+using DordaDor.ThirdParty.IdeaBlade;
 
 namespace DomainModel.MessageTypes
 {

@@ -33,7 +33,7 @@ namespace DomainModel.Security
             {
                 return LoginInternal(entMgr, userId, password, ignoreSessionLimit);
             }
-            catch (LoginException le)
+            catch (DordaDor.SkillCon.LoginException le)
             {
                 // The LoginException is turned into a SecurityException only when a localized
                 // message exists for its code. Otherwise it is rethrown as it was.

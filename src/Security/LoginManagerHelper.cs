@@ -4,7 +4,7 @@ using System.Security.Principal;
 using IdeaBlade.Core;
 using IdeaBlade.EntityModel;
 using DordaDor.Core;
-using DordaDor.ObdeLix;
+using DordaDor.SkillCon;
 using DomainModel.Resources;
 using DordaDor.Security;
 
@@ -52,7 +52,7 @@ namespace DomainModel.Security
       }
 
       if (userFound == null) {
-        throw new LoginException(LoginExceptionType.NameNotFound, 2001, Defines.AppLoginCredentialDomain, userName);
+        throw new DordaDor.SkillCon.LoginException(LoginExceptionType.NameNotFound, 2001, Defines.AppLoginCredentialDomain, userName);
       }
 
       // decode - user password must be encoded in database
@@ -93,7 +93,7 @@ namespace DomainModel.Security
       if (SkipPasswordAuthentication && (String.IsNullOrEmpty(password))) {
         TraceFns.WriteLine("LoginUser already authenticated");
       }else if (!storedPasswordText.Equals(password)) {
-        throw new LoginException(LoginExceptionType.PasswordUnacceptable, 2002, Defines.AppLoginCredentialDomain, userName);
+        throw new DordaDor.SkillCon.LoginException(LoginExceptionType.PasswordUnacceptable, 2002, Defines.AppLoginCredentialDomain, userName);
       }
 
       // Update LastLoggedin initial attempt

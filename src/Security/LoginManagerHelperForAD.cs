@@ -48,7 +48,7 @@ namespace DomainModel.Security
 
             if (userFound == null)
             {
-                throw new LoginException(LoginExceptionType.BadCredentials, 2001, Defines.AppLoginCredentialDomain, username);
+                throw new DordaDor.SkillCon.LoginException(LoginExceptionType.BadCredentials, 2001, Defines.AppLoginCredentialDomain, username);
             }
 
             // Update LastLoggedIn Date

@@ -2,7 +2,7 @@ namespace SkillConNRtDWMessageTypes.DomainModelMessageTypesExt
 {
     using System;
     using DomainModel.MessageTypes;
-    using DProcess.Core;
+    using DordaDor.Core;
     using IdeaBlade.Core;
 
     /// <summary>
