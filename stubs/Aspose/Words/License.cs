@@ -1,0 +1,15 @@
+// Stands in for Aspose.Words.License. There is no Aspose licence here and none may be made: every
+// licence offered is refused, as Aspose refuses a licence it cannot accept.
+using System;
+using System.IO;
+
+namespace Aspose.Words
+{
+    public class License
+    {
+        public void SetLicense(Stream stream)
+        {
+            throw new InvalidOperationException("The Aspose.Words licence is not accepted: this stand-in for Aspose.Words accepts no licence.");
+        }
+    }
+}
