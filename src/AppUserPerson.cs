@@ -658,7 +658,7 @@ namespace DomainModel
             toReturn.Person = ResolveEntity(person, manager);
             // New links always start in the Normal status. GetLinkedAppUser only finds users whose
             // first link has that status.
-            toReturn.Status = (int) EntityStatus.Normal;
+            toReturn.Status = (int) EntityStatus.Active;
 
             // The entity is added to the manager only after its key, both navigations and its
             // status are set, so it never sits in the cache half-filled.
@@ -684,11 +684,11 @@ namespace DomainModel
             // to the person.
             AppUser toReturn =
                 manager.GetQuery<AppUser>()
-                    .Where(u => u != null && u.Status == (int) EntityStatus.Normal)
+                    .Where(u => u != null && u.Status == (int) EntityStatus.Active)
                     .Where(u => u.UserType == AppUserType.Employee || u.UserType == AppUserType.ApiAdmin)
                     .Where(
                         u => u.AppUserPersons.FirstOrDefault() != null
-                             && u.AppUserPersons.FirstOrDefault().Status == (int) EntityStatus.Normal)
+                             && u.AppUserPersons.FirstOrDefault().Status == (int) EntityStatus.Active)
                     .Where(u => u.AppUserPersons.FirstOrDefault().Person.InternalId == person.InternalId)
                     .FirstOrDefault();
 

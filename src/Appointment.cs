@@ -384,7 +384,7 @@ namespace DomainModel
 		{
 			get 
 			{
-				Location eLocation = this.Locations.Where(l => l.Status == (int)Location.LocationStatus.Active).FirstOrDefault();
+				Location eLocation = this.Locations.Where(l => l.Status == (int)Location.EntityStatus.Active).FirstOrDefault();
 				return eLocation;
 			}
 		}	
@@ -461,13 +461,13 @@ namespace DomainModel
 			// FirstOrDefault is evaluated again at each use, so the first link is the one that
 			// counts.
 			if (!BaseEntity.IsNullEntity(loginUser) && !BaseEntity.IsNullEntity(loginUser.AppUserPersons.FirstOrDefault()) && !BaseEntity.IsNullEntity(loginUser.AppUserPersons.FirstOrDefault().Person)) {
-				Person equivalentPerson = manager.GetQuery<Person>().Where(ps => ps.InternalId.Equals(loginUser.AppUserPersons.FirstOrDefault().Person.InternalId)).Where(ps => ps.Status == (int)Person.PersonStatus.Active).FirstOrDefault();
+				Person equivalentPerson = manager.GetQuery<Person>().Where(ps => ps.InternalId.Equals(loginUser.AppUserPersons.FirstOrDefault().Person.InternalId)).Where(ps => ps.Status == (int)Person.EntityStatus.Active).FirstOrDefault();
 				if (!BaseEntity.IsNullEntity(equivalentPerson))
 					e.ResponsiblePerson = equivalentPerson;
 			}
 			// New sessions always start as Active. The entity is attached to the manager only
 			// after every field has been set.
-			e.Status = (int)Appointment.AppointmentStatus.Active;
+			e.Status = (int)Appointment.EntityStatus.Active;
 			e.EntityAspect.AddToManager();
 			return e;
 		}
@@ -524,7 +524,7 @@ namespace DomainModel
 
 		public static IEnumerable<Appointment> GetAppointments(DomainModelEntityManager entMgr)
         {
-            IEntityQuery<Appointment> qry = entMgr.Appointments.Where(a => a.Status != (int)Appointment.AppointmentStatus.Deleted);
+            IEntityQuery<Appointment> qry = entMgr.Appointments.Where(a => a.Status != (int)Appointment.EntityStatus.Deleted);
             return qry;
         }
 
@@ -560,13 +560,13 @@ namespace DomainModel
 			// through the third test alone. Sessions with an active course version whose
 			// attendance type has Generic1 == "True" are excluded entirely.
 			IList<Appointment> outAppointments = entMgr.Appointments
-				.Where(a => a.Status == (int)Appointment.AppointmentStatus.Active)
+				.Where(a => a.Status == (int)Appointment.EntityStatus.Active)
 				.Where(a =>
 				((a.StartDateTime >= start && a.StartDateTime <= end) ||
 				(a.EndDateTime >= start && a.EndDateTime <= end) ||
 				(start >= a.StartDateTime && start <= a.EndDateTime) ||
 				(end >= a.StartDateTime && end <= a.EndDateTime)) &&
-				a.TrainingVersions.Any(t => t.Status == (int)RelAppointmentTrainingVersion.RelAppointmentTrainingVersionStatus.Active && t.AttendanceType.Generic1 == sTrue) == false)
+				a.TrainingVersions.Any(t => t.Status == (int)RelAppointmentTrainingVersion.EntityStatus.Active && t.AttendanceType.Generic1 == sTrue) == false)
 				.Include(Appointment.PathFor(a => a.TrainingVersions))
 				.Include(string.Format("{0}.{1}", Appointment.PathFor(a => a.TrainingVersions), RelAppointmentTrainingVersion.PathFor(atv => atv.TrainingVersion)))
 				.Include(string.Format("{0}.{1}", Appointment.PathFor(a => a.TrainingVersions), RelAppointmentTrainingVersion.PathFor(atv => atv.TrainingVersion.Training)))
@@ -582,7 +582,7 @@ namespace DomainModel
 				// "True"). The attendant and trainer queries below filter on the whole session
 				// instead. So this list can hold non-excluded versions that belong to sessions
 				// missing from the returned session list.
-				var queryRatv = entMgr.GetQuery<RelAppointmentTrainingVersion>().Where(ratv => ratv.Status == (int)RelAppointmentTrainingVersion.RelAppointmentTrainingVersionStatus.Active)
+				var queryRatv = entMgr.GetQuery<RelAppointmentTrainingVersion>().Where(ratv => ratv.Status == (int)RelAppointmentTrainingVersion.EntityStatus.Active)
 					.Where(ratv => ratv.AttendanceType.Generic1 != sTrue);
 				trainingVersions = queryRatv
 					.Where(r => (r.Appointment.StartDateTime >= start && r.Appointment.StartDateTime <= end) ||
@@ -597,7 +597,7 @@ namespace DomainModel
 
 			attendants = new List<RelAppointmentEmployee>();
 			try {
-				var queryRae = entMgr.GetQuery<RelAppointmentEmployee>().Where(rae => rae.Status == (int)RelAppointmentEmployee.RelAppointmentEmployeeStatus.Active);
+				var queryRae = entMgr.GetQuery<RelAppointmentEmployee>().Where(rae => rae.Status == (int)RelAppointmentEmployee.EntityStatus.Active);
 				// Attendants are limited to active links, whichever session they belong to. The
 				// session's own status is not checked here, only the overlap with the period and
 				// the Generic1 exclusion.
@@ -617,7 +617,7 @@ namespace DomainModel
 
 			trainers = new List<RelAppointmentTrainer>();
 			try {
-				var queryRat = entMgr.GetQuery<RelAppointmentTrainer>().Where(rat => rat.Status == (int)RelAppointmentTrainer.RelAppointmentTrainerStatus.Active);
+				var queryRat = entMgr.GetQuery<RelAppointmentTrainer>().Where(rat => rat.Status == (int)RelAppointmentTrainer.EntityStatus.Active);
 				trainers = queryRat
 					.Where(r => r.Appointment.TrainingVersions.Any(t => t.AttendanceType.Generic1 == sTrue) == false)
 					.Where(r => (r.Appointment.StartDateTime >= start && r.Appointment.StartDateTime <= end) ||
@@ -863,7 +863,7 @@ namespace DomainModel
 					loc.EntityAspect.Delete();
 				}
 			}
-			this.Status = (int)AppointmentStatus.Deleted;
+			this.Status = (int)EntityStatus.Deleted;
 		}
 		#endregion
 

@@ -104,7 +104,7 @@ namespace DomainModel
         /// </summary>
         public static AppointmentStatusType GetById(DomainModelEntityManager dem, Guid statusId)
         {
-            AppointmentStatusType appStatus = dem.GetQuery<AppointmentStatusType>().Where(s => s.Status == (int)DomainModelStatus.Active).Where(s => s.InternalId.Equals(statusId)).FirstOrDefault();
+            AppointmentStatusType appStatus = dem.GetQuery<AppointmentStatusType>().Where(s => s.Status == (int)BaseEntity.EntityStatus.Active).Where(s => s.InternalId.Equals(statusId)).FirstOrDefault();
             return appStatus;
         }
 
@@ -115,7 +115,7 @@ namespace DomainModel
         {
             Trace.WriteLine(string.Format("{0} {1}", this.GetType().ToString(), "BeforeSave"));
 
-            if (this.Status == (int)DomainModelStatus.Deleted)
+            if (this.Status == (int)BaseEntity.EntityStatus.Deleted)
             {
                 // Do nothing
                 return;

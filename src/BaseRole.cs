@@ -461,7 +461,7 @@ namespace DomainModel
             role.Sequence = seq;
             role.Name = name;
             role.SystemUseOnly = systemUseOnly;
-            role.Status = (int)BaseEntity.EntityStatus.Enabled;
+            role.Status = (int)BaseEntity.EntityStatus.Active;
             role.EntityAspect.AddToManager();
             return role;
         }
@@ -500,7 +500,7 @@ namespace DomainModel
         {
             if (this.Employment != null && this.Employment.Count() != 0)
             throw new DordaDor.SkillCon.ValidationException(ErrorMessages.SE_RoleIsUsedCannotDelete);
-            this.Status = (int)EntityStatus.Disabled;
+            this.Status = (int)EntityStatus.Deleted;
         }
 
         #endregion

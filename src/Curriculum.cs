@@ -950,9 +950,9 @@ namespace DomainModel {
             var p = user.GetSecurityPrincipal();
             // Any one of Edit, Delete or ChangeState is enough to allow saving. This check does
             // not look at whether permission checks are bypassed.
-            if (p.HasEntityPermission(this, Permission.EntityPermission.Edit) ||
-                p.HasEntityPermission(this, Permission.EntityPermission.Delete) ||
-                p.HasEntityPermission(this, Permission.EntityPermission.ChangeState)) {
+            if (p.HasEntityPermission(this, DordaDor.Core.Permission.EntityPermission.Edit) ||
+                p.HasEntityPermission(this, DordaDor.Core.Permission.EntityPermission.Delete) ||
+                p.HasEntityPermission(this, DordaDor.Core.Permission.EntityPermission.ChangeState)) {
                 return true;
             }
             return false;
@@ -1025,8 +1025,8 @@ namespace DomainModel {
 			// The creating user's group receives full entity rights and full containment rights on
 			// the new curriculum.
 			g.AddEntityPermission(this,
-                Permission.EntityPermission.Edit | Permission.EntityPermission.Delete
-					| Permission.EntityPermission.ChangeState | Permission.EntityPermission.View,
+                DordaDor.Core.Permission.EntityPermission.Edit | DordaDor.Core.Permission.EntityPermission.Delete
+					| DordaDor.Core.Permission.EntityPermission.ChangeState | DordaDor.Core.Permission.EntityPermission.View,
                 Permission.ContainmentPermission.VAll | Permission.ContainmentPermission.CViewContainments);
 		}
 		#endregion
@@ -1097,7 +1097,7 @@ namespace DomainModel {
             // On success the status ends as Inactive, not Deleted, so the row is kept rather than
             // removed. Because BaseEntity.IsActive filtering is applied to the navigation lists,
             // an inactive curriculum drops out of those lists.
-            this.Status = (int)EntityStatus.Inactive;
+            this.Status = (int)EntityStatus.Deleted;
         }
 		#endregion
 

@@ -522,7 +522,7 @@ using DordaDor.ThirdParty.IdeaBlade;
             // EntityManagers.
             entity.Curriculum = BaseEntity.ResolveEntity(curriculum, manager);
             // Set as draft
-            entity.Status = (int)BaseEntity.EntityStatus.Draft;
+            entity.Status = (int)BaseEntity.EntityStatus.Active;
             // The entity is added to the manager only after every field is set.
             entity.EntityAspect.AddToManager();
 
@@ -552,7 +552,7 @@ using DordaDor.ThirdParty.IdeaBlade;
             entity.Curriculum = cv.Curriculum;
 
             // Set as draft
-            entity.Status = (int)BaseEntity.EntityStatus.Draft;
+            entity.Status = (int)BaseEntity.EntityStatus.Active;
 
             //Associate Trainings from Source.
             foreach (var tv in cv.RelCurriculumVersionTraining)
@@ -660,7 +660,7 @@ using DordaDor.ThirdParty.IdeaBlade;
 
             if (null != this.Curriculum)
             {
-                if (this.Curriculum.Status == (int)BaseEntity.EntityStatus.Published)
+                if (this.Curriculum.Status == (int)BaseEntity.EntityStatus.Deleted)
                 {
                     logCurriculumCurrentUpdate = true;
                 }
@@ -674,7 +674,7 @@ using DordaDor.ThirdParty.IdeaBlade;
                         throw new DordaDor.SkillCon.ValidationException(ErrorMessages.SE_LastCurriculumVersionCannotBeDeleted);
                     }
                 }
-                else if (this.Curriculum.Status != (int)BaseEntity.EntityStatus.Published && this.Curriculum.CurriculumVersions.Count > 1)
+                else if (this.Curriculum.Status != (int)BaseEntity.EntityStatus.Deleted && this.Curriculum.CurriculumVersions.Count > 1)
                 {
                     logCurriculumCurrentUpdate = true;
                 }
@@ -742,7 +742,7 @@ using DordaDor.ThirdParty.IdeaBlade;
                     {
                         this.OnLogDataDeleted(em, user, dateTimeStamp, AuditActionCategoryID.Curriculum);
 
-                        if((int)this.Curriculum.GetEntityStatus() == (int)DomainModel.BaseEntity.EntityStatus.Draft)
+                        if((int)this.Curriculum.GetEntityStatus() == (int)DomainModel.BaseEntity.EntityStatus.Active)
                         {
                             // Log Curriculum Update()
                             EnqueueMessageType<UpdateCurriculumCurrent>(new UpdateCurriculumCurrent(user.Name, dateTimeStamp, this.Curriculum.InternalId, GetType().Name, ToString(), BaseEntityMessageExecutable.MessageExecutionStrategy.Queued, user.UserId));

@@ -452,7 +452,7 @@ internal static Document Create(EntityManager manager, Guid ownerId, String name
     {
         entity.Comment = comment;
     }
-    entity.Status = ((int) EntityStatus.New);
+    entity.Status = ((int) EntityStatus.Active);
     entity.EntityAspect.AddToManager();
 
     return entity;
@@ -694,7 +694,7 @@ public override BaseEntity.EntityStatus GetEntityStatus() {
            this.DeleteRelatedEntities(this.DocumentContents);
        }
 
-       this.Status = (int)EntityStatus.Archive;  
+       this.Status = (int)EntityStatus.Archived;  
    }
 
 #endregion

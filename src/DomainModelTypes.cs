@@ -156,6 +156,38 @@ namespace DomainModel
     }
 
     /// <summary>
+    /// NotificationRunLogEntry.TransmissionState. An entry is created once its mail went out, so it
+    /// starts as SuccessfulSent; the preview and the test send read 1 as a successful completion.
+    /// </summary>
+    public enum NotificationRunLogEntryTransmissionState
+    {
+        SuccessfulSent = 1,
+
+        UnsuccessfulSend = 2
+    }
+
+    /// <summary>
+    /// A licensed maximum and the count in use; Current includes the entity about to be saved.
+    /// </summary>
+    public class EntityQuota
+    {
+        public EntityQuota(int max, int current)
+        {
+            Max = max;
+            Current = current;
+        }
+
+        public int Max { get; private set; }
+
+        public int Current { get; private set; }
+
+        public bool Reached
+        {
+            get { return Current > Max; }
+        }
+    }
+
+    /// <summary>
     /// These keys must match resource names in Common exactly, or the enum text lookup finds
     /// nothing.
     /// </summary>

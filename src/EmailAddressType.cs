@@ -48,7 +48,7 @@ namespace DomainModel
         /// </summary>
         public static EmailAddressType GetEmailAddressTypeById(EntityManager em, Guid typeId)
         {
-            EmailAddressType addrCode = em.GetQuery<EmailAddressType>().Where(e=>e.Status == (int)DomainModelStatus.Active).Where(e => e.InternalId.Equals(typeId)).FirstOrDefault();
+            EmailAddressType addrCode = em.GetQuery<EmailAddressType>().Where(e=>e.Status == (int)BaseEntity.EntityStatus.Active).Where(e => e.InternalId.Equals(typeId)).FirstOrDefault();
             return addrCode;
         }
 

@@ -12,7 +12,6 @@ using DordaDor.Core;
 using DordaDor.Core.Messaging;
 using DordaDor.Core.Logger;
 
-using DomainEnums = DomainModel.DomainEnums.DomainEnums;
 
 using DomainModel.Resources;
 using DomainModel.Security;

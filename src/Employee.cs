@@ -387,7 +387,7 @@ namespace DomainModel
             // A new Guid key is set and the status is NORMAL before the entity is added to the
             // manager.
             emp.InternalId = Guid.NewGuid();
-            emp.Status = (int) EmployeeStatusEnum.NORMAL;
+            emp.Status = (int) EntityStatus.Active;
 
             //avoid duplicate RoleInOrganisation
             if (roles != null && roles.Count != 0)
@@ -519,7 +519,7 @@ namespace DomainModel
             IList<RelEmployeeTraining> relEmployeeTrainings =
                 base.EntityAspect.EntityManager.GetQuery<RelEmployeeTraining>().Where(
                     e => e.Employee.InternalId.Equals(InternalId))
-                    .Where(e => e.Status == (int)RelStatusEnum.NONE)
+                    .Where(e => e.Status == (int)EntityStatus.Active)
                     .ToList();
             return relEmployeeTrainings;
         }
@@ -780,7 +780,7 @@ namespace DomainModel
         /// </summary>
         public static IEnumerable<Employee> GetEmployees(DomainModelEntityManager entMgr)
         {
-            IEntityQuery<Employee> queryResult = entMgr.Employees.Where(emp => emp.Status != (int)EmployeeStatusEnum.DELETED);
+            IEntityQuery<Employee> queryResult = entMgr.Employees.Where(emp => emp.Status != (int)EntityStatus.Deleted);
             return queryResult;
         }
 
@@ -1109,7 +1109,7 @@ namespace DomainModel
 
             // Status is set last, after the dependents are handled. GetEntityStatus reads this
             // same value as the entity status.
-            Status = (int)EmployeeStatusEnum.DELETED;
+            Status = (int)EntityStatus.Deleted;
         }
 
         #endregion

@@ -513,7 +513,7 @@ namespace DomainModel
             employment.InternalEmployee = isInternalEmployee;
             employment.FieldSalesForce = isFieldSalesForce;
             // New employments always start active.
-            employment.Status = (int)EmploymentStatus.Default;
+            employment.Status = (int)EntityStatus.Active;
 
             employment.EntityAspect.AddToManager();
 
@@ -533,7 +533,7 @@ namespace DomainModel
             // system date lies within its range inclusive. Example: with the current date 10
             // March, a range from 1 March to 31 March counts, and a range ending 9 March does not.
             activeEmployments = (from e in em.GetQuery<Employment>().With(IdeaBlade.EntityModel.QueryStrategy.DataSourceOnly) 
-                                where e.Status == (int)Employment.EmploymentStatus.Default && e.RoleInOrganisation.InternalId.Equals(GUIDsSetupForDefaultValues.TraineeRoleGUID)
+                                where e.Status == (int)Employment.EntityStatus.Active && e.RoleInOrganisation.InternalId.Equals(GUIDsSetupForDefaultValues.TraineeRoleGUID)
                                 && (e.EffectiveTo.Year.Equals(maxYear) 
                                 || currentDateTime >= e.EffectiveFrom && currentDateTime <= e.EffectiveTo)
                                 select e).Count();
@@ -545,7 +545,7 @@ namespace DomainModel
         {
             // An inactive employment never uses a licence slot, so the quota is not checked for
             // it. Deactivating can only lower the count.
-            if (this.Status == (int)EmploymentStatus.Inactive)
+            if (this.Status == (int)EntityStatus.Deleted)
             {
                 return false;
             }
@@ -576,7 +576,7 @@ namespace DomainModel
             // DataSourceOnlyWithInversion queries the data source and then applies the same filter
             // to cached entities, so pending edits to status or dates are reflected in the count.
             activeEmployments = (from e in em.GetQuery<Employment>().With(QueryStrategy.DataSourceOnlyWithInversion) 
-                                where e.Status == (int)Employment.EmploymentStatus.Default && e.RoleInOrganisation.InternalId.Equals(GUIDsSetupForDefaultValues.TraineeRoleGUID) 
+                                where e.Status == (int)Employment.EntityStatus.Active && e.RoleInOrganisation.InternalId.Equals(GUIDsSetupForDefaultValues.TraineeRoleGUID) 
                                 && (e.EffectiveTo.Year.Equals(maxYear) 
                                 || currentDateTime >= e.EffectiveFrom && currentDateTime <= e.EffectiveTo)
                                 select e).Count();
@@ -847,7 +847,7 @@ namespace DomainModel
             DisassociateIfDepartmentHead();
 
             //Set the Employment status to Inactive
-            this.Status = (int)EmploymentStatus.Inactive;
+            this.Status = (int)EntityStatus.Deleted;
         }
 
         protected override ICustomEntityAuditable OnGetCustomEntityAuditable()
@@ -1209,7 +1209,7 @@ namespace DomainModel
             
             // Version validation runs only for an active employment whose date range is new or
             // changed. Inactive rows and saves that leave the range alone skip it.
-            if (Status == (int)EmploymentStatus.Default && this.EntityAspect.EntityKey.Equals(this.EntityAspect.EntityKey) && EffectivityHasChanges)
+            if (Status == (int)EntityStatus.Active && this.EntityAspect.EntityKey.Equals(this.EntityAspect.EntityKey) && EffectivityHasChanges)
             {
                 VersionValidatorEmployment validator = new VersionValidatorEmployment(this, this.EntityAspect.EntityManager);
                 validator.Validate();

@@ -102,7 +102,7 @@ namespace DomainModel
             // Uses the runtime type, so a subclass records its own class name rather than
             // "Institution".
             entityInstance.PartyType = entityInstance.GetType().Name;
-            entityInstance.Status = (int)DomainModelStatus.Active;
+            entityInstance.Status = (int)BaseEntity.EntityStatus.Active;
 
             if (parent != null)
             {

@@ -460,7 +460,7 @@ namespace DomainModel {
 
             // New rows start with status Added. GetEntityStatus reads this value back, and Delete
             // later overwrites it.
-            location.Status = (int)DomainModel.BaseEntity.EntityStatus.Added;
+            location.Status = (int)DomainModel.BaseEntity.EntityStatus.Active;
 
             // The entity is added to the manager only after the key, names, links and status are
             // all set, so it is never tracked in a half-initialised state.

@@ -530,10 +530,10 @@ namespace DomainModel {
 			// The run is typed OneTimeScripted only when the set holds exactly one run, meaning
 			// this new run is the only one if it is already counted in Runs; otherwise it is a
 			// Reminder.
-			item.RunType = belongsToSet.Runs.Count == 1 ? (int)NotificationRunType.OneTimeScripted : (int)NotificationRunType.Reminder;
-			item.RunStatus = (int)NotificationRunStatus.New;
+			item.RunType = belongsToSet.Runs.Count == 1 ? (int)NotificationRunType.InitialNotification : (int)NotificationRunType.Reminder;
+			item.RunStatus = (int)NotificationRunStatus.InProgress;
 			
-			item.Status = (int)NotificationRun.EntityStatus.New;
+			item.Status = (int)NotificationRun.EntityStatus.Active;
 
 			item.EntityAspect.AddToManager();
 			return item;
@@ -581,7 +581,7 @@ namespace DomainModel {
 			
 			item.ListIndiviualDueTrainingOnly = sourceRun.ListIndiviualDueTrainingOnly;
 
-			item.Status = (int)NotificationRun.EntityStatus.New;
+			item.Status = (int)NotificationRun.EntityStatus.Active;
 
 			item.EntityAspect.AddToManager();
 
@@ -615,7 +615,7 @@ namespace DomainModel {
 		{
 			// Runs waiting to be processed are those whose entity status is New and run status is
 			// Planned.
-			IList<NotificationRun> lstWaitForProcess=manager.NotificationRun.Where(r=>r.Status==(int)EntityStatus.New).Where(r=>r.RunStatus==(int)NotificationRunStatus.Planned).ToList();
+			IList<NotificationRun> lstWaitForProcess=manager.NotificationRun.Where(r=>r.Status==(int)EntityStatus.Active).Where(r=>r.RunStatus==(int)NotificationRunStatus.Queued).ToList();
 			return lstWaitForProcess;
 		}
 
@@ -756,7 +756,7 @@ namespace DomainModel {
 				{
 					if(this.NotificationSet.TrainingVersions.Contains(planItem.TrainingVersion))
 					{
-						if(this.NotificationSet.TBDHandlingMode == (int)NotificationSet.ToBeDoneMode.Renew || (this.NotificationSet.TBDHandlingMode == (int)NotificationSet.ToBeDoneMode.KeepIfAvailable && DordaDor.Core.Defines.IsEmptyDate(planItem.ToBeDoneDate)))
+						if(this.NotificationSet.TBDHandlingMode == (int)NotificationTBDHandlingMode.AlwaysOverride || (this.NotificationSet.TBDHandlingMode == (int)NotificationTBDHandlingMode.UpdateUndefinedOnly && DordaDor.Core.Defines.IsEmptyDate(planItem.ToBeDoneDate)))
 						{
 							if(BaseEntity.IsNullEntity(planItem.CurriculumVersion))
 							{
@@ -1059,7 +1059,7 @@ namespace DomainModel {
 							// Renew always overwrites the date; KeepIfAvailable writes only when
 							// no date is set yet. ToBeDoneDate.Value is read without a check, so
 							// the set must have a to-be-done date whenever bSetTBD is true.
-							if(this.NotificationSet.TBDHandlingMode == (int)NotificationSet.ToBeDoneMode.Renew || (this.NotificationSet.TBDHandlingMode == (int)NotificationSet.ToBeDoneMode.KeepIfAvailable && DordaDor.Core.Defines.IsEmptyDate(planItem.ToBeDoneDate)))
+							if(this.NotificationSet.TBDHandlingMode == (int)NotificationTBDHandlingMode.AlwaysOverride || (this.NotificationSet.TBDHandlingMode == (int)NotificationTBDHandlingMode.UpdateUndefinedOnly && DordaDor.Core.Defines.IsEmptyDate(planItem.ToBeDoneDate)))
 							{
 								if(BaseEntity.IsNullEntity(planItem.CurriculumVersion))
 								{
@@ -1144,7 +1144,7 @@ namespace DomainModel {
 			// Appointments are made only for OneTimeScripted runs whose set is displayed in the
 			// portal; otherwise, or without an employee or domain manager, an empty list is
 			// returned.
-			if (RunType != (int)NotificationRunType.OneTimeScripted || IsNullEntity(NotificationSet) || !NotificationSet.DisplayInPortal)
+			if (RunType != (int)NotificationRunType.InitialNotification || IsNullEntity(NotificationSet) || !NotificationSet.DisplayInPortal)
 				return retList;
 			var attType = NotificationSet.AttendanceType as AttendanceType;
 			// Due rows that already have an appointment are excluded, so no second appointment is

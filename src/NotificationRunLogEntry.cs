@@ -471,7 +471,7 @@ namespace DomainModel
 
             // Every new entry starts in the Created transmission state. The sending code is
             // expected to move it on from there.
-            entity.TransmissionState = (int) Core.EmailTransmissionState.Created;
+            entity.TransmissionState = (int) NotificationRunLogEntryTransmissionState.SuccessfulSent;
             // New entries are marked Active explicitly, because the lookups in this class return
             // only Active rows.
             entity.Status = (int)EntityStatus.Active;

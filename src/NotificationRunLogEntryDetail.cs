@@ -66,7 +66,7 @@ namespace DomainModel
 			entity.NotificationRunSubject = logEntry.NotificationRun.Subject;
 			entity.NotificationSetId = logEntry.NotificationRun.NotificationSet.InternalId;
 			entity.NotificationSetName = logEntry.NotificationRun.NotificationSet.Name;
-			entity.Status = (int)EntityStatus.New;
+			entity.Status = (int)EntityStatus.Active;
 
 			// The entity is added to the manager only after every required field is filled, so it
 			// never sits in the manager half built.

@@ -392,7 +392,7 @@ namespace DomainModel {
 
 		// Uses "not Inactive" rather than "equals Active", so deleted or other non-Inactive
 		// statuses still pass this filter.
-		var qryIncludes = qry.Where(ent => ent.Status != (int)EntityStatus.Inactive)
+		var qryIncludes = qry.Where(ent => ent.Status != (int)EntityStatus.Deleted)
 		.Include(PathFor(o => o.SubOrganisationParent))
 		.Include(PathFor(o => o.SubOrganisationChildren))
 		.Include(PathFor(o => o.SubOrganisationChildren) + ".Child")

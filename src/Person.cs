@@ -502,7 +502,7 @@ namespace DomainModel
             person.PartyType = person.GetType().Name;
             person.PersonType = (int)OrganisationPersonType.InternalEmployee;
             person.IsEmployee = true;
-            person.Status = (int)EntityStatus.Added;
+            person.Status = (int)EntityStatus.Active;
 
             person.EntityAspect.AddToManager();
             return person;
@@ -523,7 +523,7 @@ namespace DomainModel
             person.PartyType = person.GetType().Name;
             person.PersonType = (int)OrganisationPersonType.InternalEmployee;
             person.IsEmployee = true;
-            person.Status = (int)EntityStatus.Added;
+            person.Status = (int)EntityStatus.Active;
 
             person.EntityAspect.AddToManager();
             return person;
@@ -544,7 +544,7 @@ namespace DomainModel
             person.PartyType = person.GetType().Name;
             person.PersonType = (int)OrganisationPersonType.InternalEmployee;
             person.IsEmployee = true;
-            person.Status = (int)EntityStatus.Added;
+            person.Status = (int)EntityStatus.Active;
 
             person.EntityAspect.AddToManager();
 
@@ -571,7 +571,7 @@ namespace DomainModel
             person.PartyType = person.GetType().Name;
             person.PersonType = (int)OrganisationPersonType.InternalEmployee;
             person.IsEmployee = true;
-            person.Status = (int)EntityStatus.Added;
+            person.Status = (int)EntityStatus.Active;
 
             person.EntityAspect.AddToManager();
 
@@ -627,7 +627,7 @@ namespace DomainModel
             person.PartyType = person.GetType().Name;
             person.PersonType = (int)OrganisationPersonType.ExternalTrainer;
             person.IsEmployee = false;
-            person.Status = (int)EntityStatus.Added;
+            person.Status = (int)EntityStatus.Active;
 
             person.EntityAspect.AddToManager();
 
@@ -955,7 +955,7 @@ namespace DomainModel
             subOrdsEmployments = new List<Employment>();
             DateTime currentDateTime = SysConfig.GetCurrentDate(em);
             var employmentsQ = em.GetQuery<Employment>()
-                .Where(m => m.Status == (int)EntityStatus.Added && !m.Supervisor.InternalId.Equals(Guid.Empty)
+                .Where(m => m.Status == (int)EntityStatus.Active && !m.Supervisor.InternalId.Equals(Guid.Empty)
                     && m.Supervisor.InternalId.Equals(this.InternalId)
                     && m.RoleInOrganisation.InternalId.Equals(GUIDsSetupForDefaultValues.TraineeRoleGUID)
                     && m.EffectiveFrom <= currentDateTime && m.EffectiveTo >= currentDateTime);
@@ -1118,7 +1118,7 @@ namespace DomainModel
             DateTime currentDateTime = SysConfig.GetCurrentDate(em);
             IEntityQuery<Employment> employmentsQuery = em.GetQuery<Employment>()
                 .Where(e => e.PersonId.Equals(this.InternalId)
-                    && e.Status == (int)EntityStatus.Added
+                    && e.Status == (int)EntityStatus.Active
                     && e.RoleInOrganisation.InternalId.Equals(GUIDsSetupForDefaultValues.TraineeRoleGUID)
                     && currentDateTime >= e.EffectiveFrom && currentDateTime <= e.EffectiveTo);
             Employment employment = employmentsQuery.FirstOrDefault();
@@ -1143,7 +1143,7 @@ namespace DomainModel
         {
             DateTime currentDateTime = SysConfig.GetCurrentDate(em);
             IEntityQuery<Employment> employmentsQuery = em.GetQuery<Employment>()
-                .Where(e => e.PersonId.Equals(this.InternalId) && e.Status == (int)EntityStatus.Added
+                .Where(e => e.PersonId.Equals(this.InternalId) && e.Status == (int)EntityStatus.Active
                     && e.RoleInOrganisation.InternalId.Equals(GUIDsSetupForDefaultValues.HeadOfDepartmentRoleGUID)
                     && currentDateTime >= e.EffectiveFrom && currentDateTime <= e.EffectiveTo);
             Employment employment = employmentsQuery.FirstOrDefault();
@@ -1254,7 +1254,7 @@ namespace DomainModel
         /// </summary>
         protected override void Delete()
         {
-            if (this.Status == (int)EntityStatus.Deleted || this.Status == (int)EntityStatus.ToDelete)
+            if (this.Status == (int)EntityStatus.Deleted || this.Status == (int)EntityStatus.Deleting)
             {
                 return;
             }

@@ -275,7 +275,7 @@ namespace DomainModel
     }
 
     protected override void Delete() {
-      Status = (int)EntityStatus.InActive;
+      Status = (int)EntityStatus.Deleted;
       Appointment.RefreshTrainers();
     }
 

@@ -303,7 +303,7 @@ namespace DomainModel
 
             rel.ChildLevel = childLevel;
 
-			rel.Status = (int)BaseEntity.EntityStatus.Default;
+			rel.Status = (int)BaseEntity.EntityStatus.Active;
 			
             // The link is added to the manager before the child's path is reset, so the reset can
             // see this link among the child's relations.

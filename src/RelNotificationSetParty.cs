@@ -410,7 +410,7 @@ namespace DomainModel
             relNotificationSetParty.Party = ResolveEntity<Party>(receiver, manager);
             // New links start in the New status. Logical deletion later overwrites this value, and
             // GetEntityStatus reads it back.
-            relNotificationSetParty.Status = (int)EntityStatus.New;
+            relNotificationSetParty.Status = (int)EntityStatus.Active;
     
             // AddToManager comes after all the required values are set, so the entity enters the
             // manager already complete and in the Added state. That Added state is what drives the

@@ -148,7 +148,7 @@ namespace DomainModel {
 			entity.InternalId = Guid.NewGuid();
 			entity.NotificationSet = ResolveEntity(notificationSet, manager);
 			entity.TrainingVersion = ResolveEntity(trainingVersion, manager);
-			entity.Status = (int)EntityStatus.Current;
+			entity.Status = (int)EntityStatus.Active;
 			entity.EntityAspect.AddToManager();
 			return entity;
 		}

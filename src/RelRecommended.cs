@@ -409,7 +409,7 @@ namespace DomainModel {
         entityToReturn.Comments = comments;
         // New records start in the Default status. Delete moves them to Deleted instead of
         // removing the row.
-        entityToReturn.Status = (int)EntityStatus.Default;
+        entityToReturn.Status = (int)EntityStatus.Active;
 
         // This comes last so the entity enters the manager with its key, both navigations,
         // comments and status already set.

@@ -252,7 +252,7 @@ namespace DomainModel {
       reportDefinition.IsPublic = isPublic;
       reportDefinition.Description = description;
       reportDefinition.OwnerId = AppUser.GetCurrentUser(manager).InternalId;
-      reportDefinition.Status = (int)EntityStatus.Valid;
+      reportDefinition.Status = (int)EntityStatus.Active;
 
       reportDefinition.EntityAspect.AddToManager();
 
@@ -285,7 +285,7 @@ namespace DomainModel {
       // without a further upload.
       newDoc.SetContents(doc.GetContents());
 
-      reportDefinition.Status = (int)EntityStatus.Valid;
+      reportDefinition.Status = (int)EntityStatus.Active;
       reportDefinition.EntityAspect.AddToManager();
 
       return reportDefinition;

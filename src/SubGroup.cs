@@ -218,7 +218,7 @@ namespace DomainModel {
 
       // New links start as Incomplete. GetEntityStatus reads this value back as a
       // BaseEntity.EntityStatus.
-      subGroup.Status = (int)BaseEntity.EntityStatus.Incomplete;
+      subGroup.Status = (int)BaseEntity.EntityStatus.Active;
 
       // Added to the manager only after the key, both ends and the status are set, so the entity
       // carries these values from its first appearance in the manager.

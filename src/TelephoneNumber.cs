@@ -319,7 +319,7 @@ namespace DomainModel {
       telephoneNumber.Party = IsNullEntity(party) ? manager.GetNullEntity<Party>() : ResolveEntity(party, manager);
       telephoneNumber.BaseType = ResolveEntity(phoneType, manager);
       telephoneNumber.AreaCode = phoneNo;
-      telephoneNumber.Status = (int)EntityStatus.Item;
+      telephoneNumber.Status = (int)EntityStatus.Active;
 
       // Attach to the manager before the default check below. Until then the new number may not
       // appear in Party.TelephoneNumbers, so the count test would not see it.

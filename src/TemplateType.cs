@@ -277,7 +277,7 @@ namespace DomainModel
 			result.Name = name;
 			// New types start as Normal so GetTemplateTypes includes them; without this Status
 			// would keep the int default of zero.
-			result.Status = (int)BaseEntity.EntityStatus.Normal;
+			result.Status = (int)BaseEntity.EntityStatus.Active;
 			// Attaching after all fields are set means the manager sees a complete entity;
 			// CreateEntity alone leaves it detached and it would not be saved.
 			result.EntityAspect.AddToManager( ); 

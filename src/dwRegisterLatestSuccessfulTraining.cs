@@ -831,7 +831,7 @@ namespace DomainModel {
       { }
       else { return; }
       //Training version
-      TrainingVersion tv = dem.GetQuery<TrainingVersion>().Where(ent => ent.Status == (int)TrainingVersion.EntityStatusType.Active).Where(ent => ent.InternalId.Equals(TrainingVersionId.Value)).FirstOrDefault();
+      TrainingVersion tv = dem.GetQuery<TrainingVersion>().Where(ent => ent.Status == (int)TrainingVersion.EntityStatus.Active).Where(ent => ent.InternalId.Equals(TrainingVersionId.Value)).FirstOrDefault();
       // Only an active training version with this id is read. Its own id is written back, so
       // TrainingVersionId keeps the same value.
       if (tv != null)
@@ -856,7 +856,7 @@ namespace DomainModel {
       this.TrainingGroupName = trg.Name;
       this.TrainingGroupFullPath = trg.FullPath;
       //Appointment
-      Appointment app = dem.GetQuery<Appointment>().Where(ent => ent.Status == (int)Appointment.EntityStatusType.Active).Where(ent => ent.InternalId.Equals(AppointmentId.Value)).FirstOrDefault();
+      Appointment app = dem.GetQuery<Appointment>().Where(ent => ent.Status == (int)Appointment.EntityStatus.Active).Where(ent => ent.InternalId.Equals(AppointmentId.Value)).FirstOrDefault();
       if (app != null)
       {
         this.AppointmentId = app.InternalId;
@@ -867,21 +867,21 @@ namespace DomainModel {
       }
 
       //App rel versions status
-      RelAppointmentTrainingVersion ratv = dem.GetQuery<RelAppointmentTrainingVersion>().Where(ent => ent.Status == (int)RelAppointmentTrainingVersion.EntityStatusType.Active).Where(ent => ent.Appointment.InternalId.Equals(AppointmentId.Value)).Where(ent => ent.TrainingVersion.InternalId.Equals(TrainingVersionId.Value)).FirstOrDefault();
+      RelAppointmentTrainingVersion ratv = dem.GetQuery<RelAppointmentTrainingVersion>().Where(ent => ent.Status == (int)RelAppointmentTrainingVersion.EntityStatus.Active).Where(ent => ent.Appointment.InternalId.Equals(AppointmentId.Value)).Where(ent => ent.TrainingVersion.InternalId.Equals(TrainingVersionId.Value)).FirstOrDefault();
       if (ratv != null)
       {
         this.AppointmentAttendanceTypeId = ratv.AttendanceType.InternalId;
         this.AppointmentAttendanceName = ratv.AttendanceType.Name;
       }
       //App rel employee status
-      RelAppointmentEmployee rae = dem.GetQuery<RelAppointmentEmployee>().Where(ent => ent.Status == (int)RelAppointmentEmployee.EntityStatusType.Active).Where(ent => ent.Appointment.InternalId.Equals(AppointmentId.Value)).Where(ent => ent.Employee.InternalId.Equals(EmployeeId.Value)).FirstOrDefault();
+      RelAppointmentEmployee rae = dem.GetQuery<RelAppointmentEmployee>().Where(ent => ent.Status == (int)RelAppointmentEmployee.EntityStatus.Active).Where(ent => ent.Appointment.InternalId.Equals(AppointmentId.Value)).Where(ent => ent.Employee.InternalId.Equals(EmployeeId.Value)).FirstOrDefault();
       if (rae != null)
       {
         this.AppointmentStatusTypeId = rae.AppointmentStatus.InternalId;
         this.AppointmentStatusName = rae.AppointmentStatus.Name;
       }
       //Person
-      Person pers = dem.GetQuery<Person>().Where(ent => ent.Status == (int)Person.EntityStatusType.Active).Where(ent => ent.InternalId.Equals(EmployeeId.Value)).FirstOrDefault();
+      Person pers = dem.GetQuery<Person>().Where(ent => ent.Status == (int)Person.EntityStatus.Active).Where(ent => ent.InternalId.Equals(EmployeeId.Value)).FirstOrDefault();
       if (pers != null)
       {
         this.PersonId = pers.InternalId;

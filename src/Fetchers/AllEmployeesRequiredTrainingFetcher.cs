@@ -178,7 +178,7 @@ namespace DomainModel.Fetchers
             m_ProgressSender.Send( progress );
 
             // Retrieve all required training relations for all employees
-            IList<RelEmployeeTraining> reqEmpTrainingList = allEmployees.SelectMany( e => e.Trainings ).Where( ret => ( ret.Status == (int)StatusType.Draft ) ).ToList();
+            IList<RelEmployeeTraining> reqEmpTrainingList = allEmployees.SelectMany( e => e.Trainings ).Where( ret => ( ret.Status == (int)BaseEntity.EntityStatus.Active ) ).ToList();
 
             // An empty filter means no filter; a non-empty one keeps only relations whose Training
             // is one of the filter entries.
@@ -322,7 +322,7 @@ namespace DomainModel.Fetchers
                     {
                         // Keeps only Draft Trainee employments whose EffectiveFrom to EffectiveTo
                         // range, ends included, contains now; the first match wins.
-                        var eq = cvData.Person.Employments.Where( empl => empl.RoleInOrganisation.InternalId.Equals( GUIDsSetupForDefaultValues.TraineeRoleGUID ) ).Where( empl => empl.Status == (int)StatusType.Draft ).ToQuery().With( QueryStrategy.CacheOnly );
+                        var eq = cvData.Person.Employments.Where( empl => empl.RoleInOrganisation.InternalId.Equals( GUIDsSetupForDefaultValues.TraineeRoleGUID ) ).Where( empl => empl.Status == (int)BaseEntity.EntityStatus.Active ).ToQuery().With( QueryStrategy.CacheOnly );
                         var employmentList = eq.ToList();
                         employment = employmentList.Where( emp => now >= emp.EffectiveFrom && now <= emp.EffectiveTo ).FirstOrDefault();
                     }
@@ -638,7 +638,7 @@ namespace DomainModel.Fetchers
             // Cache-only lookup of the employee's Draft relation for the version's training that
             // has a curriculum; only its referenced curriculum names are copied.
             var reqTrainings = from ret in entityManager.GetQuery<RelEmployeeTraining>().With( QueryStrategy.CacheOnly )
-                               where ret.Status == (int)StatusType.Draft
+                               where ret.Status == (int)BaseEntity.EntityStatus.Active
                                where ( ret.Employee.InternalId.Equals( cvData.Employee.InternalId ) )
                                where ( ret.Training.InternalId.Equals( tv.Training.InternalId ) )
                                where ( ret.Curriculum != null )

@@ -120,7 +120,7 @@ namespace DomainModel.Fetchers
             {
                 m_ProgressSender.Send(Resources.Progress.PreFetchingEmploymentsOfALLEmployees);
                 IEntityQuery<Employee> q2 = (from emp in EntityManager.Employees
-                                            where emp.Status == RequirementProcessStatus.Active
+                                            where emp.Status == (int)BaseEntity.EntityStatus.Active
                                             select emp)
                               .Include(Employee.PathFor(e => e.Person))
                               .Include(string.Format("{0}.{1}", Employee.PathFor(e => e.Person), Person.PathFor(e => e.Employments)))
@@ -151,7 +151,7 @@ namespace DomainModel.Fetchers
                 // The chosen employees are queried again to load Person, Employments and
                 // RoleInOrganisation, and inactive ones are filtered out at this point.
                 IEntityQuery<Employee> q2 = (from emp in m_Employees.ToQuery()
-                                           where emp.Status == RequirementProcessStatus.Active
+                                           where emp.Status == (int)BaseEntity.EntityStatus.Active
                                             select emp)
                               .Include(Employee.PathFor(e => e.Person))
                               .Include(string.Format("{0}.{1}", Employee.PathFor(e => e.Person), Person.PathFor(e => e.Employments)))
@@ -164,7 +164,7 @@ namespace DomainModel.Fetchers
             #region Prefetch RelEmployeeTrainings
             // Every later filter compares Status with this one Active value, so only active rows
             // of each entity are kept.
-            int active = RequirementProcessStatus.Active;
+            int active = (int)BaseEntity.EntityStatus.Active;
             // Can be empty after the Person filter even when required trainings exist; the
             // employee-specific loading is then skipped but shared data below still loads.
             if (m_Employees.FirstOrDefault() != null)

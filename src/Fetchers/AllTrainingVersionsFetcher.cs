@@ -134,7 +134,7 @@ namespace DomainModel.Fetchers
 
                                 // Only a required training that belongs to a curriculum supplies
                                 // curriculum names; matching is by training id, not by version.
-                                RelEmployeeTraining retMatch = relEmpTrainings.FirstOrDefault(ret => ret.Status == RequiredTrainingStatus.Required &&
+                                RelEmployeeTraining retMatch = relEmpTrainings.FirstOrDefault(ret => ret.Status == (int)BaseEntity.EntityStatus.Active &&
                                                                                                ret.Training.InternalId.Equals(version.Training.InternalId) &&
                                                                                                (ret.Curriculum != null && !ret.Curriculum.EntityAspect.IsNullEntity));
 

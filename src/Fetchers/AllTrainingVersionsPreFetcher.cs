@@ -59,11 +59,11 @@ namespace DomainModel.Fetchers
             // other bare ToList calls below.
             requiredTraining.ToList();
 
-            EntityManager.Trainings.Where(e => e.Status != (int)DomainEnums.Status.Blocked)
+            EntityManager.Trainings.Where(e => e.Status != (int)BaseEntity.EntityStatus.Deleted)
                 .Include(Training.PathFor(e => e.Frequencies))
                 .ToList();
 
-            EntityManager.TrainingVersions.Where(e => e.Status != (int)DomainEnums.Status.Blocked)
+            EntityManager.TrainingVersions.Where(e => e.Status != (int)BaseEntity.EntityStatus.Deleted)
                 .Include(TrainingVersion.PathFor(e => e.Training))
                 .ToList();
 
@@ -73,13 +73,13 @@ namespace DomainModel.Fetchers
 
             // all curriculum use in prefetcher must be downloaded 
             employees.SelectMany(e => e.Curriculums)
-                .Where(e => e.Status == (int)DomainEnums.Status.Effective)
+                .Where(e => e.Status == (int)BaseEntity.EntityStatus.Active)
                 .Include(RelEmployeeCurriculum.PathFor(e => e.Curriculum))
                 .Include(RelEmployeeCurriculum.PathFor(e => e.Curriculum.CurriculumVersions))
                 .ToList();
 
             EntityManager.TrainingGroups
-                .Where(e => e.Status == (int)DomainEnums.Status.Effective)
+                .Where(e => e.Status == (int)BaseEntity.EntityStatus.Active)
                 .Include(TrainingGroup.PathFor(e => e.SubGroupsParent))
                 .Include(TrainingGroup.PathFor(e => e.SubGroupsChildren))
                 .ToList();
@@ -98,7 +98,7 @@ namespace DomainModel.Fetchers
 
             // wide persons employment
             var personEmployments = EntityManager.Employments
-                .Where(e => e.Status == (int)DomainEnums.Status.Effective)
+                .Where(e => e.Status == (int)BaseEntity.EntityStatus.Active)
                 .Include("Person")
                 .Include("Person.Employee")
                 .Include("Person.Employments");

@@ -17,7 +17,7 @@ namespace DomainModel.Fetchers {
             IList<T> list = new List<T>();
             var queryAppEmp = from ea in m_Employee.Appointments
                               where (ea.AppointmentStatus.SystemUseOnly == false || ea.AppointmentStatus.SystemUseOnly == null) &&
-                              ea.Appointment.Status == (int)Appointment.AppointmentState.Offered
+                              ea.Appointment.Status == (int)Appointment.EntityStatus.Active
                               select ea;
             var appShedEmps = queryAppEmp.ToList();
             if ((null != appShedEmps) && (0 < appShedEmps.Count)) {

@@ -153,7 +153,7 @@ namespace DomainModel.Fetchers
             // the cache; the result list itself is discarded and only the cached entities are
             // used.
             m_EntityManager.Employees
-                .Where(emp => emp.Status == EmployeeStatus.odchazejici)
+                .Where(emp => emp.Status == (int)BaseEntity.EntityStatus.Active)
                 .Include("Person")
                 .Include("Person.Employments")
                 .Include("Person.Employments.Organisation")

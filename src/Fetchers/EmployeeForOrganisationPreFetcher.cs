@@ -29,7 +29,7 @@ namespace DomainModel.Fetchers
             // and employments with persons, so later navigation over them needs no further
             // queries.
             IEntityQuery<Organisation> orgQuery = EntityManager.GetQuery<Organisation>()
-                .Where(org => org.Status == RecordStatus.Active)
+                .Where(org => org.Status == (int)BaseEntity.EntityStatus.Active)
                 .Include("SubOrganisationChildren")
                 .Include("SubOrganisationChildren.Child")
                 .Include("Employments")

@@ -134,7 +134,7 @@ namespace DomainModel.Fetchers
 
 			// Takes referenced curriculum names from the first required relation for this training
 			// that is tied to a curriculum.
-			RelEmployeeTraining existingEmpTraining2 = empTraining.Employee.Trainings.FirstOrDefault(ret => (ret.Status == RelEmployeeTraining.TrainingStatus.IsRequired
+			RelEmployeeTraining existingEmpTraining2 = empTraining.Employee.Trainings.FirstOrDefault(ret => (ret.Status == (int)RelEmployeeTraining.EntityStatus.Active
 				&& ret.Training.InternalId.Equals(t.InternalId) && ret.Curriculum != null && !ret.Curriculum.EntityAspect.IsNullEntity));
 			if (!BaseEntity.IsNullEntity(existingEmpTraining2))
 			{

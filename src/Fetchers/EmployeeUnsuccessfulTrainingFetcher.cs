@@ -24,7 +24,7 @@ namespace DomainModel.Fetchers
 
             // A SystemUseOnly of null counts as not system-use, so such links are kept.
             var appointments = m_Employee.Appointments
-                .Where(ea => (ea.AppointmentStatus.SystemUseOnly == false || ea.AppointmentStatus.SystemUseOnly == null) && ea.Appointment.Status == AppointmentStatusCodesEnum.Closed);
+                .Where(ea => (ea.AppointmentStatus.SystemUseOnly == false || ea.AppointmentStatus.SystemUseOnly == null) && ea.Appointment.Status == (int)BaseEntity.EntityStatus.Active);
 
             var list = appointments.ToList();
 

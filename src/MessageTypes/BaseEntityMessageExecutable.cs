@@ -246,7 +246,7 @@ namespace DomainModel.MessageTypes
             // not picked up. Only Active users match.
             AppUser appUser =
                 (from au in m_EM.GetQuery<AppUser>().With(QueryStrategy.DataSourceOnly)
-                where au.InternalId.Equals(this.AppUserId) && (au.Status == AppUser.AppUserStatus.Active)
+                where au.InternalId.Equals(this.AppUserId) && (au.Status == (int)AppUser.EntityStatus.Active)
                  select au).FirstOrDefault();
 
             return appUser;

@@ -118,7 +118,7 @@ namespace DomainModel.MessageTypes
                 // Only approved employees on this appointment are recounted; other statuses are
                 // skipped and their counts are left as they are.
                 IList<Employee> employeesInApp = em.GetQuery<RelAppointmentEmployee>()
-                                                .Where(e => e.Status == RelAppointmentEmployee.ApptEmployeeStatus.APPROVED)
+                                                .Where(e => e.Status == (int)RelAppointmentEmployee.EntityStatus.Active)
                                                 .Where(e => e.Appointment.InternalId.Equals(apptId))
                                                  .Select(e => e.Employee)
                                                 .ToList();

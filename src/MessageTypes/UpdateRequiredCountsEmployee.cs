@@ -249,7 +249,7 @@ namespace DomainModel.MessageTypes
             Guid entId = EntityId;
             // Only a CURRENT record counts, so a record that exists but has another status is
             // treated as missing and triggers the retry.
-            m_Entity = DomainEntityManager.GetQuery<RelAppointmentEmployee>().FirstOrDefault(e => entId.Equals(e.InternalId) && e.Status == Core.ModelEnums.MasterEntityStatus.CURRENT);
+            m_Entity = DomainEntityManager.GetQuery<RelAppointmentEmployee>().FirstOrDefault(e => entId.Equals(e.InternalId) && e.Status == (int)BaseEntity.EntityStatus.Active);
             if (true == BaseEntity.IsNullEntity(m_Entity))
             {
                 return false;

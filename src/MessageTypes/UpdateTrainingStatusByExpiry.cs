@@ -100,14 +100,14 @@ namespace DomainModel.MessageTypes
                     // nor restored, so its status is left unchanged.
                     if (m_Training.ExpiryDate.Value.Date < nowDate.Date)
                     {
-                        m_Training.Status = (int)DomainObjectValues.Status.Expired;
+                        m_Training.Status = (int)BaseEntity.EntityStatus.Expired;
                         // Only versions that are still Approved become Expired. Versions in any
                         // other status keep it.
-                        var trainingVersions = dataAccessor.GetQuery<TrainingVersion>().Where(e => e.Status == (int)DomainObjectValues.Status.Approved)
+                        var trainingVersions = dataAccessor.GetQuery<TrainingVersion>().Where(e => e.Status == (int)BaseEntity.EntityStatus.Active)
                             .Where(e => e.Training.InternalId == entId).ToList();
                         foreach (TrainingVersion tv in trainingVersions)
                         {
-                            tv.Status = (int)DomainObjectValues.Status.Expired;
+                            tv.Status = (int)BaseEntity.EntityStatus.Expired;
                         }
                     }
                 }
@@ -115,16 +115,16 @@ namespace DomainModel.MessageTypes
                 // today as the 10th, an expiry on the 11th restores and one on the 9th expires.
                 if (m_Training.ExpiryDate == null || (m_Training.ExpiryDate != null && m_Training.ExpiryDate.Value.Date > nowDate.Date))
                 {
-                    if (m_Training.Status == (int)DomainObjectValues.Status.Expired)
+                    if (m_Training.Status == (int)BaseEntity.EntityStatus.Expired)
                     {
-                        m_Training.Status = (int)DomainObjectValues.Status.Approved;
+                        m_Training.Status = (int)BaseEntity.EntityStatus.Active;
                     }
                     // Expired versions are restored even when the training itself was not Expired.
-                    var trainingVersions = dataAccessor.GetQuery<TrainingVersion>().Where(e => e.Status == (int)DomainObjectValues.Status.Expired)
+                    var trainingVersions = dataAccessor.GetQuery<TrainingVersion>().Where(e => e.Status == (int)BaseEntity.EntityStatus.Expired)
                         .Where(e => e.Training.InternalId == entId).ToList();
                     foreach (TrainingVersion tv in trainingVersions)
                     {
-                        tv.Status = (int)DomainObjectValues.Status.Approved;
+                        tv.Status = (int)BaseEntity.EntityStatus.Active;
                     }
                 }
             }
@@ -212,7 +212,7 @@ namespace DomainModel.MessageTypes
             Guid entId = this.EntityId;
             DomainModelEntityManager dataAccessor = this.DomainEntityManager;
             m_Training = dataAccessor.GetQuery<Training>().FirstOrDefault(e => e.InternalId.Equals(this.EntityId)
-            && (e.Status == (int)DomainObjectValues.TrainingStatus.Approved || e.Status == (int)DomainObjectValues.TrainingStatus.Expired));
+            && (e.Status == (int)BaseEntity.EntityStatus.Active || e.Status == (int)BaseEntity.EntityStatus.Expired));
             if (BaseEntity.IsNullEntity(m_Training))
             {
                 return false;

@@ -65,8 +65,8 @@ namespace DomainModel.Notification
                     // A TBD date is written only in one of the two impersonation modes and only
                     // when the set carries a non-empty ToBeDoneDate. UpdateTBDDatePerReceiver
                     // relies on this before it reads ToBeDoneDate.Value.
-                    SetTBDDate = ((m_NotificationRun.NotificationSet.TBDHandlingMode == (int)SkillConConstants.TBDHandlingMode.SetTBDDateOnImpersonatedEmployeeIfEmpty
-                        || m_NotificationRun.NotificationSet.TBDHandlingMode == (int)SkillConConstants.TBDHandlingMode.OverwriteTBDDateOnImpersonatedEmployee)
+                    SetTBDDate = ((m_NotificationRun.NotificationSet.TBDHandlingMode == (int)NotificationTBDHandlingMode.UpdateUndefinedOnly
+                        || m_NotificationRun.NotificationSet.TBDHandlingMode == (int)NotificationTBDHandlingMode.AlwaysOverride)
                         && m_NotificationRun.NotificationSet.ToBeDoneDate.HasValue && !DordaDor.Core.Defines.IsEmptyDate(m_NotificationRun.NotificationSet.ToBeDoneDate.Value));
                 }
             }
@@ -140,7 +140,7 @@ namespace DomainModel.Notification
                 // Reminder runs may only list each receiver's own due trainings; listing every
                 // training version of the set is rejected before anything is loaded or sent.
                 if (!this.NotificationRun.ListIndiviualDueTrainingOnly
-                    && this.NotificationRun.RunType == (int)SkillConConstants.NotificationRunType.Reminder)
+                    && this.NotificationRun.RunType == (int)NotificationRunType.Reminder)
                 {
                     throw new ValidationException(DomainModel.Resources.ErrorMessages.SE_ShowingAllTrainingVersionsInNotificationOfTypeReminderINotAllowed);
                 }
@@ -259,7 +259,7 @@ namespace DomainModel.Notification
             // NoOfReceivers counts emails that were sent, not receivers that were processed.
             // Skipped and failed receivers are left out of it.
             this.NotificationRun.NoOfReceivers = this.NumberOfNotificationSent;
-            this.NotificationRun.RunStatus = (int)SkillConConstants.NotificationRunStatus.Processed;
+            this.NotificationRun.RunStatus = (int)NotificationRunStatus.Executed;
             if (this.EntityManager.HasChanges())
             {
                 this.EntityManager.SaveChanges();
@@ -271,7 +271,7 @@ namespace DomainModel.Notification
             trainingVersionsUsedInEmail = new List<TrainingVersion>();
             //Check if there is already a notification created
             var existingNotificationSent = this.NotificationRun.LogEntries.Where(le => le.Reiceiver.InternalId.Equals(receiver.InternalId))
-                .Where(le => le.TransmissionState.GetValueOrDefault() == (int)NotificationRunLogEntryState.Success && le.TransmissionState.HasValue).FirstOrDefault();
+                .Where(le => le.TransmissionState.GetValueOrDefault() == (int)NotificationRunLogEntryTransmissionState.SuccessfulSent && le.TransmissionState.HasValue).FirstOrDefault();
             if (!BaseEntity.IsNullEntity(existingNotificationSent))
             {
                 return false;
@@ -292,7 +292,7 @@ namespace DomainModel.Notification
                 {
                     var logEntryE = NotificationRunLogEntry.Create(EntityManager, this.NotificationRun, receiver, generatedMail, "", "");
                     logEntryE.LogText = "Not sent - No valid email available.";
-                    logEntryE.TransmissionState = (int)NotificationRunLogEntryState.NotSentInvalidData;
+                    logEntryE.TransmissionState = (int)NotificationRunLogEntryTransmissionState.UnsuccessfulSend;
                     return false;
                 }
                 this.SendEmail(mailMessage);
@@ -319,7 +319,7 @@ namespace DomainModel.Notification
                 // The log text is cut to 250 characters, for example a 900-character message and
                 // stack trace is stored as its first 250 characters.
                 logEntryE.LogText = logText.Length > 250 ? logText.Substring(0, 250) : logText;
-                logEntryE.TransmissionState = (int)NotificationRunLogEntryState.NotSentInvalidData;
+                logEntryE.TransmissionState = (int)NotificationRunLogEntryTransmissionState.UnsuccessfulSend;
             }
             return false;
         }
@@ -347,8 +347,8 @@ namespace DomainModel.Notification
                 {
                     // Overwrite mode always writes the date. If-empty mode writes it only when the
                     // employee's current TBD date is empty.
-                    var setTBDDate = this.NotificationSet.TBDHandlingMode == (int)SkillConConstants.TBDHandlingMode.OverwriteTBDDateOnImpersonatedEmployee
-                        || (this.NotificationSet.TBDHandlingMode == (int)SkillConConstants.TBDHandlingMode.SetTBDDateOnImpersonatedEmployeeIfEmpty
+                    var setTBDDate = this.NotificationSet.TBDHandlingMode == (int)NotificationTBDHandlingMode.AlwaysOverride
+                        || (this.NotificationSet.TBDHandlingMode == (int)NotificationTBDHandlingMode.UpdateUndefinedOnly
                         && DordaDor.Core.Defines.IsEmptyDate(reqData.ToBeDoneDate)
                         );
                     if (setTBDDate)
@@ -461,7 +461,7 @@ namespace DomainModel.Notification
                         // relation. It includes changes made earlier in this run that are not
                         // saved yet.
                         rel = this.EntityManager.GetQuery<RelEmployeeTraining>()
-                                   .Where(ret => ret.Status == (int)SkillConConstants.EmployeeTrainingStatus.Mandatory)
+                                   .Where(ret => ret.Status == (int)BaseEntity.EntityStatus.Active)
                                    .Where(ret => ret.Training.InternalId.Equals(trainingData.TrainingId.Value))
                                    .Where(ret => ret.Employee.InternalId.Equals(trainingData.EmployeeId.Value))
                                    .FirstOrDefault();
@@ -498,7 +498,7 @@ namespace DomainModel.Notification
                     trainingVersionsUsedInEmail.Add(tv);
                     var tbdDateText = "-";
                     var rel = this.EntityManager.GetQuery<RelEmployeeTraining>()
-                                .Where(ret => ret.Status == (int)SkillConConstants.EmployeeTrainingStatus.Mandatory)
+                                .Where(ret => ret.Status == (int)BaseEntity.EntityStatus.Active)
                                 .Where(ret => ret.Training.InternalId.Equals(tv.Training.InternalId))
                                 .Where(ret => ret.Employee.InternalId.Equals(employee.InternalId))
                                 .FirstOrDefault();
@@ -544,7 +544,7 @@ namespace DomainModel.Notification
                 return retList;
             }
             // Appointments are created only for Standard runs whose set is shown in the portal.
-            if (this.NotificationRun.RunType != (int)SkillConConstants.NotificationRunType.Standard
+            if (this.NotificationRun.RunType != (int)NotificationRunType.InitialNotification
                 || BaseEntity.IsNullEntity(this.NotificationSet)
                 || !this.NotificationSet.DisplayInPortal)
             {

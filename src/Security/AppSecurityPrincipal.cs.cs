@@ -445,7 +445,7 @@ namespace DomainModel.Security
                    && p.EntityId.HasValue
                    && p.EntityId.Equals(entityId)
                    && p.CommandId.HasValue == false
-                   && p.Status == (int)AppUserPermission.AupStatusTypes.ActivePermission
+                   && p.Status == (int)AppUserPermission.EntityStatus.Active
                    select p).FirstOrDefault();
 
             // If no AUP was found in the data source then look for a newly added one in the cache
@@ -459,7 +459,7 @@ namespace DomainModel.Security
                        && p.EntityId.HasValue
                        && p.EntityId.Equals(entityId)
                        && p.CommandId.HasValue == false
-                       && p.Status == (int)AppUserPermission.AupStatusTypes.ActivePermission
+                       && p.Status == (int)AppUserPermission.EntityStatus.Active
                        select p).FirstOrDefault();
             }
 
@@ -473,7 +473,7 @@ namespace DomainModel.Security
                    where p.AppUserId.Equals(UserOrGroup.InternalId)
                    && p.CommandId.HasValue
                    && p.CommandId.Equals(commandId)
-                   && p.Status == (int)AppUserPermission.AupStatusTypes.ActivePermission
+                   && p.Status == (int)AppUserPermission.EntityStatus.Active
                    select p).FirstOrDefault();
 
             return !BaseEntity.IsNullEntity(aup);
@@ -527,7 +527,7 @@ namespace DomainModel.Security
                    && p.EntityId.Equals(entityId)
                    && p.CommandId.HasValue
                    && p.CommandId.Equals(commandId)
-                   && p.Status == (int)AppUserPermission.AupStatusTypes.ActivePermission
+                   && p.Status == (int)AppUserPermission.EntityStatus.Active
                    select p).FirstOrDefault();
 
             // If no AUP was found in the data source then look for a newly added one in the cache
@@ -540,7 +540,7 @@ namespace DomainModel.Security
                        && p.EntityId.Equals(entityId)
                        && p.CommandId.HasValue
                        && p.CommandId.Equals(commandId)
-                       && p.Status == (int)AppUserPermission.AupStatusTypes.ActivePermission
+                       && p.Status == (int)AppUserPermission.EntityStatus.Active
                        select p).FirstOrDefault();
             }
 

@@ -35,7 +35,7 @@ namespace DomainModel.Security
                 }
 
                 userFound = EntityManager.GetQuery<AppUser>().With(QueryStrategy.DataSourceOnly) 
-                    .Where(u => u.Status == EntityActivationStatus.Active)
+                    .Where(u => u.Status == (int)BaseEntity.EntityStatus.Active)
                     .Where(u => u.Domain.Equals(domain, StringComparison.OrdinalIgnoreCase))
                     .Where(u => u.Name.Equals(username, StringComparison.OrdinalIgnoreCase))
                     .FirstOrDefault();
@@ -70,7 +70,7 @@ namespace DomainModel.Security
             AppUserGroupMember userGroupMember = EntityManager.ExecuteQuery<AppUserGroupMember>(
                 new EntityQuery<AppUserGroupMember>()
                             .Where(ugm => ugm.AppUserId.Equals(userFound.InternalId))
-                            .Where(ugm => ugm.Status == EntityActivationStatus.Active)
+                            .Where(ugm => ugm.Status == (int)BaseEntity.EntityStatus.Active)
             ).FirstOrDefault();
 
             IPrincipal princ = userGroupMember == null ?
