@@ -18,7 +18,6 @@ namespace DomainModel {
   using DordaDor.SkillCon;
   using DordaDor.SkillCon.ResourceCode;
   using DordaDor.Core.Encryption;
-  using DordaDor.Core.ActiveDirectory.QueryServices;
   using DomainModel.Security;
   using DordaDor.Security;
   using DordaDor.ThirdParty.IdeaBlade;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using DomainModel.Entities.ReferenceClasses.LoginInfo;
 using IdeaBlade;
 using System.Security.Principal;
 using System.Security.Cryptography;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using IdeaBlade.EntityModel;
 using System.Data;
-using System.Data.Linq;
 using DordaDor.SkillCon;
 using DomainModel.Resources;
 using DomainModelAuditTrail.MessageProcessing;

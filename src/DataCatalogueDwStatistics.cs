@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using IdeaBlade.EntityModel;
-using IB.SkillConApplication;
-using StatisticAPI;
 
 namespace DomainModel
 {

@@ -7,7 +7,6 @@ using System.Diagnostics;
 using Aspose.Words;
 
 using IdeaBlade.EntityModel;
-using DordaDor.Core.Utils;
 using DordaDor.SkillCon;
 
 namespace DomainModel

@@ -8,7 +8,6 @@ using DordaDor.SkillCon;
 using DomainModelAuditTrail.Resources;
 using DomainModel.Security;
 using DordaDor.Core;
-using DordaDor.Core.Utils;
 
 namespace DomainModel
 {

@@ -1,5 +1,4 @@
 using System;
-using DomainModel.InquiryInterface;
 using DordaDor.Core;
 
 namespace DomainModel

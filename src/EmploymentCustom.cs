@@ -7,7 +7,6 @@ using System.Linq.Expressions;
 
 using DomainModel.Resources;
 using DordaDor.SkillCon;
-using DordaDor.SkillCon.Extensibility;
 using DordaDor.Security;
 
 using DomainModelAuditTrail;

@@ -5,7 +5,6 @@ using System.Runtime.Serialization;
 using IdeaBlade.Core;
 using IdeaBlade.EntityModel;
 using IdeaBlade.Validation;
-using DProcess3rdParty;
 using System;
 
 namespace DomainModel {

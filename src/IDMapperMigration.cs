@@ -6,7 +6,6 @@ using IdeaBlade.Core;
 using IdeaBlade.EntityModel;
 using IdeaBlade.EntityModel.Design;
 using IdeaBlade.Validation;
-using DProcess3rdParty;
 using System;
 
 namespace DomainModel {

@@ -8,12 +8,10 @@ using DordaDor.Core;
 using DordaDor.Core.Logger;
 using DordaDor.Core.MessageQueue;
 using DordaDor.SkillCon;
-using ENTITIES = EntityHelpers;
 
 using DordaDor.ThirdParty.IdeaBlade;
 
 using DomainModel;
-using DomainModel.Queries;
 
 namespace DomainModel
 {

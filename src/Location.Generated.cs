@@ -4,7 +4,6 @@ namespace DomainModel {
     using System.ComponentModel.DataAnnotations;
     using System.Linq.Expressions;
     using System.Runtime.Serialization;
-    using DomainModel.Properties;
     using DomainModelAuditTrail;
     using DordaDor.Security;
     using IdeaBlade.Core;

@@ -8,7 +8,6 @@ namespace DomainModel {
 
     using DordaDor.Core;
     using DordaDor.SkillCon;
-    using DordaDor.SkillConContext;
 
     using IdeaBlade.EntityModel;
     using IdeaBlade.Validation;

@@ -13,15 +13,12 @@ namespace DomainModel {
   using IdeaBlade.EntityModel;
   using IdeaBlade.Validation;
   using DomainModel.Security;
-  using DomainModel.Exceptions;
   using DomainModel.Commands;
   using IdeaBlade.Core.Reflection;
-  using DomainModel.Filters;
   using System.ServiceModel;
   using DordaDor;
   using DordaDor.Core.Permission;
   using DomainModelAuditTrail;
-  using DomainModelNRtDW;
   using DomainModel.Resources;
 
   /// <summary>

@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Runtime.Serialization;
-using DomainModel.Entity;
 using DomainModel.Resources;
 using IdeaBlade.EntityModel;
 using IdeaBlade.Validation;

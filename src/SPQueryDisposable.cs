@@ -5,8 +5,6 @@ using System.Text;
 using DomainModel.Resources;
 using IdeaBlade.EntityModel;
 using DordaDor.ThirdParty.IdeaBlade;
-using DomainModel.Reporting;
-using DomainModel.Viewables;
 
 namespace DomainModel
 {

@@ -1,10 +1,8 @@
-using DomainModel.DataAccess.Bases;
 using DordaDor.SkillCon;
 using DomainModel.Resources;
 using System;
 using System.Security.Principal;
 using IdeaBlade.EntityModel;
-using DomainModel.CheckInOut;
 using Aspose.Email;
 using Aspose.Email.Mail;
 

@@ -12,15 +12,8 @@ using System.Transactions;
 using IdeaBlade.Validation;
 using DordaDor.Core.Permission;
 using DomainModel;
-using DomainModel.Exceptions;
-using DomainModel.Connection;
 using DomainModel.Security;
-using DProcess3rdParty.Resources;
 using SkillConResourceCode;
-using ServiceContracts;
-using ServiceContracts.AuditTrail;
-using ServiceContracts.BusinessController;
-using ServiceContracts.ControlledDocuments;
 using DomainModelControlledDocuments;
 using DomainModelAuditTrail;
 using System.ComponentModel.DataAnnotations;
@@ -28,13 +21,8 @@ using Aspose.Words;
 using System.Data.SqlClient;
 using DordaDor;
 using DordaDor.DataConstants;
-using DProcess3rdParty;
 using DordaDor.ThirdParty.IdeaBlade;
-using KeyDP.Relationships;
-using ClinicalProcessModel;
 using DordaDor.CommandPatternUtilities;
-using ServiceContracts.Security;
-using ServiceContracts.DTO;
 
 namespace DomainModel
 {

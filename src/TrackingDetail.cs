@@ -15,7 +15,6 @@ namespace DomainModel
     using IdeaBlade.Validation;
     using IdeaBlade.EntityModel.Security;
     using DomainModel.Security;
-    using DomainModel.Attribute;
 
     /// <summary>
     /// There are no comments for TrackingDetail in the schema.

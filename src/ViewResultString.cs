@@ -12,7 +12,6 @@ namespace DomainModel {
     using IdeaBlade.Validation;
     using DomainModel;
     using DomainModel.Security;
-    using DomainModel.Lookups;
     
     /// <summary>
     /// Entity holding the one-character text value a database view returns, drawn from the same

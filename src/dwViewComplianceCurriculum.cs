@@ -9,7 +9,6 @@ using IdeaBlade.EntityModel;
 using IdeaBlade.Validation;
 using IdeaBlade.EntityModel.Validation;
 using DomainModel;
-using DomainModel.Services;
 
 
 

@@ -1,7 +1,5 @@
 using System;
 using IdeaBlade.EntityModel;
-using DomainModel.Permission.Entity;
-using DomainModel.Permission.Containment;
 using DordaDor.Core.Permission;
 
 

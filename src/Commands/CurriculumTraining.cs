@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using IdeaBlade.EntityModel;
-using DomainModel.Permission.Entity;
-using DomainModel.Permission.Containment;
 using System.Linq;
 using DordaDor.Core.Permission;
 

@@ -3,8 +3,6 @@ using DordaDor.Core.Logger;
 using IdeaBlade.EntityModel;
 using DordaDor.Core.Permission;
 
-using DomainModelResource = SkillCon.DomainModel.DomainModelResource;
-using SkillConResourceCode = DordaDor.SkillCon.SkillConResourceCode;
 
 namespace DomainModel.Commands
 {

@@ -1,7 +1,5 @@
 using System;
 using IdeaBlade.EntityModel;
-using DomainModelResource = SkillCon.DomainModel.DomainModelResource;
-using SkillConResourceCode = DordaDor.SkillCon.SkillConResourceCode;
 using DordaDor.SkillCon;
 
 namespace DomainModel.Commands

@@ -4,8 +4,6 @@ using IdeaBlade.EntityModel;
 using IdeaBlade.Core;
 
 using DomainModel;
-using DomainModel.Controllers;
-using DomainModel.Extenders;
 using DomainModel.Fetchers;
 using DomainModelAuditTrail;
 using DomainModelAuditTrail.Controllers;

@@ -7,7 +7,6 @@ using IdeaBlade.Core;
 using DordaDor;
 using DordaDor.Core;
 using DomainModel;
-using DomainModel.Queries;
 
 namespace DomainModel.Fetchers
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using IdeaBlade.EntityModel;
-using DomainModel.Filter;
 using System.Collections;
 
 namespace DomainModel.Fetchers

@@ -1,7 +1,5 @@
 using DordaDor.Core;
 using DordaDor.CoreInterface.GeneralCode;
-using DomainModel.FetcherInterface;
-using DomainModel.Inquiry;
 using System;
 using System.Collections.Generic;
 using System.Data;

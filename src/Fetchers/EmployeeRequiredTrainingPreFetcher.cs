@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using DordaDor.ThirdParty.IdeaBlade;
 using DordaDor.Core;
-using DomainModel.Models.Interfaces;
-using DomainModel.Extensions;
 using IdeaBlade.Core;
 using DomainModelControlledDocuments;
 using DordaDor.Core.Serialization;

@@ -7,7 +7,6 @@ using DordaDor.SkillCon;
 using DordaDor.ConfigurationSettings;
 
 using DomainModel;
-using DomainModel.Controllers;
 
 using DomainModelAuditTrail;
 using DomainModelAuditTrail.Controllers;

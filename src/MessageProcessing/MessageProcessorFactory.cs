@@ -13,12 +13,11 @@ using DordaDor.Security;
 using IdeaBlade.Core;
 using IdeaBlade.EntityModel;
 using IdeaBlade.EntityModel.Security;
-using EntityHelpers;
+using DomainModel.EntityHelpers;
 
 using DordaDor.ThirdParty.IdeaBlade;
 
 using DomainModel;
-using DomainModel.Queries;
 
 namespace DomainModel.MessageProcessing
 {

@@ -4,7 +4,6 @@ using DomainModel.MessageProcessing;
 using Aspose.Words;
 using DomainModel.MessageTypes;
 using DordaDor.Core.Logger;
-using DordaDor.Core.Utils;
 using DordaDor.SkillCon;
 using IdeaBlade.Linq;
 

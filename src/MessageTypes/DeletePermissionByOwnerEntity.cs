@@ -1,6 +1,5 @@
 using System;
 using IdeaBlade.EntityModel;
-using DomainModel.Filters;
 using DordaDor.ThirdParty.IdeaBlade;
 using DordaDor.Core;
 using DordaDor.Core.MessageQueue;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using IdeaBlade.EntityModel;
-using DomainModel.Filters;
 using DordaDor.ThirdParty.IdeaBlade;
 using DordaDor.Core;
 using DordaDor.Core.MessageQueue;

@@ -7,7 +7,6 @@ using DordaDor.Core.Retryer;
 using DordaDor.ThirdParty;
 using DordaDor.ThirdParty.IdeaBlade;
 using DordaDor.SkillCon;
-using DordaDor.SkillCon.Asserter;
 
 namespace DomainModel.MessageTypes
 {

@@ -8,7 +8,6 @@ using DordaDor.Core.DomainMessage;
 using DordaDor.Core.Retryer;
 using DordaDor.SkillCon;
 using DordaDor.ThirdParty.IdeaBlade;
-using DomainModel.Interface.DataServices;
 using IdeaBlade.EntityModel;
 using System.Data.SqlClient;
 

@@ -16,8 +16,7 @@ using DordaDor.Core.BusinessRules;
 using DordaDor.ThirdParty.IdeaBlade;
 
 using DomainModel;
-using DomainModel.Queries;
-using EntityHelpers;
+using DomainModel.EntityHelpers;
 
 namespace DomainModel.MessageTypes
 {

@@ -9,7 +9,6 @@ using DordaDor.ThirdParty.IdeaBlade;
 using DordaDor.ThirdParty;
 using DordaDor.Core.Retryer;
 using DordaDor.Core.MessageQueue;
-using DordaDor.Core.Utils;
 
 namespace DomainModel.MessageTypes
 {

@@ -7,7 +7,6 @@ using DordaDor.Core.Retryer;
 using DordaDor.SkillCon;
 using DordaDor.ThirdParty.IdeaBlade;
 using DomainModel;
-using DomainModel.Interface.DataServices;
 using IdeaBlade.EntityModel;
 
 namespace DomainModel.MessageTypes

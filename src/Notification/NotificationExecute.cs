@@ -8,7 +8,6 @@ using DordaDor.Core;
 using DordaDor.Fn;
 using DordaDor.SkillCon;
 using DomainModel.Fetchers;
-using DomainModel.Helper;
 using Aspose.Words;
 using Aspose.Email.Mail;
 using IdeaBlade.EntityModel;

@@ -2,11 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Aspose.Email.Mail;
-using DomainModel.Security.DataServices;
 using IdeaBlade.EntityModel;
-using DomainModel.Interface;
-using DomainModel.Interface.DataServices;
-using DomainModel.Interface.DataServices.Security;
 
 namespace DomainModel.Notification
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using IdeaBlade.EntityModel;
-using DomainModel.Services;
 using DomainModel.Fetchers;
 using IdeaBlade.Query;
 

@@ -6,7 +6,6 @@ using IdeaBlade.EntityModel.Security;
 using DordaDor.Core;
 using DordaDor.Core.ActiveDirectory;
 using DordaDor.SkillCon;
-using DordaDor.SkillCon.Services;
 using DordaDor.ThirdParty.IdeaBlade;
 using DomainModel.Resources;
 using System.Dynamic;

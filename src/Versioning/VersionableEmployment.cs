@@ -10,7 +10,6 @@ using DordaDor.Core.Permission;
 using IdeaBlade.EntityModel.Serialization;
 using IdeaBlade.Core;
 using DordaDor.Core.Serialization;
-using DomainModel.Models.Interfaces;
 using IdeaBlade.Validation;
 using SkillConResourceCode;
 

@@ -1,6 +1,5 @@
 using System;
 using DordaDor.Core;
-using DordaDor.SkillCon.Asserter;
 
 namespace DordaDor.SkillCon
 {
