@@ -33,6 +33,14 @@ namespace IdeaBlade.Core
         }
     }
 
+    public static class EnumerableFns
+    {
+        public static void ForEach<T>(this IEnumerable<T> items, Action<T> action)
+        {
+            foreach (var item in items.ToList()) action(item);
+        }
+    }
+
     /// <summary>Compared with the int Status column of the model (0 is the unchanged, active row).</summary>
     public static class ObjectStatus
     {

@@ -64,14 +64,14 @@ namespace IdeaBlade.EntityModel
 
     public class SaveResult
     {
-        internal SaveResult(SaveStatus status, IList<object> entities, Exception handledException)
+        internal SaveResult(SaveStatus status, IList<object> entities, EntityServerException handledException)
         {
             SaveStatus = status; SavedEntities = entities; HandledException = handledException;
         }
         public bool Ok { get { return SaveStatus == SaveStatus.Normal; } }
         public SaveStatus SaveStatus { get; }
         public IList<object> SavedEntities { get; }
-        public Exception HandledException { get; }
+        public EntityServerException HandledException { get; }
     }
 
     /// <summary>A failure reported by the data source / server.</summary>

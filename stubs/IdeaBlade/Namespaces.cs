@@ -16,7 +16,6 @@ namespace IdeaBlade.Core.Extensions { internal static class NamespaceMarker { } 
 namespace IdeaBlade.Core.ComponentModel { internal static class NamespaceMarker { } }
 namespace IdeaBlade.Core.ComponentModel.Composition { internal static class NamespaceMarker { } }
 namespace IdeaBlade.Core.Aop { internal static class NamespaceMarker { } }
-namespace IdeaBlade.EntityModel.Security { internal static class NamespaceMarker { } }
 namespace IdeaBlade.EntityModel.Validation { internal static class NamespaceMarker { } }
 namespace IdeaBlade.EntityModel.Linq { internal static class NamespaceMarker { } }
 namespace IdeaBlade.EntityModel.Filtering { internal static class NamespaceMarker { } }

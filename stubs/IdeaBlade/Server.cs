@@ -376,6 +376,14 @@ namespace IdeaBlade.EntityModel
         void Logout(IPrincipal principal, EntityManager entityManager);
     }
 
+    public interface INotificationManager
+    {
+        void Send(Guid serviceKey, params object[] data);
+    }
+}
+
+namespace IdeaBlade.EntityModel.Security
+{
     public class Authenticator
     {
         private static readonly Authenticator s_Instance = new Authenticator();
@@ -385,10 +393,5 @@ namespace IdeaBlade.EntityModel
         public AuthenticationContext Login(ILoginCredential credential, object loginOptions = null) { return EntityServer.Login(credential); }
 
         public void Logout(AuthenticationContext authenticationContext) { EntityServer.Logout(authenticationContext); }
-    }
-
-    public interface INotificationManager
-    {
-        void Send(Guid serviceKey, params object[] data);
     }
 }
