@@ -23,7 +23,7 @@ namespace DordaDor.Core.MessageQueue
         private EntityManager m_EntityManager;
 
         [NonSerialized]
-        private List<Entity> m_UnsavedEntities;
+        private List<IdeaBlade.EntityModel.Entity> m_UnsavedEntities;
 
         protected BaseEntityMessage(string userName, DateTime timeStamp, Guid entityId, string entityType, Guid appUserId)
             : base(userName, timeStamp, MessagePriority.Normal)
@@ -75,13 +75,13 @@ namespace DordaDor.Core.MessageQueue
         /// Entities the message created or changed without saving them; the sender imports them
         /// into its own manager to save them together with its changes.
         /// </summary>
-        public IList<Entity> UnsavedEntities
+        public IList<IdeaBlade.EntityModel.Entity> UnsavedEntities
         {
             get
             {
                 if (m_UnsavedEntities == null)
                 {
-                    m_UnsavedEntities = new List<Entity>();
+                    m_UnsavedEntities = new List<IdeaBlade.EntityModel.Entity>();
                 }
                 return m_UnsavedEntities;
             }

@@ -12,7 +12,7 @@ namespace DordaDor.Core.Serialization
     /// message's own type (e.g. a subclass kept as BaseMessage) is written with it, so
     /// Deserialize gives back an object of the type that was serialized.
     /// </summary>
-    public class MessageSerializer<T> where T : class
+    public class MessageSerializer<T>
     {
         public byte[] Serialize(T message)
         {
@@ -34,7 +34,7 @@ namespace DordaDor.Core.Serialization
         {
             if (body == null || body.Length == 0)
             {
-                return null;
+                return default(T);
             }
             using (XmlDictionaryReader reader = XmlDictionaryReader.CreateBinaryReader(body, XmlDictionaryReaderQuotas.Max))
             {
