@@ -263,7 +263,8 @@ namespace IdeaBlade.EntityModel
                 }
             KeyProperties = DataProperties.Where(p => p.IsPartOfKey).ToList();
             if (KeyProperties.Count == 0) KeyProperties = DataProperties.ToList();
-            KeyRoot = KeyProperties.Select(p => p.EntityType).Where(x => x.IsAssignableFrom(t)).OrderBy(x => Depth(x)).FirstOrDefault() ?? t;
+            // Subtypes (Person, Organisation) share the key, and so the table, of the first base declaring a key (Party).
+            KeyRoot = chain.FirstOrDefault(x => DataEntityProperty.Registered(x).Any(p => p.IsPartOfKey)) ?? t;
             var ds = t.GetCustomAttribute<DataSourceKeyNameAttribute>(true);
             DataSourceKeyName = ds == null ? "" : ds.DataSourceKeyName;
             foreach (var pi in t.GetProperties(BindingFlags.Public | BindingFlags.Instance))
@@ -271,8 +272,6 @@ namespace IdeaBlade.EntityModel
                     Verifiers.Add(new KeyValuePair<string, PropertyValueVerifierAttribute>(pi.Name, va));
             Metadata = new EntityMetadata(this);
         }
-
-        private static int Depth(Type t) { int d = 0; for (; t != null; t = t.BaseType) d++; return d; }
 
         public EntityKey KeyOf(IDictionary<string, object> values)
         {

@@ -176,7 +176,31 @@ namespace IdeaBlade.EntityModel
 
         private Expression Rewrite(Expression expression, IQueryable source)
         {
-            return new RootReplacer(m_Root.Marker, Expression.Constant(source, typeof(IQueryable<>).MakeGenericType(m_Root.RootType))).Visit(expression);
+            var replaced = new RootReplacer(m_Root.Marker, Expression.Constant(source, typeof(IQueryable<>).MakeGenericType(m_Root.RootType))).Visit(expression);
+            return new NullSafe().Visit(replaced);
+        }
+
+        /// <summary>A database yields null, not an exception, for a member of a null: x.A.B gives default when x.A is null.</summary>
+        private sealed class NullSafe : ExpressionVisitor
+        {
+            private static Expression Guard(Expression receiver, Func<Expression, Expression> access, Type resultType)
+            {
+                if (receiver == null || receiver is ConstantExpression || receiver.Type.IsValueType || resultType == typeof(void)) return access(receiver);
+                var v = Expression.Variable(receiver.Type);
+                return Expression.Block(resultType, new[] { v }, Expression.Assign(v, receiver),
+                    Expression.Condition(Expression.ReferenceEqual(v, Expression.Constant(null, receiver.Type)), Expression.Default(resultType), access(v)));
+            }
+
+            protected override Expression VisitMember(MemberExpression node)
+            {
+                return Guard(Visit(node.Expression), r => node.Update(r), node.Type);
+            }
+
+            protected override Expression VisitMethodCall(MethodCallExpression node)
+            {
+                var args = Visit(node.Arguments);
+                return Guard(Visit(node.Object), r => node.Update(r, args), node.Type);
+            }
         }
 
         private sealed class RootReplacer : ExpressionVisitor
@@ -282,7 +306,14 @@ namespace IdeaBlade.EntityModel
             foreach (var item in EntityServer.RunProcedure(em, this))
             {
                 var entity = item as Entity;
-                result.Add(entity == null || entity.EntityAspect.IsNullEntity ? item : em.Merge(EntityServer.RowOf(entity), (QueryStrategy ?? em.DefaultQueryStrategy).MergeStrategy));
+                if (entity == null || entity.EntityAspect.IsNullEntity) { result.Add(item); continue; }
+                var row = EntityServer.RowOf(entity);
+                if (entity.EntityAspect.Info.KeyProperties.Count == 1) { result.Add(em.Merge(row, (QueryStrategy ?? em.DefaultQueryStrategy).MergeStrategy)); continue; }
+                // rows of views and result shapes (composite keys) are handed over detached, not merged
+                var copy = EntityServer.NewInstance(row.Type);
+                copy.EntityAspect.Current = row.Values;
+                copy.EntityAspect.EntityManager = em;
+                result.Add(copy);
             }
             return result;
         }
