@@ -402,8 +402,10 @@ namespace IdeaBlade.EntityModel
                 Saved?.Invoke(this, new EntitySavedEventArgs(saved, ex));
                 throw;
             }
-            foreach (var e in toSave) e.EntityAspect.AcceptChanges();
+            // deleted entities still read Deleted while Saved runs, then leave the cache
+            foreach (var e in toSave.Where(x => x.EntityAspect.EntityState != EntityState.Deleted)) e.EntityAspect.AcceptChanges();
             Saved?.Invoke(this, new EntitySavedEventArgs(saved, null));
+            foreach (var e in toSave.Where(x => x.EntityAspect.EntityState == EntityState.Deleted)) e.EntityAspect.AcceptChanges();
             return new SaveResult(SaveStatus.Normal, saved, null);
         }
 
