@@ -18,15 +18,30 @@ namespace DordaDor.Core
     }
 
     /// <summary>
-    /// The versions of something and the ones in effect now. The current versions are worked out
-    /// on first use and kept until Reset.
+    /// The versions of something and the ones in effect at CurrentDateTime (unless set: now).
+    /// The current versions are worked out on first use and kept until Reset or until
+    /// CurrentDateTime is set.
     /// </summary>
     public abstract class BaseVersionable<T> where T : class
     {
         private IList<T> m_Currents;
+        private DateTime? m_CurrentDateTime;
 
         /// <summary>
-        /// The versions in effect now, in the order GetVersions gives them.
+        /// The point in time the current versions are those of; now unless set.
+        /// </summary>
+        public DateTime CurrentDateTime
+        {
+            get { return m_CurrentDateTime.HasValue ? m_CurrentDateTime.Value : DateTime.Now; }
+            set
+            {
+                m_CurrentDateTime = value;
+                m_Currents = null;
+            }
+        }
+
+        /// <summary>
+        /// The versions in effect at CurrentDateTime, in the order GetVersions gives them.
         /// </summary>
         public IList<T> Currents
         {
@@ -35,9 +50,9 @@ namespace DordaDor.Core
                 if (m_Currents == null)
                 {
                     GetSimulatedDate();
-                    DateTime now = DateTime.Now;
+                    DateTime at = CurrentDateTime;
                     m_Currents = GetVersions()
-                        .Where(v => v != null && GetVersionEffectivity(v).Includes(now))
+                        .Where(v => v != null && GetVersionEffectivity(v).Includes(at))
                         .ToList();
                 }
                 return m_Currents;
@@ -45,7 +60,7 @@ namespace DordaDor.Core
         }
 
         /// <summary>
-        /// The version in effect now that started last, or null when none is.
+        /// The version in effect at CurrentDateTime that started last, or null when none is.
         /// </summary>
         public T Current
         {
@@ -67,6 +82,10 @@ namespace DordaDor.Core
 
         protected abstract TimeRange GetVersionEffectivity(T version);
 
+        /// <summary>
+        /// Called before the current versions are worked out; a subclass may set CurrentDateTime
+        /// to the system's (possibly simulated) date here.
+        /// </summary>
         protected abstract void GetSimulatedDate();
     }
 }
