@@ -822,8 +822,8 @@ namespace DomainModel {
         throw new ValidationException(Resources.ErrorMessages.SE_PasswordCannotBeEmpty);
       }
 
-      string key = Security.EncryptionKeysHolder.GetKey(manager);
-      string iV = Security.EncryptionKeysHolder.GetIV(manager);
+      byte[] key = Security.EncryptionKeysHolder.GetKey(manager);
+      byte[] iV = Security.EncryptionKeysHolder.GetIV(manager);
 
       DefaultEncryptor encryptor = new DefaultEncryptor(password, key, iV);
       this.EncryptedPwd = Convert.FromBase64String(encryptor.Encrypt());

@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using IdeaBlade;
+using IdeaBlade.EntityModel;
 using System.Security.Principal;
 using System.Security.Cryptography;
 using DomainModel.Security;

@@ -55,7 +55,7 @@ namespace DomainModel
         /// </summary>
         /// <param name="entity"></param>
         /// <returns></returns>
-        public static bool IsNullEntity(BaseEntity entity)
+        public static bool IsNullEntity(Entity entity)
         {
             if (entity == null) return true;
             return entity.EntityAspect.IsNullEntity;
@@ -325,7 +325,7 @@ namespace DomainModel
         /// found and then reused for every later detail. If nothing differs, auAct is returned
         /// unchanged, which may still be null.
         /// </summary>
-        protected virtual auAction OnLogDataEdited(DomainModelAuditTrailEntityManager em, UserIdentity user, DateTime dateTimeStamp, string actionCategory, auAction auAct)
+        protected virtual auAction OnLogDataEdited(DomainModelAuditTrailEntityManager em, UserIdentity user, DateTime dateTimeStamp, string actionCategory, auAction auAct = null)
         {
             Type entityType = this.GetType();
 

@@ -694,7 +694,7 @@ namespace DomainModel {
         /// <param name="user"></param>
         /// <returns></returns>
         public static IList<Curriculum> GetCurriculumsByUser(AppUser user) {
-            return user.GetCurriculums();
+            return AppUserEntitiesRetriever.GetCurriculums(user);
         }
 
 		#endregion 
@@ -967,7 +967,7 @@ namespace DomainModel {
             }
             var user = AppUser.GetCurrentUser(em);
             var p = user.GetSecurityPrincipal();
-            if (p.HasContainmentPermission(this, Permission.ContainmentPermission.CViewContainments)) {
+            if (p.HasContainmentPermission(this, DordaDor.Core.Permission.ContainmentPermission.CViewContainments)) {
                 return true;
             }
             return false;
@@ -1027,7 +1027,7 @@ namespace DomainModel {
 			g.AddEntityPermission(this,
                 DordaDor.Core.Permission.EntityPermission.Edit | DordaDor.Core.Permission.EntityPermission.Delete
 					| DordaDor.Core.Permission.EntityPermission.ChangeState | DordaDor.Core.Permission.EntityPermission.View,
-                Permission.ContainmentPermission.VAll | Permission.ContainmentPermission.CViewContainments);
+                DordaDor.Core.Permission.ContainmentPermission.VAll | DordaDor.Core.Permission.ContainmentPermission.CViewContainments);
 		}
 		#endregion
 

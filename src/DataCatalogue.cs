@@ -545,7 +545,7 @@ namespace DomainModel
 
                 foreach (var mmm in loadEmployeeQuery)
                 {
-                    if (mmm.Person == null && mmm.Status == EntityStatus.Active)
+                    if (mmm.Person == null && mmm.Status == (int)BaseEntity.EntityStatus.Active)
                     {
                         Console.WriteLine("Empty person");
                     }
@@ -556,17 +556,17 @@ namespace DomainModel
                 loadEmploymentQuery.ToList(); //will execute this, just load it in
                 foreach (var mmm in loadEmploymentQuery)
                 {
-                    if (mmm.Person == null && mmm.Status == EntityStatus.Active)
+                    if (mmm.Person == null && mmm.Status == (int)BaseEntity.EntityStatus.Active)
                     {
                         Console.WriteLine("Empty person. PersonId: " + mmm.PersonId);
                     }
                 }
                 Organisation.GetOrganisations(m_EntityManager, true);
 
-                IEntityQuery<BaseRole> loadBaseRoleQuery = m_EntityManager.BaseRoles.Where(br => br.Status == EntityStatus.Active).Select(all => all);
+                IEntityQuery<BaseRole> loadBaseRoleQuery = m_EntityManager.BaseRoles.Where(br => br.Status == (int)BaseEntity.EntityStatus.Active).Select(all => all);
                 loadBaseRoleQuery.ToList(); //will execute this, just load it in
 
-                IEntityQuery<SysConfig> loadSysConfigQuery = m_EntityManager.SysConfigs.Where(sc => sc.Status == EntityStatus.Active).Select(all => all);
+                IEntityQuery<SysConfig> loadSysConfigQuery = m_EntityManager.SysConfigs.Where(sc => sc.Status == (int)BaseEntity.EntityStatus.Active).Select(all => all);
                 loadSysConfigQuery.ToList(); //will execute this, just load it in
 
                 IList<Organisation> orgsFilter = new List<Organisation>();
@@ -598,7 +598,7 @@ namespace DomainModel
                     // Only active, current employments with the trainee role are considered when
                     // filtering by organisation.
                     var employmentList = m_EntityManager.GetQuery<Employment>()
-                        .Where(empl => empl.Status == EntityStatus.Active)
+                        .Where(empl => empl.Status == (int)BaseEntity.EntityStatus.Active)
                         .Where(empl => empl.RoleInOrganisation.InternalId.Equals(GUIDsSetupForDefaultValues.TraineeRoleGUID))
                         .Where(empl => empl.EffectiveFrom <= now && empl.EffectiveTo >= now).ToList();
 

@@ -126,7 +126,7 @@ namespace DomainModel
       // Inactive documents are filtered out, so a deleted or retired attachment never appears in
       // the owner's list.
       IList<Document> retVal = Document.GetDocuments(EntityManager).Where(d => d.OwnerId.Equals(ownerId))
-                                                                   .Where(d => d.IsActive())
+                                                                   .Where(d => BaseEntity.IsActive(d))
                                                                    .ToList();
       return retVal;
     }

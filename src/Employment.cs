@@ -762,9 +762,9 @@ namespace DomainModel
             AppUser user =  AppUser.GetCurrentUser(this.EntityAspect.EntityManager);
             BaseEntity rootEntity = this.GetRootContainer();
             AppSecurityPrincipal prin = user.GetSecurityPrincipal();
-            if (prin.HasContainmentPermission(rootEntity, Define.ContainedEntityModify)
-                || prin.HasContainmentPermission(rootEntity, Define.ContainedEntityDestroy)
-                || prin.HasContainmentPermission(rootEntity, Define.ChangePermission))
+            if (prin.HasContainmentPermission(rootEntity, ContainmentPermission.EditContainedEntity)
+                || prin.HasContainmentPermission(rootEntity, ContainmentPermission.DeleteContainedEntity)
+                || prin.HasContainmentPermission(rootEntity, ContainmentPermission.EditAccess))
             {
                 return true;
             }
@@ -1378,7 +1378,7 @@ namespace DomainModel
             {
                 //exception code
                 string message = DordaDor.SkillCon.ResourceCode.ExceptionCodes.GetLocalizedMessage((short)ExceptionCode.CP_3006, costumerProvider.Max, costumerProvider.Current);
-                Exception ex2 = new DordaDor.SkillCon.LicenseException(ExceptionCode.CP_3006, message);
+                Exception ex2 = new DordaDor.SkillCon.LicenseException((int)ExceptionCode.CP_3006, message);
                 ex2.Data[ExceptionCodes.KeyForExceptionCodeArguments] = new object[] { costumerProvider.Max, costumerProvider.Current };
                 throw ex2;
             }

@@ -9,6 +9,7 @@ public class IpcMessageProcessorClient : System.ServiceModel.ClientBase<IIpcMess
     public IpcMessageProcessorClient() {
     }
     
+#if NETFRAMEWORK // ClientBase has no endpoint-configuration constructors on .NET
     public IpcMessageProcessorClient(string endpointConfigurationName) : 
             base(endpointConfigurationName) {
     }
@@ -21,6 +22,7 @@ public class IpcMessageProcessorClient : System.ServiceModel.ClientBase<IIpcMess
             base(endpointConfigurationName, remoteAddress) {
     }
     
+#endif
     public IpcMessageProcessorClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 
             base(binding, remoteAddress) {
     }

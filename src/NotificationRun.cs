@@ -4,6 +4,7 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel;
 using System.Linq.Expressions;
 using System.Linq;
+using System.Data;
 using System.Runtime.Serialization;
 
 using System.IO;

@@ -581,8 +581,8 @@ namespace DomainModel {
         // If an audit detail value is empty, the first subtype of the current report family is
         // used, so the enum cast below always gets a number. The family is taken from the current
         // ReportType, so old subtype values are named with the family the report has now.
-        int oldValue = isStandard ? (int)ReportDefinitionStandardSubType.LatestSuccessfulAttendances : (int)ReportDefinitionComplianceSubType.RAC;
-        int newValue = isStandard ? (int)ReportDefinitionStandardSubType.LatestSuccessfulAttendances : (int)ReportDefinitionComplianceSubType.RAC;
+        int oldValue = isStandard ? (int)ReportDefinitionStandardSubType.LatestSuccessfulAttendances : (int)ReportDefinitionComplianceSubType.TrainingPercentageBySupervisorOveralls;
+        int newValue = isStandard ? (int)ReportDefinitionStandardSubType.LatestSuccessfulAttendances : (int)ReportDefinitionComplianceSubType.TrainingPercentageBySupervisorOveralls;
         if (!string.IsNullOrEmpty(auad1.OldValue)) {
           oldValue = Convert.ToInt32(auad1.OldValue);
         }

@@ -129,7 +129,7 @@ namespace DomainModel
         /// </summary>
         private IList<Employment> GetVersions(Person container)
         {
-            if (ReferenceVersion.RoleInOrganisation.InternalId.Equals(SkillConResourceCode.GUIDsSetupForDefaultValues.TraineeRoleGUID))
+            if (ReferenceVersion.RoleInOrganisation.InternalId.Equals(GUIDsSetupForDefaultValues.TraineeRoleGUID))
             {
 
                 // This branch excludes the reference and matches the role by object reference,

@@ -323,7 +323,7 @@ namespace DomainModel
 					// Casting an int to an enum never throws, so an InstanceState value with no
 					// matching member still reaches GetDisplayName; any exception from there
 					// leaves the result empty.
-					var typedStateValue = (DomainEntity.InstanceStateTypes) InstanceState;
+					var typedStateValue = (DordaDor.Core.DomainEntity.InstanceStateTypes) InstanceState;
 					result = typedStateValue.GetDisplayName();
 				}
 				catch

@@ -3,7 +3,6 @@ namespace DomainModel
 	using System;
 	using System.Security.Principal;
 	using System.ServiceModel;
-	using System.ServiceModel.Activation;
 	using System.Collections.Generic;
 	using System.ComponentModel.DataAnnotations;
 	using System.ComponentModel;

@@ -9,6 +9,7 @@ using DordaDor.ThirdParty.IdeaBlade;
 using DordaDor.ThirdParty;
 using DordaDor.Core.Retryer;
 using DordaDor.Core.MessageQueue;
+using DordaDor.Core;
 
 namespace DomainModel.MessageTypes
 {

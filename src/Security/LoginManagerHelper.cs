@@ -44,7 +44,7 @@ namespace DomainModel.Security
       AppUser userFound = null;
       try {
         userFound = EntityManager.AppUsers
-          .Where(u => u.Status == (int)EntityStatus.Active)
+          .Where(u => u.Status == (int)BaseEntity.EntityStatus.Active)
           .Where(u => u.Name.ToLower().Equals(userName.ToLower()))
           .FirstOrDefault();
       }catch(Exception e){
@@ -114,7 +114,7 @@ namespace DomainModel.Security
       AppUserGroupMember m = EntityManager.ExecuteQuery<AppUserGroupMember>( 
                new EntityQuery<AppUserGroupMember>()
                  .Where(ugm => ugm.AppUserId.Equals(userFound.InternalId))
-                 .Where(ugm => ugm.Status == (int)EntityStatus.Active))
+                 .Where(ugm => ugm.Status == (int)BaseEntity.EntityStatus.Active))
                .FirstOrDefault();         
       IPrincipal principal = BaseEntity.IsNullEntity(m) ? (IPrincipal)new UserPrincipal(userIdentity, null) : (IPrincipal)new UserPrincipal(userIdentity, m.AppUserGroupId);
 
