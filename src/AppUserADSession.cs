@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using IdeaBlade.EntityModel;
+using IdeaBlade;
 using System.Security.Principal;
 using System.Security.Cryptography;
 using DomainModel.Security;

@@ -9,6 +9,7 @@ using IdeaBlade.Validation;
 using System.ComponentModel;
 using IdeaBlade.Core;
 using DomainModelAuditTrail;
+using DordaDor.Core.Entity;
 using DordaDor.Core.Permission;
 using DomainModel.Security;
 

@@ -9,6 +9,7 @@ using IdeaBlade.Core;
 using IdeaBlade.EntityModel;
 using IdeaBlade.Validation;
 using DordaDor.Core;
+using DordaDor.Core.DomainEntity;
 
 namespace DomainModel
 {
