@@ -269,14 +269,18 @@ namespace IdeaBlade.EntityModel
             RunOnServer(context, em => { manager.Logout(context.Principal, em); return 0; });
         }
 
+        private static Type s_LoginManagerType;
+
         private static IEntityLoginManager FindLoginManager()
         {
+            if (s_LoginManagerType != null) return (IEntityLoginManager)Activator.CreateInstance(s_LoginManagerType, true);
             Func<IEnumerable<Assembly>, Type> find = assemblies => assemblies.SelectMany(TypesOf)
                 .FirstOrDefault(t => typeof(IEntityLoginManager).IsAssignableFrom(t) && !t.IsAbstract && !t.IsInterface);
             var type = find(AppDomain.CurrentDomain.GetAssemblies());
             var file = Path.Combine(AppContext.BaseDirectory, "LoginManager.dll");
             if (type == null && File.Exists(file)) type = find(new[] { Assembly.LoadFrom(file) });
             if (type == null) throw new LoginException("No login manager (IEntityLoginManager) found on the server.");
+            s_LoginManagerType = type;
             return (IEntityLoginManager)Activator.CreateInstance(type, true);
         }
 
