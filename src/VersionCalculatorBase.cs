@@ -443,6 +443,68 @@ namespace DomainModel
             return false;
         }
 
+        /// <summary>
+        /// Moves a range that no single version contains next to the versions, as the calculators'
+        /// own ExtendRange do: before the first version if extendBefore, after the last one if
+        /// extendAfter. When no move fits, FindBestFit's range is returned.
+        /// </summary>
+        protected TimeRange ExtendRange(TimeRange range, IList<IVersioning> versions, bool extendBefore, bool extendAfter)
+        {
+            TimeRange newRange = range;
+            DateTime start = range.Start;
+            DateTime end = range.End;
+            IVersioning first = versions.FirstOrDefault();
+            IVersioning last = versions.LastOrDefault();
+            if (first != null && last != null)
+            {
+                TimeRange effTotal = new TimeRange(first.GetEffectivity().Start, last.GetEffectivity().End);
+                // check start
+                if (extendBefore && range.EndsOnOrBefore(effTotal.Start))
+                {
+                    end = effTotal.Start.AddDays(-1);
+                    end = end.Equals(start) ? end.AddDays(1) : end;
+                    if (end > start)
+                        return new TimeRange(start, end);
+                }
+                // check end
+                if (extendAfter && range.StartsOnOrAfter(effTotal.End))
+                {
+                    start = effTotal.End.AddDays(1);
+                    end = end.Equals(start) ? end.AddDays(1) : end;
+                    if (end > start)
+                        return new TimeRange(start, end);
+                }
+                // only when no endless version closes the timeline
+                if (!effTotal.End.Date.Equals(Defines.MaxDate.Date))
+                {
+                    if (extendBefore && versions.Any(v => v.GetEffectivity().Includes(end)))
+                    {
+                        end = effTotal.Start.AddDays(-1);
+                        end = end.Equals(start) ? end.AddDays(1) : end;
+                        if (end > start)
+                            return new TimeRange(start, end);
+                    }
+                    if (extendAfter && versions.Any(v => v.GetEffectivity().Includes(start)))
+                    {
+                        start = effTotal.End.AddDays(1);
+                        end = end.Equals(start) ? end.AddDays(1) : end;
+                        if (end > start)
+                            return new TimeRange(start, end);
+                    }
+                    // add behind
+                    if (extendAfter && range.End >= effTotal.End)
+                    {
+                        start = effTotal.End.AddDays(1);
+                        end = end.Equals(start) ? end.AddDays(1) : end;
+                        if (end > start)
+                            return new TimeRange(start, end);
+                    }
+                }
+            }
+            FindBestFit(range, versions, out newRange);
+            return newRange;
+        }
+
         private DateTime m_ReferenceDate;
         private TimeRange m_ReferenceRange;
         private AutoUpdate m_AutoUpdate;
