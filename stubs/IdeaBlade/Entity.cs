@@ -28,10 +28,10 @@ namespace IdeaBlade.EntityModel
     public enum ConcurrencyStrategy { None = 0, Timestamp = 1, Database = 2, AutoIncrement = 3, Opaque = 4, IncludeInWhereClause = 5, OptimisticTimestamp = 6 }
     public enum QueryDirection { ToRole1 = 1, ToRole2 = 2, Forward, Reverse, Reference, Inverse, Backward, ChildToParent }
     public enum Multiplicity { One, ZeroOrOne, Many }
-    public enum OnDeleteMode { None, Cascade }
+    public enum OnDeleteMode { None }
     public enum EntityServiceOption { UseDefaultService }
     public enum DiscoverableTypeMode { KnownType }
-    public enum EntityAction { Add, Change, Delete }
+    public enum EntityAction { Delete }
     public enum PersistenceFailure { None, Concurrency, Validation, DuplicateKey, Other }
     public enum SaveStatus { Normal, Cancelled, Failed }
 
@@ -170,8 +170,9 @@ namespace IdeaBlade.EntityModel
         public void RejectChanges()
         {
             if (EntityState == EntityState.Added) { EntityManager.Detach((Entity)Entity); return; }
+            var oldKey = EntityKey;
             if (Original != null) Current = new Dictionary<string, object>(Original);
-            if (IsAttached) EntityState = EntityState.Unchanged;
+            if (IsAttached) { EntityState = EntityState.Unchanged; EntityManager.Reindex((Entity)Entity, oldKey); }
         }
 
         /// <summary>Writes a value without running the interceptors.</summary>
@@ -224,9 +225,8 @@ namespace IdeaBlade.EntityModel
 
     public class EntityChangedEventArgs : EventArgs
     {
-        internal EntityChangedEventArgs(object entity, EntityAction action) { Entity = entity; Action = action; }
+        internal EntityChangedEventArgs(object entity) { Entity = entity; }
         public object Entity { get; }
-        public EntityAction Action { get; }
     }
 
     /// <summary>What the stand-in knows about an entity type: data properties, key, data source, interceptors, verifiers.</summary>
