@@ -76,7 +76,7 @@ namespace DomainModel.Security
             {
                 // search loginmanager.dll where is the Exe running from
                 string exeDirectory = System.IO.Directory.GetCurrentDirectory();
-                string fileName = exeDirectory + @"\LoginManager.dll";
+                string fileName = System.IO.Path.Combine(exeDirectory, "LoginManager.dll");
                 if (!System.IO.File.Exists(fileName))
                 {
                     throw new SkillConException(ErrorMessages.SE_RunningClientIn2TierRequiresLoginManagerDll);
