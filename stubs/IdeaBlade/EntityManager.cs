@@ -389,21 +389,30 @@ namespace IdeaBlade.EntityModel
             if (args.Cancel) return new SaveResult(SaveStatus.Cancelled, new List<object>(), null);
 
             var toSave = new List<Entity>();
-            foreach (var e in list.OfType<Entity>().Concat(m_Entities.Where(x => x.EntityAspect.HasChanges() && (entities == null || !before.Contains(x)))))
-                if (e.EntityAspect.EntityManager == this && e.EntityAspect.HasChanges() && !toSave.Contains(e)) toSave.Add(e);
-            var saved = toSave.Cast<object>().ToList();
+            // the server's save interceptor may add entities (e.g. audit rows) before the base save collects them
+            Action collect = () =>
+            {
+                foreach (var e in list.OfType<Entity>().Concat(m_Entities.Where(x => x.EntityAspect.HasChanges() && (entities == null || !before.Contains(x)))))
+                    if (e.EntityAspect.EntityManager == this && e.EntityAspect.HasChanges() && !toSave.Contains(e)) toSave.Add(e);
+            };
+            collect();
             try
             {
-                Verify(toSave);
-                EntityServer.Save(toSave);
+                Server.EntityServerSaveInterceptor.Run(this, toSave, () =>
+                {
+                    collect();
+                    Verify(toSave);
+                    EntityServer.Save(toSave);
+                    // deleted entities still read Deleted while Saved runs, then leave the cache
+                    foreach (var e in toSave.Where(x => x.EntityAspect.EntityState != EntityState.Deleted)) e.EntityAspect.AcceptChanges();
+                });
             }
             catch (EntityServerException ex)
             {
-                Saved?.Invoke(this, new EntitySavedEventArgs(saved, ex));
+                Saved?.Invoke(this, new EntitySavedEventArgs(toSave.Cast<object>().ToList(), ex));
                 throw;
             }
-            // deleted entities still read Deleted while Saved runs, then leave the cache
-            foreach (var e in toSave.Where(x => x.EntityAspect.EntityState != EntityState.Deleted)) e.EntityAspect.AcceptChanges();
+            var saved = toSave.Cast<object>().ToList();
             Saved?.Invoke(this, new EntitySavedEventArgs(saved, null));
             foreach (var e in toSave.Where(x => x.EntityAspect.EntityState == EntityState.Deleted)) e.EntityAspect.AcceptChanges();
             return new SaveResult(SaveStatus.Normal, saved, null);

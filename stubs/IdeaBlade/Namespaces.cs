@@ -19,7 +19,6 @@ namespace IdeaBlade.Core.Aop { internal static class NamespaceMarker { } }
 namespace IdeaBlade.EntityModel.Validation { internal static class NamespaceMarker { } }
 namespace IdeaBlade.EntityModel.Linq { internal static class NamespaceMarker { } }
 namespace IdeaBlade.EntityModel.Filtering { internal static class NamespaceMarker { } }
-namespace IdeaBlade.EntityModel.Server { internal static class NamespaceMarker { } }
 namespace IdeaBlade.EntityModel.Serialization { internal static class NamespaceMarker { } }
 namespace IdeaBlade.EntityModel.Rules { internal static class NamespaceMarker { } }
 namespace IdeaBlade.EntityModel.Rdb { internal static class NamespaceMarker { } }

@@ -399,3 +399,57 @@ namespace IdeaBlade.EntityModel.Security
         public void Logout(AuthenticationContext authenticationContext) { EntityServer.Logout(authenticationContext); }
     }
 }
+
+namespace IdeaBlade.EntityModel.Server
+{
+    /// <summary>
+    /// The server's save hook: a host plugs in by deriving from it. Each save creates the first concrete
+    /// subclass found in the loaded assemblies or the assemblies beside the program (none: the plain save).
+    /// </summary>
+    public class EntityServerSaveInterceptor
+    {
+        private static Type s_Type;
+        private static bool s_Searched;
+        private Action m_Save;
+
+        /// <summary>The manager whose changes are being saved.</summary>
+        protected EntityManager EntityManager { get; private set; }
+
+        /// <summary>The entities of this save.</summary>
+        protected IList<Entity> Entities { get; private set; }
+
+        protected IPrincipal Principal { get { return EntityManager.AuthenticationContext == null ? null : EntityManager.AuthenticationContext.Principal; } }
+
+        /// <summary>Writes the entities (and any the interceptor added to the manager) to the data source.</summary>
+        protected virtual bool ExecuteSave()
+        {
+            m_Save();
+            return true;
+        }
+
+        internal static void Run(EntityManager manager, List<Entity> entities, Action save)
+        {
+            var type = FindType();
+            var interceptor = type == null ? new EntityServerSaveInterceptor() : (EntityServerSaveInterceptor)Activator.CreateInstance(type, true);
+            interceptor.EntityManager = manager;
+            interceptor.Entities = entities;
+            interceptor.m_Save = save;
+            interceptor.ExecuteSave();
+        }
+
+        private static Type FindType()
+        {
+            if (s_Searched) return s_Type;
+            Func<IEnumerable<Assembly>, Type> find = assemblies => assemblies.SelectMany(EntityServer.TypesOf)
+                .FirstOrDefault(t => typeof(EntityServerSaveInterceptor).IsAssignableFrom(t) && t != typeof(EntityServerSaveInterceptor) && !t.IsAbstract);
+            s_Type = find(AppDomain.CurrentDomain.GetAssemblies());
+            foreach (var name in IdeaBlade.Core.Composition.CompositionHost.Instance.ProbeAssemblyNames)
+            {
+                if (s_Type != null) break;
+                try { s_Type = find(new[] { Assembly.Load(new AssemblyName(name)) }); } catch (Exception) { }
+            }
+            s_Searched = true;
+            return s_Type;
+        }
+    }
+}

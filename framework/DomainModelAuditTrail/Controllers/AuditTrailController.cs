@@ -8,8 +8,8 @@ using IdeaBlade.EntityModel;
 namespace DomainModelAuditTrail.Controllers
 {
     /// <summary>
-    /// Writes the audit trail of a save: meant to be called while an entity manager is saving
-    /// (its Saving event), before the changes are accepted.
+    /// Writes the audit trail of a save: called by AuditSaveInterceptor while an entity manager is
+    /// saving, before the changes are written and accepted.
     /// </summary>
     public class AuditTrailController
     {
