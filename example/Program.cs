@@ -1,0 +1,8 @@
+using System;
+namespace SkillCon.Example
+{
+    public static class Program
+    {
+        public static int Main(string[] args) { return 0; }
+    }
+}
