@@ -25,6 +25,7 @@ namespace DomainModel.Tests
         public static void Reset(params string[] rowsFiles)
         {
             EntityServer.Reset();
+            DomainModel.Database.Procedures.Register();
             EntityServer.LoadRows(Path.Combine(AppContext.BaseDirectory, "Database", "DefaultRows.json"));
             foreach (string file in new[] { "TestRows.json" }.Concat(rowsFiles))
             {
