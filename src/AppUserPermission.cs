@@ -686,7 +686,7 @@ namespace DomainModel
 				var em = base.EntityAspect.EntityManager;
 				// The message runs against a manager obtained from EntityManagerEventHandler for
 				// this entity's manager, not against the entity's own manager directly.
-				message.EntityManager = EntityManagerEventHandler.GetEntityManager(em);
+				message.DomainEntityManager = EntityManagerEventHandler.GetEntityManager(em);
 				message.Execute();
 				// Entities the message created but did not save are merged into this manager with
 				// OverwriteChanges, so they are saved in the same batch. The list is then cleared
