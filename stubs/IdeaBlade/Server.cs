@@ -262,11 +262,13 @@ namespace IdeaBlade.EntityModel
         internal static void Logout(AuthenticationContext context)
         {
             if (context == null) return;
+            var principal = context.Principal;
+            context.Principal = new GenericPrincipal(new GenericIdentity(string.Empty), new string[0]); // logged out: no longer authenticated
             bool known;
             lock (s_Lock) known = s_Sessions.Remove(context.SessionKey);
             if (!known) return;
             var manager = FindLoginManager();
-            RunOnServer(context, em => { manager.Logout(context.Principal, em); return 0; });
+            RunOnServer(context, em => { manager.Logout(principal, em); return 0; });
         }
 
         private static Type s_LoginManagerType;
@@ -343,7 +345,7 @@ namespace IdeaBlade.EntityModel
     public class AuthenticationContext
     {
         public AuthenticationContext(IPrincipal principal, Guid sessionKey) { Principal = principal; SessionKey = sessionKey; }
-        public IPrincipal Principal { get; }
+        public IPrincipal Principal { get; internal set; }
         public Guid SessionKey { get; }
     }
 
