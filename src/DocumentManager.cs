@@ -60,7 +60,7 @@ namespace DomainModel
                                                          .FirstOrDefault();
 
       if (doc != null)
-        throw new ValidationException(string.Format(DomainModel.Resources.ErrorMessages.SE_Document0AlreadyExistsForEntity, docName));
+        throw new ValidationException(string.Format(DomainModel.Resources.ErrorMessages.SE_Document0AlreadyExistsForEntity, docName, ownerId));
 
       // The file must exist locally and be non-empty here, because its length, name and extension
       // become the stored metadata.

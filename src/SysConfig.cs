@@ -766,7 +766,7 @@ namespace DomainModel {
 
             // The licence bytes come from an embedded resource. An empty resource is reported as a
             // missing file instead of being passed to Aspose.
-            using (MemoryStream ms = new MemoryStream(ErrorMessages.Aspose_Total_Lic)) {
+            using (MemoryStream ms = new MemoryStream(ErrorMessages.Aspose_Total_Lic ?? new byte[0])) {
                 if (ms.Length == 0) {
                     throw new SkillConException(ErrorMessages.SE_FileDoesNotExist);
                 }
