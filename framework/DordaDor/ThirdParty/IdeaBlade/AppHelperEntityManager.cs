@@ -193,8 +193,8 @@ namespace DordaDor.ThirdParty.IdeaBlade
         }
 
         /// <summary>
-        /// The same entity (by key) in this manager: the entity itself when it belongs here, else
-        /// as ResolveEntityByGuid finds it.
+        /// The same entity (by key) in this manager: the entity itself when it belongs here (also when
+        /// created by this manager and not yet added), else as ResolveEntityByGuid finds it.
         /// </summary>
         public T ResolveEntity<T>(T entity, IDictionary<Type, Type> subtypeMap) where T : Entity
         {
@@ -206,7 +206,7 @@ namespace DordaDor.ThirdParty.IdeaBlade
             {
                 return m_EntityManager.GetNullEntity<T>();
             }
-            if (entity.EntityAspect.EntityManager == m_EntityManager && entity.EntityAspect.EntityState != EntityState.Detached)
+            if (entity.EntityAspect.EntityManager == m_EntityManager)
             {
                 return entity;
             }
