@@ -215,7 +215,9 @@ namespace IdeaBlade.EntityModel
         internal static IEnumerable RunProcedure(EntityManager caller, StoredProcQuery query)
         {
             Func<EntityManager, IDictionary<string, object>, IEnumerable> body;
-            lock (s_Lock) s_Procedures.TryGetValue(query.DataSourceKeyName + "|" + query.ProcName, out body);
+            // a query built without a key runs against the data source of its result type
+            var key = query.DataSourceKeyName ?? EntityTypeInfo.Get(query.ReturnType).DataSourceKeyName;
+            lock (s_Lock) s_Procedures.TryGetValue(key + "|" + query.ProcName, out body);
             if (body == null) throw new EntityServerException("Could not find stored procedure '" + query.ProcName + "'.");
             var parameters = query.Parameters.ToDictionary(p => p.Name, p => p.Value);
             return RunOnServer(caller.AuthenticationContext, em => (body(em, parameters) ?? new object[0]).Cast<object>().ToList());
