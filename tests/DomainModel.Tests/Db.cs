@@ -33,7 +33,7 @@ namespace DomainModel.Tests
             }
             DomainModelEntityManager em = EntityManagerEventHandler.GetEntityManager();
             em.AuthenticationContext = Authenticator.Instance.Login(new SysLoginCredential());
-            foreach (AppUser user in em.AppUsers.Where(u => u.Name == "admin").ToList())
+            foreach (AppUser user in em.AppUsers.Where(u => new[] { "admin", "clerk", "loner" }.Contains(u.Name)).ToList())
             {
                 user.SetPassword(Password, em);
             }
