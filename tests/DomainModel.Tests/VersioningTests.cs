@@ -5,6 +5,7 @@ using DordaDor.Core;
 using DordaDor.Core.DomainEntity;
 using DordaDor.SkillCon;
 using DordaDor.ThirdParty.IdeaBlade;
+using ValidationException = DordaDor.SkillCon.ValidationException;
 using Xunit;
 
 namespace DomainModel.Tests
@@ -87,5 +88,101 @@ namespace DomainModel.Tests
             Assert.Equal(new DateTime(2030, 7, 31), versions[1].EffectiveTo.Date);
             Assert.Equal(new DateTime(2030, 8, 1), versions[2].EffectiveFrom);
         }
-    }
+    
+        private static TimeRange R(int m1, int d1, int m2, int d2, int y = 2030)
+        {
+            return new TimeRange(new DateTime(y, m1, d1), new DateTime(y, m2, d2));
+        }
+
+        /// <summary>The validator's message, or null when it accepts the range.</summary>
+        private static string Refusal(VersionTimeRangeValidatorBase validator)
+        {
+            return validator.Valid() ? null : validator.ErrorMessage;
+        }
+
+        /// <summary>The message of the refused save; the refused changes are dropped.</summary>
+        private static string SaveRefusal(DomainModelEntityManager em)
+        {
+            string message = Assert.Throws<ValidationException>(() => EntityManagerWrapper.SaveChanges(em)).Message;
+            em.RejectChanges();
+            return message;
+        }
+
+        /// <summary>A saved training and curriculum, each with versions Jan–Feb, Apr and Jun–Dec 2030.</summary>
+        private static void GappedVersions(DomainModelEntityManager em, out Training training, out Curriculum curriculum)
+        {
+            TrainingGroup group = em.TrainingGroups.Where(g => g.InternalId == RootGroup).First();
+            training = Training.Create(em, "1", R(1, 1, 2, 28), "Jan", group);
+            training.ID = "T-gaps";
+            training.TrainingVersions.First().InstanceState = (int)InstanceStateTypes.Approved;
+            TrainingVersion.Create(em, training, "2", R(4, 1, 4, 30), "Apr").InstanceState = (int)InstanceStateTypes.Inactive;
+            TrainingVersion.Create(em, training, "3", R(6, 1, 12, 31), "Jun");
+            curriculum = Curriculum.Create(em, "C-gaps", "1", R(1, 1, 2, 28), "", null, 0);
+            CurriculumVersion.Create(em, curriculum, "2", R(4, 1, 4, 30));
+            CurriculumVersion.Create(em, curriculum, "3", R(6, 1, 12, 31));
+            EntityManagerWrapper.SaveChanges(em);
+        }
+
+        [Fact]
+        public void TimeRangeValidatorsRefuseBeyondOverlapAndGapAndAcceptAFit()
+        {
+            Db.Reset("VersioningRows.json");
+            DomainModelEntityManager em = Db.Login();
+            GappedVersions(em, out Training training, out Curriculum curriculum);
+            DomainModelEntityManager read = Db.Fresh(em);
+            training = read.Trainings.Where(t => t.InternalId == training.InternalId).First();
+            curriculum = read.Curriculums.Where(c => c.InternalId == curriculum.InternalId).First();
+
+            Func<TimeRange, string>[] validators =
+            {
+                r => Refusal(new VersionTimeRangeValidatorTraining(r, training, read)),
+                r => Refusal(new VersionTimeRangeValidatorCurriculum(r, curriculum, read)),
+            };
+            foreach (Func<TimeRange, string> refusal in validators)
+            {
+                Assert.StartsWith("Time Range 2029-12-01 - 2031-01-31 is beyond or equals the total time range", refusal(new TimeRange(new DateTime(2029, 12, 1), new DateTime(2031, 1, 31))));
+                Assert.StartsWith("Start Date of time range 2030-02-01 - 2030-03-15 conflicts", refusal(R(2, 1, 3, 15)));
+                Assert.StartsWith("End Date of time range 2030-03-01 - 2030-04-15 conflicts", refusal(R(3, 1, 4, 15)));
+                Assert.StartsWith("Time Range of version 2030-03-01 - 2030-05-15 is beyond the existing time range of version", refusal(R(3, 1, 5, 15)));
+                Assert.Null(refusal(R(3, 1, 3, 20)));
+            }
+        }
+
+        [Fact]
+        public void SavingAVersionOrEmploymentRefusesOverlapGapAndBeyondAndSavesAFit()
+        {
+            Db.Reset("VersioningRows.json");
+            DomainModelEntityManager em = Db.Login();
+            GappedVersions(em, out Training training, out Curriculum curriculum);
+            Organisation org = Organisation.CreateFromFullPath(em, "Department", "Sales");
+            Person person = Person.Create(em, true, Salutation.GetMr(em), null);
+            person.ID = "P1"; person.Name = "Super";
+            RoleInOrganisation supervisor = em.GetQuery<RoleInOrganisation>().Where(r => r.InternalId == GUIDsSetupForDefaultValues.SupervisorRoleGUID).First();
+            foreach (TimeRange range in new[] { R(1, 1, 2, 28), R(4, 1, 4, 30), R(6, 1, 12, 31) })
+            {
+                Employment.Create(em, org, person, supervisor, range);
+            }
+            EntityManagerWrapper.SaveChanges(em);
+
+            TrainingVersion.Create(em, training, "x", new TimeRange(new DateTime(2029, 12, 1), new DateTime(2031, 1, 31)), "x").InstanceState = (int)InstanceStateTypes.Inactive;
+            Assert.Contains("is beyond or equals the total time range period of all versions", SaveRefusal(em));
+            TrainingVersion.Create(em, training, "x", R(2, 1, 3, 15), "x").InstanceState = (int)InstanceStateTypes.Inactive;
+            Assert.Contains("conflicts with one or more existing versions", SaveRefusal(em));
+            CurriculumVersion.Create(em, curriculum, "x", R(3, 1, 5, 15));
+            Assert.Contains("is beyond the existing time range of version", SaveRefusal(em));
+            Employment.Create(em, org, person, supervisor, R(2, 1, 3, 15));
+            Assert.StartsWith("Start Date of employment", SaveRefusal(em));
+            Employment.Create(em, org, person, supervisor, R(3, 1, 5, 15));
+            Assert.StartsWith("Time Range of employment", SaveRefusal(em));
+
+            TrainingVersion.Create(em, training, "4", R(3, 1, 3, 20), "Mar").InstanceState = (int)InstanceStateTypes.Inactive;
+            CurriculumVersion.Create(em, curriculum, "4", R(3, 1, 3, 20));
+            Employment.Create(em, org, person, supervisor, R(3, 1, 3, 20));
+            EntityManagerWrapper.SaveChanges(em);
+            DomainModelEntityManager read = Db.Fresh(em);
+            Assert.Equal(4, read.Trainings.Where(t => t.InternalId == training.InternalId).First().TrainingVersions.Count);
+            Assert.Equal(4, read.Curriculums.Where(c => c.InternalId == curriculum.InternalId).First().CurriculumVersions.Count);
+            Assert.Equal(4, read.GetQuery<Employment>().Where(e => e.PersonId == person.InternalId).ToList().Count);
+        }
+}
 }
