@@ -69,5 +69,37 @@ namespace DomainModel.Tests
             DomainModelEntityManager read = Db.Fresh(em);
             Assert.Single(read.GetQuery<Employment>().Where(e => e.PersonId == worker.InternalId).ToList());
         }
+    
+        [Fact]
+        public void ContactDataTrainingsOfferedAndTrackingIssuesAreSaved()
+        {
+            Db.Reset("PersonRows.json");
+            DomainModelEntityManager em = Db.Login();
+            Person worker = NewPerson(em, "W1");
+            worker.AddTelephoneNumber(PhoneNumberType.GetDefaultPhoneType(em), "0123 456");
+            worker.AddAddress(AddressType.GetDefaultAddressType(em), "Main 5", "1010", "Town");
+            worker.AddEmail(EmailAddressType.GetDefaultEmailAddressType(em), "w1@example.invalid");
+            worker.AddEmail(EmailAddressType.GetAppointmentEmailType(em), "w1-course@example.invalid");
+            Organisation provider = Organisation.Create(em, InstitutionType.GetInstTypeTrainingOrg(em), null, 0);
+            provider.ID = "P"; provider.Name = "Provider";
+            Training training = Training.Create(em, "1", new TimeRange(new DateTime(2020, 1, 1), Defines.MaxDate), "Welding", em.GetQuery<TrainingGroup>().First());
+            training.ID = "WELD";
+            provider.AddTrainingOffered(training);
+            Assert.Contains("already offered", Assert.Throws<ValidationException>(() => provider.AddTrainingOffered(training)).Message);
+            Assert.Contains("no employment with trainer role", Assert.Throws<ValidationException>(() => worker.AddTrainingOffered(training)).Message);
+            TrackingIssue badge = TrackingIssue.Create(em, "Badge");
+            worker.AddRequiredTrackingIssues(new[] { badge });
+            worker.AddRequiredTrackingIssues(new[] { badge }, DateTime.Today);
+            EntityManagerWrapper.SaveChanges(em);
+
+            DomainModelEntityManager read = Db.Fresh(em);
+            Person readWorker = read.GetQuery<Person>().Single(p => p.ID == "W1");
+            Assert.Equal("w1@example.invalid", readWorker.GetEmailAddress().Email);
+            Assert.Equal(2, readWorker.EmailAddresses.Count);
+            Assert.Equal("0123 456", readWorker.DefaultTelephoneNumber.AreaCode);
+            Assert.Equal("Town", readWorker.DefaultAddress.City);
+            Assert.Equal("Badge", readWorker.GetAssignedTrackingDetails().Single().Issue.Title);
+            Assert.Equal("WELD", read.GetQuery<Organisation>().Single(o => o.ID == "P").GetTrainingsOffered().Single().ID);
+        }
     }
 }
