@@ -3,7 +3,10 @@ using System.Linq;
 using DomainModel;
 using DomainModel.Security;
 using DordaDor.Core.Permission;
+using DordaDor.Security;
 using DordaDor.ThirdParty.IdeaBlade;
+using IdeaBlade.EntityModel;
+using IdeaBlade.EntityModel.Security;
 using Xunit;
 
 namespace DomainModel.Tests
@@ -84,6 +87,23 @@ namespace DomainModel.Tests
             AppSecurityPrincipal principal = AppUser.GetCurrentUser(em).GetSecurityPrincipal();
             var ex = Assert.Throws<DordaDor.SkillCon.SecurityException>(() => principal.HasCommandPermission(GrantedCommand));
             Assert.Equal("Security has not been setup", ex.Message);
+        }
+    
+        [Fact]
+        public void DomainLoginFindsTheAppUserByDomainAndNameRegardlessOfCase()
+        {
+            Db.Reset("SecurityRows.json");
+            AuthenticationContext context = Authenticator.Instance.Login(new LoginCredential("winuser", string.Empty, "corp"));
+            UserPrincipal principal = Assert.IsType<UserPrincipal>(context.Principal);
+            UserIdentity identity = (UserIdentity)principal.Identity;
+            Assert.Equal(new Guid("b0000000-0000-0000-0000-000000000031"), identity.UserId);
+            Assert.Equal(@"corp\winuser", identity.Name);
+            Assert.Equal(new Guid("b0000000-0000-0000-0000-000000000010"), principal.UserGroupId);
+            DomainModelEntityManager em = EntityManagerEventHandler.GetEntityManager();
+            em.AuthenticationContext = context;
+            Assert.NotNull(AppUser.GetCurrentUser(em).LastLoggedIn);
+            var unknown = Assert.Throws<DordaDor.SkillCon.LoginException>(() => Authenticator.Instance.Login(new LoginCredential("winuser", string.Empty, "OTHER")));
+            Assert.Equal(LoginExceptionType.BadCredentials, unknown.FailureType);
         }
     }
 }
