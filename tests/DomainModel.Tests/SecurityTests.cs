@@ -105,5 +105,62 @@ namespace DomainModel.Tests
             var unknown = Assert.Throws<DordaDor.SkillCon.LoginException>(() => Authenticator.Instance.Login(new LoginCredential("winuser", string.Empty, "OTHER")));
             Assert.Equal(LoginExceptionType.BadCredentials, unknown.FailureType);
         }
+    
+        [Fact]
+        public void ManageUsersAndGroups()
+        {
+            Db.Reset("SecurityRows.json");
+            DomainModelEntityManager em = Db.Login();
+            Assert.Throws<DordaDor.SkillCon.LicenseException>(() => AppUser.Create(em, "another", "pw"));
+            AppUser newbie = em.AppUsers.Single(u => u.Name == "newbie");
+            AppUserGroup parent = AppUserGroup.Create(em, "Parent", null);
+            AppUserGroup child = AppUserGroup.Create(em, "Child", parent);
+            AppUserGroup other = AppUserGroup.Create(em, "Other", null);
+            child.AddUser(newbie);
+            AppUserGroup.Move(em, child, other, 0);
+            newbie.AssignPerson(em.GetQuery<Person>().Single(p => p.Name == "Newman"));
+            newbie.SetPassword("first", em);
+            EntityManagerWrapper.SaveChanges(em);
+            Assert.Throws<DordaDor.SkillCon.SecurityException>(() => newbie.ChangePassword(em, "wrong", "second"));
+            newbie.ChangePassword(em, "first", "second");
+            EntityManagerWrapper.SaveChanges(em);
+
+            DomainModelEntityManager fresh = Db.Fresh(em);
+            AppUser readBack = fresh.AppUsers.Single(u => u.Name == "newbie");
+            Assert.Equal("Child", readBack.MemberOf.Name);
+            Assert.Equal("Other", readBack.MemberOf.SubAppUserGroupParent.Single().Parent.Name);
+            DomainModelEntityManager newbieEm = EntityManagerEventHandler.GetEntityManager();
+            Assert.Equal("newbie", new LoginAppUser().Login(newbieEm, "newbie", "second", true));
+            Assert.Equal("Newman, Nina", new AppHelperEntityManager(newbieEm).GetUserIdentity().EmployeeName);
+        }
+
+        [Fact]
+        public void ManageEntityAndCommandPermissions()
+        {
+            Db.Reset("SecurityRows.json");
+            DomainModelEntityManager em = Db.Login();
+            AppUserGroup clerks = em.AppUsers.OfType<AppUserGroup>().Single(g => g.Name == "Clerks");
+            Organisation other = em.GetQuery<Organisation>().Single(o => o.InternalId == Other);
+            Organisation granted = em.GetQuery<Organisation>().Single(o => o.InternalId == Granted);
+            Guid command = Guid.NewGuid();
+            clerks.AddEntityPermission(other, EntityPermission.View, ContainmentPermission.View);
+            clerks.UpdateEntityPermission(other.InternalId, EntityPermission.View | EntityPermission.Update);
+            clerks.AddCommandPermission(other, command, CommandPermission.Read);
+            clerks.UpdateCommandPermission(other, command, CommandPermission.Read | CommandPermission.Write);
+            clerks.RemoveEntityPermissions(granted);
+            Assert.Throws<DordaDor.SkillCon.ValidationException>(() => clerks.AddEntityPermission(other, EntityPermission.View));
+            AppUserPermission.Commit(em, em.GetQuery<AppUserPermission>().With(QueryStrategy.CacheOnly).ToList());
+
+            DomainModelEntityManager clerk = Db.Login("clerk");
+            AppSecurityPrincipal principal = AppUser.GetCurrentUser(clerk).GetSecurityPrincipal();
+            Assert.True(principal.HasEntityPermission(other.InternalId, EntityPermission.Update));
+            Assert.True(principal.HasContainmentPermission(other.InternalId, ContainmentPermission.View));
+            Assert.True(principal.HasCommandPermission(other.InternalId, command, CommandPermission.Write));
+            Assert.False(principal.HasEntityPermission(granted.InternalId, EntityPermission.View));
+
+            clerks.RemoveCommandPermission(other.InternalId, command);
+            EntityManagerWrapper.SaveChanges(em);
+            Assert.False(AppUser.GetCurrentUser(Db.Login("clerk")).GetSecurityPrincipal().HasCommandPermission(other.InternalId, command, CommandPermission.Read));
+        }
     }
 }
