@@ -162,5 +162,26 @@ namespace DomainModel.Tests
             EntityManagerWrapper.SaveChanges(em);
             Assert.False(AppUser.GetCurrentUser(Db.Login("clerk")).GetSecurityPrincipal().HasCommandPermission(other.InternalId, command, CommandPermission.Read));
         }
+    
+        [Fact]
+        public void CryptoKeysAreGeneratedStoredReadBackAndDeleted()
+        {
+            Db.Reset();
+            DomainModelEntityManager em = Db.Login();
+            EncryptionKeysHolder.GenerateNewCryptoKeys(out string key, out string iv);
+            EncryptionKeysHolder.AddCryptoKeysToDB(em, "TestCryptoKey", key, "TestCryptoIV", iv);
+            EntityManagerWrapper.SaveChanges(em);
+            EncryptionKeysHolder.GetCryptoKeysFromDB(Db.Fresh(em), "TestCryptoKey", out string storedKey, "TestCryptoIV", out string storedIv);
+            Assert.True(EncryptionKeysHolder.KeysAreEqual(key, storedKey));
+            Assert.Equal(iv, storedIv);
+            Assert.Equal(32, Convert.FromBase64String(storedKey).Length);
+
+            EncryptionKeysHolder.DeleteCryptoKeysFromDB(em, "TestCryptoKey", "TestCryptoIV");
+            EntityManagerWrapper.SaveChanges(em);
+            // SysConfig rows are soft-deleted: they stay with status Deleted.
+            var rows = Db.Fresh(em).GetQuery<SysConfig>().Where(c => c.Name.StartsWith("TestCrypto")).ToList();
+            Assert.Equal(2, rows.Count);
+            Assert.All(rows, c => Assert.True(c.IsSoftDeleted()));
+        }
     }
 }
