@@ -201,6 +201,18 @@ namespace IdeaBlade.EntityModel
                 var args = Visit(node.Arguments);
                 return Guard(Visit(node.Object), r => node.Update(r, args), node.Type);
             }
+
+            /// <summary>A related entity compared with null is null when its key is (the null entity), as the column in a database.</summary>
+            protected override Expression VisitBinary(BinaryExpression node)
+            {
+                if ((node.NodeType != ExpressionType.Equal && node.NodeType != ExpressionType.NotEqual) || node.Method != null) return base.VisitBinary(node);
+                var entity = IsNull(node.Right) ? node.Left : IsNull(node.Left) ? node.Right : null;
+                if (entity == null || !typeof(Entity).IsAssignableFrom(entity.Type)) return base.VisitBinary(node);
+                Expression isNull = Expression.Call(typeof(EntityFns).GetMethod("IsNullEntity"), Expression.Convert(Visit(entity), typeof(Entity)));
+                return node.NodeType == ExpressionType.Equal ? isNull : Expression.Not(isNull);
+            }
+
+            private static bool IsNull(Expression e) { return e is ConstantExpression c && c.Value == null; }
         }
 
         private sealed class RootReplacer : ExpressionVisitor
