@@ -10,16 +10,16 @@ namespace DomainModel.Tests
 {
     public class CurriculumTests
     {
-        static readonly Guid NinaId = new Guid("e0000000-0000-0000-0000-000000000002");
+        internal static readonly Guid NinaId = new Guid("e0000000-0000-0000-0000-000000000002");
 
-        static Training NewTraining(DomainModelEntityManager em, string id)
+        internal static Training NewTraining(DomainModelEntityManager em, string id)
         {
             Training training = Training.Create(em, "1", new TimeRange(new DateTime(2000, 1, 1), Defines.MaxDate), id, em.TrainingGroups.First());
             training.ID = id;
             return training;
         }
 
-        static Curriculum NewCurriculum(DomainModelEntityManager em, string name, Curriculum parent)
+        internal static Curriculum NewCurriculum(DomainModelEntityManager em, string name, Curriculum parent)
         {
             return Curriculum.Create(em, name, "1", new TimeRange(new DateTime(2000, 1, 1), Defines.MaxDate), "", parent, 0);
         }
