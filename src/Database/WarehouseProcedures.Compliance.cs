@@ -27,7 +27,7 @@ namespace DomainModel.Database
             }));
             Dw("dwGetComplianceByCurriculumsSPQuery", (em, p) => Compliance(em, p, d => d.Row.CurriculumId, (ComplianceDetail d, dwViewComplianceCurriculum row) =>
                 CopyColumns(row, d.Row, "CurriculumId", "CurriculumParentFullPath", "CurriculumVersionId", "CurriculumVersionName", "CurriculumVersionEffectiveFrom", "CurriculumVersionEffectiveTo")));
-            Dw("dwGetComplianceByEmployeesCurriculumsSPQuery", (em, p) => Compliance(em, p, d => d.Row.EmployeeId + "|" + d.Row.CurriculumId, (ComplianceDetail d, dwViewComplianceCurriculumEmployee row) =>
+            Dw("dwGetComplianceByEmployeesCurriculumsSPQuery", (em, p) => Compliance(em, p, d => d.Row.CurriculumId == null ? null : d.Row.EmployeeId + "|" + d.Row.CurriculumId, (ComplianceDetail d, dwViewComplianceCurriculumEmployee row) =>
             {
                 CopyColumns(row, d.Row, "EmployeeId", "PersonFullName", "OrganisationFullPath", "SupervisorFullName", "CurriculumId", "CurriculumParentFullPath",
                     "CurriculumVersionId", "CurriculumVersionName", "CurriculumVersionEffectiveFrom", "CurriculumVersionEffectiveTo");

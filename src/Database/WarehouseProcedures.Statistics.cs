@@ -122,13 +122,12 @@ namespace DomainModel.Database
                 .ToList().Select(q => q.EntityId));
         }
 
-        /// <summary>One statistics row per group (and training version) of the run's required and due rows.</summary>
-        private static List<T> Statistics<T>(EntityManager em, Guid? runId, Definition definition, string[] groupColumns, HashSet<Guid> trainingTypes, Func<dwDueTraining, int> gap,
-            Action<T, List<dwRequiredTraining>, List<dwDueTraining>, int> count) where T : Entity
+        /// <summary>One statistics row per group (for training statistics: and training) of the run's required and due rows.</summary>
+        private static List<T> Statistics<T>(EntityManager em, Guid? runId, Definition definition, string[] columns, HashSet<Guid> trainingTypes, Func<dwDueTraining, int> gap,
+            Action<T, List<dwRequiredTraining>, List<dwDueTraining>> count) where T : Entity
         {
             int leadDays = SysConfig.GetParamDueLeadTimeInDays(em);
-            Func<object, string> key = r => string.Join("|", groupColumns.Concat(typeof(T) == typeof(dwStatisticsTraining) ? s_TrainingColumns : new string[0])
-                .Where(c => c.EndsWith("Id")).Select(c => Column(r, c)));
+            Func<object, string> key = r => string.Join("|", columns.Where(c => c.EndsWith("Id")).Select(c => Column(r, c)));
             Func<object, bool> typed = r => trainingTypes == null || trainingTypes.Contains((Guid?)Column(r, "TrainingTypeId") ?? Guid.Empty);
             List<dwRequiredTraining> required = RunRows<dwRequiredTraining>(em, runId).Where(r => !r.IsDisabled && typed(r)).ToList();
             List<dwDueTraining> dues = RunRows<dwDueTraining>(em, runId).Where(r => typed(r)).ToList();
@@ -137,15 +136,15 @@ namespace DomainModel.Database
                 T row = em.CreateEntity<T>();
                 CopyColumns(row, new { InternalId = Guid.NewGuid(), DateTimeStamp = (DateTime?)DateTime.Now, ProcessCompletedId = runId, StatisticDefinition = (int?)definition },
                     "InternalId", "DateTimeStamp", "ProcessCompletedId", "StatisticDefinition");
-                CopyColumns(row, g.First(), groupColumns.Concat(typeof(T) == typeof(dwStatisticsTraining) ? s_TrainingColumns : new string[0]).ToArray());
-                count(row, g.OfType<dwRequiredTraining>().ToList(), g.OfType<dwDueTraining>().Where(d => gap(d) <= leadDays).ToList(), leadDays);
+                CopyColumns(row, g.First(), columns);
+                count(row, g.OfType<dwRequiredTraining>().ToList(), g.OfType<dwDueTraining>().Where(d => gap(d) <= leadDays).ToList());
                 return row;
             }).ToList();
         }
 
         private static List<T> TrainingStatistics<T>(EntityManager em, Guid? runId, Definition definition, string[] groupColumns, HashSet<Guid> trainingTypes, Func<dwDueTraining, int> gap) where T : Entity
         {
-            return Statistics<T>(em, runId, definition, groupColumns, trainingTypes, gap, (row, required, due, leadDays) =>
+            return Statistics<T>(em, runId, definition, groupColumns.Concat(s_TrainingColumns).ToArray(), trainingTypes, gap, (row, required, due) =>
                 CopyColumns(row, new { EmployeeCount = (int?)required.Select(r => r.EmployeeId).Distinct().Count(), RequiredCount = (int?)required.Count,
                     DueCount = (int?)due.Count, SuccessPercent = Percent(required.Count - due.Count, required.Count) },
                     "EmployeeCount", "RequiredCount", "DueCount", "SuccessPercent"));
@@ -153,7 +152,7 @@ namespace DomainModel.Database
 
         private static List<T> EmployeeStatistics<T>(EntityManager em, Guid? runId, Definition definition, string[] groupColumns, HashSet<Guid> trainingTypes, Func<dwDueTraining, int> gap) where T : Entity
         {
-            return Statistics<T>(em, runId, definition, groupColumns, trainingTypes, gap, (row, required, due, leadDays) =>
+            return Statistics<T>(em, runId, definition, groupColumns, trainingTypes, gap, (row, required, due) =>
             {
                 int employees = required.Select(r => r.EmployeeId).Union(due.Select(d => d.EmployeeId)).Distinct().Count();
                 int dueEmployees = due.Select(d => d.EmployeeId).Distinct().Count();

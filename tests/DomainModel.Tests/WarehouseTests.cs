@@ -71,7 +71,7 @@ namespace DomainModel.Tests
             IList<Curriculum> basics = reader.GetQuery<Curriculum>().Where(c => c.InternalId == Basics).ToList();
             Assert.Equal(0m, catalogue.GetComplianceOfRequirementsProfiles(out calculated, basics, asAt).Single().OverallCompliance);
             Assert.Equal(100m, catalogue.GetComplianceOfRequirementsProfiles(out calculated, basics, new DateTime(2023, 1, 1)).Single().OverallCompliance);
-            dwViewComplianceCurriculumEmployee ed = catalogue.GetComplianceOfEmployeesRequirementsProfiles(out calculated, Persons(reader, Ed), null, new DateTime(2023, 12, 1)).Single();
+            dwViewComplianceCurriculumEmployee ed = catalogue.GetComplianceOfEmployeesRequirementsProfiles(out calculated, Persons(reader, Eve, Ed), null, new DateTime(2023, 12, 1)).Single();
             Assert.Equal(new object[] { "E2", 2, 1, 50m }, new object[] { ed.PersonID, ed.RequiredCount, ed.DueCount, ed.OverallCompliance });
             Assert.Equal(run.CompletedOn, calculated);
 
