@@ -120,6 +120,7 @@ namespace IdeaBlade.EntityModel
         internal Dictionary<string, object> Current = new Dictionary<string, object>();
         internal Dictionary<string, object> Original;            // null for Added/Detached entities
         internal HashSet<string> LoadedLists = new HashSet<string>();
+        internal HashSet<string> InAfterSet = new HashSet<string>();      // properties whose AfterSet interceptors are running
 
         internal EntityAspect(Entity entity) { Entity = entity; EntityState = EntityState.Detached; }
 

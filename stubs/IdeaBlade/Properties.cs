@@ -99,9 +99,14 @@ namespace IdeaBlade.EntityModel
             bool cancel;
             object v = aspect.Info.RunInterceptors<BeforeSetAttribute>(Name, entity, value, out cancel);
             if (cancel) return;
-            if (object.Equals(aspect.GetRaw(Name), v) && aspect.Current.ContainsKey(Name)) return;
-            aspect.SetRaw(this, v);
-            aspect.Info.RunInterceptors<AfterSetAttribute>(Name, entity, v, out cancel);
+            // An unchanged value is not written again; its AfterSet interceptors still run (Employment.Create
+            // sets the range a second time so that they normalise it), but not from inside themselves.
+            bool same = object.Equals(aspect.GetRaw(Name), v) && aspect.Current.ContainsKey(Name);
+            if (same && aspect.InAfterSet.Contains(Name)) return;
+            if (!same) aspect.SetRaw(this, v);
+            bool outer = aspect.InAfterSet.Add(Name);
+            try { aspect.Info.RunInterceptors<AfterSetAttribute>(Name, entity, v, out cancel); }
+            finally { if (outer) aspect.InAfterSet.Remove(Name); }
         }
 
         public override void SetValue(object entity, object value)
