@@ -184,5 +184,51 @@ namespace DomainModel.Tests
             Assert.Equal(4, read.Curriculums.Where(c => c.InternalId == curriculum.InternalId).First().CurriculumVersions.Count);
             Assert.Equal(4, read.GetQuery<Employment>().Where(e => e.PersonId == person.InternalId).ToList().Count);
         }
+
+        [Fact]
+        public void VersionsInEffectFollowTheSimulatedDateAndLeadTime()
+        {
+            Db.Reset("VersioningRows.json");
+            DomainModelEntityManager em = Db.Login();
+            Guid id = TwoVersionTraining(em).InternalId;
+            Guid cid = TwoVersionCurriculum(em).InternalId;
+            Organisation org = Organisation.CreateFromFullPath(em, "Department", "Sales");
+            Person person = Person.Create(em, true, Salutation.GetMr(em), null);
+            person.ID = "P1"; person.Name = "Super";
+            RoleInOrganisation supervisor = em.GetQuery<RoleInOrganisation>().Where(r => r.InternalId == GUIDsSetupForDefaultValues.SupervisorRoleGUID).First();
+            Employment.Create(em, org, person, supervisor, new TimeRange(DateTime.Today.AddYears(-2), DateTime.Today.AddYears(-1)));
+            Guid endsToday = Employment.Create(em, org, person, supervisor, new TimeRange(DateTime.Today.AddMonths(-1), DateTime.Today)).InternalId;
+            EntityManagerWrapper.SaveChanges(em);
+            DomainModelEntityManager read = Db.Fresh(em);
+
+            // Employments are in effect on the real clock, to the end of their last day.
+            Person readPerson = read.GetQuery<Person>().Where(p => p.InternalId == person.InternalId).First();
+            Assert.Equal(endsToday, readPerson.VersionableEmployment.CurrentEmployment(supervisor).InternalId);
+            Assert.Single(readPerson.VersionableEmployment.CurrentEmployments(supervisor));
+
+            Training training = read.Trainings.Where(t => t.InternalId == id).First();
+            TrainingVersion first = training.TrainingVersions.Where(v => v.Version == "1").First();
+            TrainingVersion second = training.TrainingVersions.Where(v => v.Version == "2").First();
+
+            Assert.Equal(Jul, training.CurrentDateTime);
+            Assert.Same(second, training.Current);
+            Assert.Same(first, training.GetVersionAt(new DateTime(2030, 3, 1)));
+            Assert.Same(first, training.GetVersionAtTimePointOrLatestInRange(new DateTime(2030, 6, 30), R(6, 1, 7, 31)));
+            Assert.Same(second, training.GetVersionAtTimePointOrLatestInRange(Defines.EmptyDate, R(6, 1, 7, 31)));
+            Assert.Equal(new[] { second, first }, training.GetVersionAtTimePointOrAllInRange(new DateTime(2029, 1, 1), R(6, 1, 7, 31)));
+            TimeRange lead = SysConfig.GetVersionLeadTimeRange(read);
+            Assert.Equal(Jul, lead.Start);
+            Assert.Equal(Jul.AddDays(30), lead.End);
+
+            // Three weeks earlier the lead time window reaches from the first version into the second.
+            SysConfig.SetSimulatedSystemDate(read, new DateTime(2030, 6, 10));
+            Curriculum curriculum = read.Curriculums.Where(c => c.InternalId == cid).First();
+            Assert.Equal("1", curriculum.GetCurrentVersion().Version);
+            Assert.Equal(new[] { "1", "2" }, curriculum.Versionable.GetVersionsInLeadTime(out lead).Select(v => v.Version).OrderBy(v => v));
+            Assert.Equal(new DateTime(2030, 7, 10), lead.End);
+            Assert.Equal("2", curriculum.Versionable.GetLatestInLeadTime(out lead).Version);
+            curriculum.Versionable.CurrentDateTime = SysConfig.GetCurrentDate(read);
+            Assert.Equal("1", curriculum.Versionable.Current.Version);
+        }
 }
 }
