@@ -9,7 +9,7 @@ namespace DomainModel.Tests
 {
     public class HistoryTests
     {
-        private static readonly Guid Ben = new Guid("13000000-0000-0000-0000-000000000002");
+        private static readonly Guid Ben = new Guid("12000000-0000-0000-0000-000000000002");
 
         private static DomainModelEntityManager Start()
         {
