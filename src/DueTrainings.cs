@@ -91,7 +91,7 @@ namespace DomainModel
       public IList<EmployeeTrainingsData> FetchAll(IList<Organisation> filterOrgs, IList<Training> filterTrainings, out IList<EmployeeTrainingsData> requiredTrainings)
       {
          this.m_FilterOrgs = filterOrgs;
-         this.m_FilterTrainings = filterTrainings;
+         this.m_FilterTrainings = filterTrainings ?? new List<Training>();
          IList<EmployeeTrainingsData> data;
          this.FetchData(out data, out requiredTrainings);
          return data;

@@ -68,6 +68,9 @@ namespace IdeaBlade.EntityModel
     {
         /// <summary>Runs the query in the manager (or its own), with the strategy given or its own or the manager's default.</summary>
         IEnumerable Execute(EntityManager em, QueryStrategy strategy);
+
+        /// <summary>The Include paths: navigations loaded into the cache along with the results.</summary>
+        string[] Includes { get; set; }
     }
 
     /// <summary>The start of a query chain: the entity type read, optional key filter or fixed entities, and the placeholder in the expression.</summary>
@@ -84,6 +87,7 @@ namespace IdeaBlade.EntityModel
     {
         private readonly QueryRoot m_Root;
         private readonly Expression m_Expression;
+        private string[] m_Includes = new string[0];
 
         public EntityQuery() : this(null, null) { }
 
@@ -114,7 +118,9 @@ namespace IdeaBlade.EntityModel
         public QueryStrategy QueryStrategy { get; set; }
         public int CommandTimeout { get; set; }
 
-        internal EntityQuery<T> WithStrategy(QueryStrategy strategy) { return new EntityQuery<T>(m_Root, EntityManager, strategy, CommandTimeout, m_Expression); }
+        internal EntityQuery<T> WithStrategy(QueryStrategy strategy) { return new EntityQuery<T>(m_Root, EntityManager, strategy, CommandTimeout, m_Expression) { m_Includes = m_Includes }; }
+
+        string[] IExecutableQuery.Includes { get { return m_Includes; } set { m_Includes = value; } }
 
         public Type ElementType { get { return typeof(T); } }
         public Expression Expression { get { return m_Expression; } }
@@ -125,15 +131,19 @@ namespace IdeaBlade.EntityModel
 
         IQueryable<TElement> IQueryProvider.CreateQuery<TElement>(Expression expression)
         {
-            return new EntityQuery<TElement>(m_Root, EntityManager, QueryStrategy, CommandTimeout, expression);
+            IExecutableQuery query = new EntityQuery<TElement>(m_Root, EntityManager, QueryStrategy, CommandTimeout, expression);
+            query.Includes = m_Includes;
+            return (IQueryable<TElement>)query;
         }
 
         IQueryable IQueryProvider.CreateQuery(Expression expression)
         {
             var elementType = expression.Type.GetInterfaces().Concat(new[] { expression.Type })
                 .First(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IQueryable<>)).GetGenericArguments()[0];
-            return (IQueryable)Activator.CreateInstance(typeof(EntityQuery<>).MakeGenericType(elementType), BindingFlags.NonPublic | BindingFlags.Instance, null,
+            var query = (IExecutableQuery)Activator.CreateInstance(typeof(EntityQuery<>).MakeGenericType(elementType), BindingFlags.NonPublic | BindingFlags.Instance, null,
                 new object[] { m_Root, EntityManager, QueryStrategy, CommandTimeout, expression }, null);
+            query.Includes = m_Includes;
+            return (IQueryable)query;
         }
 
         TResult IQueryProvider.Execute<TResult>(Expression expression)
@@ -152,7 +162,25 @@ namespace IdeaBlade.EntityModel
         {
             var source = Prepare(em, strategy);
             if (source == null) return new List<T>();
-            return source.Provider.CreateQuery<T>(Rewrite(m_Expression, source)).ToList();
+            var result = source.Provider.CreateQuery<T>(Rewrite(m_Expression, source)).ToList();
+            foreach (var path in m_Includes) LoadPath(result.Cast<object>(), path.Split('.'));
+            return result;
+        }
+
+        /// <summary>Include: reads the navigation path from each result, which loads the related entities into the cache.</summary>
+        private static void LoadPath(IEnumerable<object> items, IEnumerable<string> path)
+        {
+            foreach (var name in path)
+            {
+                var next = new List<object>();
+                foreach (var item in items.OfType<Entity>())
+                {
+                    var value = item.GetType().GetProperty(name, BindingFlags.Public | BindingFlags.Instance)?.GetValue(item);
+                    if (value is Entity) next.Add(value);
+                    else if (value is IEnumerable) next.AddRange(((IEnumerable)value).OfType<Entity>());
+                }
+                items = next;
+            }
         }
 
         /// <summary>Raises Querying and reads the root entities as the (possibly changed) strategy says.</summary>
@@ -249,8 +277,15 @@ namespace IdeaBlade.EntityModel
         public static IEntityQuery<T> Distinct<T>(this IEntityQuery<T> source)
         { return Create<T>(source, new Func<IQueryable<T>, IQueryable<T>>(Queryable.Distinct)); }
 
-        /// <summary>Navigation loads lazily here, so the include path changes nothing.</summary>
-        public static IEntityQuery<T> Include<T>(this IEntityQuery<T> source, string propertyPath) { return source; }
+        /// <summary>The query with the path's related entities loaded into the cache along with its results.</summary>
+        public static IEntityQuery<T> Include<T>(this IEntityQuery<T> source, string propertyPath)
+        {
+            var query = source as EntityQuery<T>;
+            if (query == null) return source;
+            query = query.WithStrategy(query.QueryStrategy);
+            ((IExecutableQuery)query).Includes = ((IExecutableQuery)source).Includes.Concat(new[] { propertyPath }).ToArray();
+            return query;
+        }
 
         public static IEntityQuery<T> With<T>(this IEntityQuery<T> source, QueryStrategy queryStrategy)
         { return ((EntityQuery<T>)source).WithStrategy(queryStrategy); }
@@ -306,6 +341,8 @@ namespace IdeaBlade.EntityModel
         public QueryStrategy QueryStrategy { get; set; }
 
         public IEnumerable Execute() { return ((IExecutableQuery)this).Execute(null, null); }
+
+        string[] IExecutableQuery.Includes { get { return new string[0]; } set { } }
 
         IEnumerable IExecutableQuery.Execute(EntityManager em, QueryStrategy strategy)
         {
