@@ -241,6 +241,7 @@ namespace IdeaBlade.EntityModel
         public readonly string DataSourceKeyName;
         public readonly List<DataEntityProperty> DataProperties = new List<DataEntityProperty>();
         public readonly Dictionary<string, DataEntityProperty> DataByName = new Dictionary<string, DataEntityProperty>();
+        public readonly Dictionary<string, NavigationEntityProperty> NavigationByName = new Dictionary<string, NavigationEntityProperty>();
         public readonly List<DataEntityProperty> KeyProperties;
         public readonly EntityMetadata Metadata;
         public readonly List<KeyValuePair<string, PropertyValueVerifierAttribute>> Verifiers = new List<KeyValuePair<string, PropertyValueVerifierAttribute>>();
@@ -253,7 +254,15 @@ namespace IdeaBlade.EntityModel
             for (var x = t; x != null && x != typeof(Entity) && x != typeof(object); x = x.BaseType) chain.Insert(0, x);
             foreach (var x in chain)
                 foreach (var nested in x.GetNestedTypes(BindingFlags.Public | BindingFlags.NonPublic))
-                    if (!nested.IsGenericTypeDefinition) RuntimeHelpers.RunClassConstructor(nested.TypeHandle);
+                    if (!nested.IsGenericTypeDefinition)
+                    {
+                        RuntimeHelpers.RunClassConstructor(nested.TypeHandle);
+                        foreach (var f in nested.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).Where(f => typeof(NavigationEntityProperty).IsAssignableFrom(f.FieldType)))
+                        {
+                            var nav = f.GetValue(null) as NavigationEntityProperty;
+                            if (nav != null) NavigationByName[nav.Name] = nav;
+                        }
+                    }
             foreach (var x in chain)
                 foreach (var p in DataEntityProperty.Registered(x))
                 {

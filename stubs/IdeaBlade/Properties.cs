@@ -139,6 +139,9 @@ namespace IdeaBlade.EntityModel
             }
         }
 
+        /// <summary>Loads the related entities of the entity into its manager (as Include does: no interceptors) and returns them.</summary>
+        internal abstract IEnumerable<Entity> LoadRelated(Entity entity);
+
         /// <summary>Key value of the principal that the FK of the dependent points to; null when the FK is empty.</summary>
         internal object PrincipalKeyOf(EntityAspect principal) { return principal.GetRaw(Relation.ToKeyProperties[0].Name); }
 
@@ -171,6 +174,15 @@ namespace IdeaBlade.EntityModel
             bool cancel;
             result = aspect.Info.RunInterceptors<AfterGetAttribute>(Name, entity, result, out cancel);
             return result as TRelated;
+        }
+
+        internal override IEnumerable<Entity> LoadRelated(Entity entity)
+        {
+            var aspect = entity.EntityAspect;
+            object fk = aspect.GetRaw(Relation.FromKeyProperties[0].Name);
+            var related = aspect.EntityManager == null || aspect.IsNullEntity || fk == null ? null
+                : aspect.EntityManager.FindOrFetch(EntityTypeInfo.Get(Relation.ToType).KeyRoot, new[] { fk });
+            return related == null ? new Entity[0] : new[] { related };
         }
 
         public void SetValue(TEntity entity, TRelated value)
@@ -214,6 +226,12 @@ namespace IdeaBlade.EntityModel
             bool cancel;
             list = aspect.Info.RunInterceptors<AfterGetAttribute>(Name, entity, list, out cancel);
             return list as RelatedEntityList<TRelated>;
+        }
+
+        internal override IEnumerable<Entity> LoadRelated(Entity entity)
+        {
+            GetEntityReference((TEntity)(object)entity).Load(MergeStrategy.PreserveChanges);
+            return Dependents(entity.EntityAspect).Cast<Entity>().ToList();
         }
 
         public ListEntityReference<TRelated> GetEntityReference(TEntity entity)

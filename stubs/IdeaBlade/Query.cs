@@ -163,24 +163,21 @@ namespace IdeaBlade.EntityModel
             var source = Prepare(em, strategy);
             if (source == null) return new List<T>();
             var result = source.Provider.CreateQuery<T>(Rewrite(m_Expression, source)).ToList();
-            foreach (var path in m_Includes) LoadPath(result.Cast<object>(), path.Split('.'));
+            var used = strategy ?? QueryStrategy ?? (em ?? EntityManager)?.DefaultQueryStrategy;
+            if (used == null || used.FetchStrategy != FetchStrategy.CacheOnly)
+                foreach (var path in m_Includes) LoadPath(result.OfType<Entity>(), path.Split('.'));
             return result;
         }
 
-        /// <summary>Include: reads the navigation path from each result, which loads the related entities into the cache.</summary>
-        private static void LoadPath(IEnumerable<object> items, IEnumerable<string> path)
+        /// <summary>Include: loads the entities along the navigation path of each result into the cache.</summary>
+        private static void LoadPath(IEnumerable<Entity> items, IEnumerable<string> path)
         {
             foreach (var name in path)
-            {
-                var next = new List<object>();
-                foreach (var item in items.OfType<Entity>())
+                items = items.SelectMany(e =>
                 {
-                    var value = item.GetType().GetProperty(name, BindingFlags.Public | BindingFlags.Instance)?.GetValue(item);
-                    if (value is Entity) next.Add(value);
-                    else if (value is IEnumerable) next.AddRange(((IEnumerable)value).OfType<Entity>());
-                }
-                items = next;
-            }
+                    NavigationEntityProperty nav;
+                    return EntityTypeInfo.Get(e.GetType()).NavigationByName.TryGetValue(name, out nav) ? nav.LoadRelated(e) : new Entity[0];
+                }).Distinct().ToList();
         }
 
         /// <summary>Raises Querying and reads the root entities as the (possibly changed) strategy says.</summary>
