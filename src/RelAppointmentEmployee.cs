@@ -178,7 +178,7 @@ namespace DomainModel
 
 		/// <summary>
 		/// Called when save is called so that we can update the training attendances.
-		/// Only called when employee is added or removed from an appointment
+		/// Called when an employee is added to, changed in or removed from an appointment
 		/// </summary>
 		/// <param name="actual"></param>
 		private IList<dwTrainingAttendance> UpdateTrainingAttendance(RelAppointmentEmployee actual)
@@ -193,7 +193,7 @@ namespace DomainModel
 				//
 
 				if (actual.EntityAspect.EntityState == EntityState.Added ||
-				    actual.EntityAspect.EntityState == EntityState.Deleted)
+				    actual.EntityAspect.EntityState == EntityState.Modified)
 				{
 					IdeaBlade.EntityModel.EntityManager em = this.EntityAspect.EntityManager;
 					DordaDor.ThirdParty.IdeaBlade.AppHelperEntityManager helper
