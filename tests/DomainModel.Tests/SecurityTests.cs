@@ -53,7 +53,7 @@ namespace DomainModel.Tests
             Assert.False(principal.HasEntityPermission(granted, EntityPermission.Delete));
             Assert.False(principal.HasEntityPermission(other, EntityPermission.View));
             Assert.True(principal.HasContainmentPermission(granted, ContainmentPermission.View));
-            Assert.False(principal.HasContainmentPermission(granted, ContainmentPermission.Edit));
+            Assert.False(principal.HasContainmentPermission(granted, ContainmentPermission.Add));
             Assert.True(principal.HasCommandPermission(GrantedCommand, CommandPermission.Read));
             Assert.False(principal.HasCommandPermission(GrantedCommand, CommandPermission.Write));
             Assert.False(principal.HasCommandPermission(Guid.NewGuid()));
