@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DomainModel;
+using DordaDor.Core;
+using DordaDor.Core.DomainEntity;
 using DordaDor.ThirdParty.IdeaBlade;
 using Xunit;
 
@@ -11,6 +13,7 @@ namespace DomainModel.Tests
     public class MessageTests
     {
         static readonly Guid EmployeeId = new Guid("b1000000-0000-0000-0000-000000000002");
+        static readonly Guid TrainingId = new Guid("b1000000-0000-0000-0000-000000000005");
         static readonly Guid VersionId = new Guid("b1000000-0000-0000-0000-000000000006");
         static readonly Guid Scheduled = new Guid("42a3fd7a-4ca2-4fed-89b3-6edd901f94fb");
         static readonly Guid Successful = new Guid("8d7be35b-f715-49b4-8b10-c1afc834b347");
@@ -100,6 +103,52 @@ namespace DomainModel.Tests
             appt.Employees.Single().EntityAspect.Delete();
             EntityManagerWrapper.SaveChanges(em);
             Assert.Equal(0, Db.Fresh(em).RelEmployeeTrainingRequiredCounts.Single().CurrentAttendanceCount);
+        }
+
+        [Fact]
+        public void TrainingStatusVersionInUseAndCurriculumCurrentVersionFollowTheirSaves()
+        {
+            Db.Reset("MessageRows.json");
+            DomainModelEntityManager em = Db.Login();
+            Training training = em.Trainings.First(t => t.InternalId == TrainingId);
+            training.ExpiryDate = new DateTime(2010, 1, 1);
+            EntityManagerWrapper.SaveChanges(em);
+            DomainModelEntityManager read = Db.Fresh(em);
+            Assert.Equal((int)BaseEntity.EntityStatus.Expired, read.Trainings.First(t => t.InternalId == TrainingId).Status);
+            Assert.Equal((int)BaseEntity.EntityStatus.Expired, read.TrainingVersions.First(v => v.InternalId == VersionId).Status);
+            training.ExpiryDate = null;
+            EntityManagerWrapper.SaveChanges(em);
+            read = Db.Fresh(em);
+            Assert.Equal((int)BaseEntity.EntityStatus.Active, read.Trainings.First(t => t.InternalId == TrainingId).Status);
+            Assert.Equal((int)BaseEntity.EntityStatus.Active, read.TrainingVersions.First(v => v.InternalId == VersionId).Status);
+
+            em.TrainingVersions.First(v => v.InternalId == new Guid("b2000000-0000-0000-0000-000000000003")).InstanceState = (int)InstanceStateTypes.Active;
+            EntityManagerWrapper.SaveChanges(em);
+            read = Db.Fresh(em);
+            Assert.Equal(new Guid("b2000000-0000-0000-0000-000000000003"), read.Trainings.First(t => t.ID == "T2").VersionInUseId);
+            Assert.Equal((int)InstanceStateTypes.Dormant, read.TrainingVersions.First(v => v.InternalId == new Guid("b2000000-0000-0000-0000-000000000002")).InstanceState);
+
+            SysConfig.SetSimulatedSystemDate(em, new DateTime(2030, 6, 1));
+            EntityManagerWrapper.SaveChanges(em);
+            Assert.Equal(new Guid("b3000000-0000-0000-0000-000000000003"), Db.Fresh(em).Curriculums.Single().CurrentVersionId);
+        }
+
+        [Fact]
+        public void EmploymentSaveUpdatesPersonAndEncryptedEmployeeCountAndDeletedOwnerTakesItsPermissions()
+        {
+            Db.Reset("MessageRows.json");
+            DomainModelEntityManager em = Db.Login();
+            Person person = em.GetQuery<Person>().Single(p => p.InternalId == EmployeeId);
+            person.AddEmployment(em.GetQuery<Organisation>().Single(o => o.ID == "QA"), RoleSupervisor.GetSupervisorRole(em), new TimeRange(new DateTime(2010, 1, 1), Defines.MaxDate));
+            EntityManagerWrapper.SaveChanges(em);
+            DomainModelEntityManager read = Db.Fresh(em);
+            Assert.Equal(new DateTime(2000, 1, 1), read.GetQuery<Person>().Single(p => p.InternalId == EmployeeId).InitialEmploymentStart);
+            Assert.Equal(1, SysConfig.GetActiveEmployeesCount(read));
+            Assert.NotEqual("1", SysConfig.GetActiveEmployeesCountConfig(read).Value);
+
+            em.GetQuery<Organisation>().Single(o => o.ID == "OLD").EntityAspect.Delete();
+            EntityManagerWrapper.SaveChanges(em);
+            Assert.Equal((int)BaseEntity.EntityStatus.Deleted, Db.Fresh(em).GetQuery<AppUserPermission>().Single(a => a.EntityId == new Guid("b4000000-0000-0000-0000-000000000001")).Status);
         }
     }
 }
