@@ -154,7 +154,7 @@ namespace DomainModel{
 				d = effTotal.End;
 				// This branch only runs when the versions do not already end at MaxDate, i.e. when
 				// no endless version closes the timeline.
-				if (! d.Date.Equals(Defines.MaxDate)) {
+				if (! d.Date.Equals(Defines.MaxDate.Date)) {
 					// ok check endless
 					if (range.End >= effTotal.Start && range.End <= effTotal.End) {
 						TrainingVersion shifted = versions.Where(v => v.Effectivity.Includes(end)).FirstOrDefault();
@@ -177,14 +177,14 @@ namespace DomainModel{
 								return new TimeRange(start, end);
 						}
 					}
-				}
-				// add behind
-				if (range.End >= effTotal.End) {
-					start = last.Effectivity.End;
-					start = new DateTime((start = start.AddDays(1)).Ticks);
-					end = end.Equals(start) ? end.AddDays(1) : end;
-					if (end > start)
-						return new TimeRange(start, end);
+					// add behind
+					if (range.End >= effTotal.End) {
+						start = last.Effectivity.End;
+						start = new DateTime((start = start.AddDays(1)).Ticks);
+						end = end.Equals(start) ? end.AddDays(1) : end;
+						if (end > start)
+							return new TimeRange(start, end);
+					}
 				}
 			}
 			// This is reached when no extension fits; if FindBestFit fails, newRange holds the

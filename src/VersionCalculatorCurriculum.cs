@@ -131,9 +131,9 @@ namespace DomainModel {
                 }
 
                 var lastend = testRange.End;
-                // These checks only apply when the versions together have a finite end. An endless
-                // span would cover every later date.
-                if (lastend.Date != Defines.MaxDate) {
+                // These checks, the one adding behind included, only apply when the versions together
+                // have a finite end. An endless span would cover every later date.
+                if (lastend.Date != Defines.MaxDate.Date) {
                     if (range.End >= testRange.Start && range.End <= testRange.End) {
                         // When the end lands inside some version, the range is cut to end the day
                         // before the first version.
@@ -159,15 +159,15 @@ namespace DomainModel {
                                 return new TimeRange(start, end);
                         }
                     }
-                }
 
-                /* do this if the end date falls inside the last version, but start falls outside... */
-                if (range.End >= testRange.End) {
-                    start = last.Effectivity.End.AddDays(1);
-                    end = end.Equals(start) ? end.AddDays(1) : end;
-                    /* don't do this if things don't look right */
-                    if (end > start)
-                        return new TimeRange(start, end);
+                    /* do this if the end date falls inside the last version, but start falls outside... */
+                    if (range.End >= testRange.End) {
+                        start = last.Effectivity.End.AddDays(1);
+                        end = end.Equals(start) ? end.AddDays(1) : end;
+                        /* don't do this if things don't look right */
+                        if (end > start)
+                            return new TimeRange(start, end);
+                    }
                 }
             } // null != first && null != last
 
