@@ -44,21 +44,24 @@ namespace DomainModel.Tests
             Guid id = TwoVersionTraining(em).InternalId;
             Training training = Db.Fresh(em).Trainings.Where(t => t.InternalId == id).First();
             Assert.Equal(2, training.TrainingVersions.Count);
-
-            TimeRange wanted = new TimeRange(new DateTime(2030, 3, 1), new DateTime(2030, 4, 30));
-            TimeRange range = new VersionCalculatorForTraining(training, wanted).Calculate();
-            Assert.Equal(Jul.AddDays(1), range.Start);
-            Assert.Equal(Defines.MaxDate, range.End);
-#pragma warning disable CS0612
-            range = new VersionCalculator(training, new TimeRange(new DateTime(2030, 3, 1), new DateTime(2030, 4, 30))).Calculate();
-#pragma warning restore CS0612
-            Assert.Equal(Jul.AddDays(1), range.Start);
-
             Guid cid = TwoVersionCurriculum(em).InternalId;
             Curriculum curriculum = Db.Fresh(em).Curriculums.Where(c => c.InternalId == cid).First();
-            range = new VersionCalculatorCurriculum(curriculum, new TimeRange(new DateTime(2030, 3, 1), new DateTime(2030, 4, 30))).Calculate();
-            Assert.Equal(Jul.AddDays(1), range.Start);
-            Assert.Equal(Defines.MaxDate, range.End);
+
+            // Within the first version, and from before the open version into it (open-ended too).
+            foreach (TimeRange wanted in new[] { R(3, 1, 4, 30), R(5, 1, 8, 1), new TimeRange(new DateTime(2030, 5, 1), Defines.MaxDate) })
+            {
+#pragma warning disable CS0612
+                foreach (BaseVersionCalculator calculator in new BaseVersionCalculator[] {
+                    new VersionCalculatorForTraining(training, new TimeRange(wanted.Start, wanted.End)),
+                    new VersionCalculator(training, new TimeRange(wanted.Start, wanted.End)),
+                    new VersionCalculatorCurriculum(curriculum, new TimeRange(wanted.Start, wanted.End)) })
+#pragma warning restore CS0612
+                {
+                    TimeRange range = calculator.Calculate();
+                    Assert.Equal(Jul.AddDays(1), range.Start);
+                    Assert.Equal(Defines.MaxDate, range.End);
+                }
+            }
         }
 
         [Fact]
