@@ -8,6 +8,7 @@ using System.Text;
 using System.Threading;
 using DomainModel;
 using Xunit;
+using ValidationException = DordaDor.SkillCon.ValidationException;
 
 namespace DomainModel.Tests
 {
@@ -162,6 +163,9 @@ namespace DomainModel.Tests
             Assert.Equal(3, stored.Runs.Count);
             Assert.Equal((int)NotificationRunType.InitialNotification, Find<NotificationRun>(check, run.InternalId).RunType);
             Assert.Equal((int)NotificationRunType.Reminder, Find<NotificationRun>(check, draft.InternalId).RunType);
+            int processed;
+            // A reminder may list only each receiver's own due trainings.
+            Assert.Throws<ValidationException>(() => Find<NotificationRun>(check, draft.InternalId).ExecuteOneByOne(out processed));
             Assert.Equal(new[] { copy.InternalId, run.InternalId }.OrderBy(id => id), NotificationRun.GetNotificationOnQueue(check).Select(r => r.InternalId).OrderBy(id => id));
             Document copied = new NotificationRunDocumentManager(check, Find<NotificationRun>(check, copy.InternalId)).GetDocuments().Single();
             Assert.Equal(File.ReadAllBytes(agenda), copied.GetContents());
