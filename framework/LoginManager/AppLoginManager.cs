@@ -58,12 +58,13 @@ namespace LoginManager
 
         /// <summary>
         /// The principal of a user logged in without a password, in the user group of its active
-        /// membership (if any).
+        /// membership (if any); a sysadmin user stays one, as with a password (LoginManagerHelper).
         /// </summary>
         private static IPrincipal CreatePrincipal(UserIdentity identity, EntityManager entityManager)
         {
             DomainModelEntityManager em = new DomainModelEntityManager(entityManager);
             Guid userId = identity.UserId;
+            identity.IsSysAdmin |= em.GetQuery<AppUser>().Any(u => u.InternalId.Equals(userId) && u.IsSysAdmin);
             AppUserGroupMember member = em.GetQuery<AppUserGroupMember>()
                 .Where(m => m.AppUserId.Equals(userId) && m.Status == (int)BaseEntity.EntityStatus.Active)
                 .FirstOrDefault();

@@ -9,9 +9,10 @@ using IdeaBlade.EntityModel;
 namespace DomainModel.Database
 {
     /// <summary>
-    /// The production database's Update* maintenance procedures that the messages call. Each writes
-    /// its rows as the database does, without the application's stamps, audit trail or messages,
-    /// and gives one ViewResultInt row: the number of rows it changed.
+    /// The production database's Update* maintenance procedures that the messages call, and the
+    /// queue's dwMessageUpdateState. Each writes its rows as the database does, without the
+    /// application's stamps, audit trail or messages, and gives one ViewResultInt row: the number
+    /// of rows it changed.
     /// </summary>
     public static partial class Procedures
     {
@@ -24,6 +25,7 @@ namespace DomainModel.Database
             EntityServer.RegisterProcedure(Production, "UpdateAllTrainingsVersionInUse", UpdateAllTrainingsVersionInUse);
             EntityServer.RegisterProcedure(Production, "UpdateRelEmployeeTrainingByCurriculum", UpdateRelEmployeeTrainingByCurriculum);
             EntityServer.RegisterProcedure(Production, "DeleteUserPermissionsByEntityId", DeleteUserPermissionsByEntityId);
+            EntityServer.RegisterProcedure("SkillConDataWarehouseContext", "dwMessageUpdateState", UpdateMessageState);
         }
 
         /// <summary>Saves the changes without a principal, so no save interceptor work is done for them.</summary>
@@ -106,18 +108,18 @@ namespace DomainModel.Database
         }
 
         /// <summary>
-        /// The employees' trainings of the curriculum of the entity (EntityType 0 Curriculum, 1 CurriculumVersion,
+        /// The employees' trainings of the curriculum of the entity (@EntityType 0 Curriculum, 1 CurriculumVersion,
         /// 2 RelCurriculumVersionTraining, 3 RelEmployeeCurriculum: then only that employee) follow the
         /// curriculum's version in effect: an active binding assignment of an active curriculum references it
         /// on each of that version's trainings; every other training loses the reference and is deleted
-        /// (Status Deleted) when no curriculum references it any more. Changed rows carry dwMessageId.
+        /// (Status Deleted) when no curriculum references it any more. Changed rows carry @dwMessageId.
         /// </summary>
         private static IEnumerable UpdateRelEmployeeTrainingByCurriculum(EntityManager em, IDictionary<string, object> p)
         {
-            Guid? id = Arg<Guid?>(p, "EntityId");
+            Guid? id = Arg<Guid?>(p, "@EntityId");
             Guid? curriculumId = id;
             List<RelEmployeeCurriculum> assignments = Rows<RelEmployeeCurriculum>(em);
-            switch (Arg<int?>(p, "EntityType"))
+            switch (Arg<int?>(p, "@EntityType"))
             {
                 case 1: curriculumId = Rows<CurriculumVersion>(em).Where(v => v.InternalId == id).Select(v => (Guid?)v.CurriculumId).FirstOrDefault(); break;
                 case 2: curriculumId = Rows<RelCurriculumVersionTraining>(em).Where(r => r.InternalId == id)
@@ -163,7 +165,7 @@ namespace DomainModel.Database
                     else ids.RemoveAll(s => s.Equals(key, StringComparison.OrdinalIgnoreCase));
                     row.ReferencedCurriculumIds = string.Concat(ids.Select(s => s + ";"));
                     row.ReferencedCurriculumNames = string.Concat(ids.Select(s => curricula.Where(c => c.InternalId.ToString().Equals(s, StringComparison.OrdinalIgnoreCase)).Select(c => c.Name + ";").FirstOrDefault()));
-                    row.dwMessageId = Arg<Guid?>(p, "dwMessageId");
+                    row.dwMessageId = Arg<Guid?>(p, "@dwMessageId");
                     if (ids.Count == 0) row.Status = (int)BaseEntity.EntityStatus.Deleted;
                     count++;
                 }
@@ -184,6 +186,14 @@ namespace DomainModel.Database
             }
             Changed(em, permissions.Count);
             return permissions;
+        }
+
+        /// <summary>The queued message @messageId takes the state @state (dwMessage.SetMessageStateBySP).</summary>
+        private static IEnumerable UpdateMessageState(EntityManager em, IDictionary<string, object> p)
+        {
+            List<dwMessage> messages = Rows<dwMessage>(em).Where(m => m.InternalId == Arg<Guid>(p, "@messageId")).ToList();
+            messages.ForEach(m => m.State = Arg<int>(p, "@state"));
+            return Changed(em, messages.Count);
         }
     }
 }

@@ -163,6 +163,17 @@ namespace IdeaBlade.EntityModel
         {
             lock (s_Lock)
             {
+                // an added row with a store-generated (auto-incrementing) key not yet set gets the next value of its table
+                foreach (var e in entities.Where(x => x.EntityAspect.EntityState == EntityState.Added))
+                {
+                    var aspect = e.EntityAspect;
+                    var identity = aspect.Info.KeyProperties.FirstOrDefault(p => p.IsAutoIncrementing && p.DataType == typeof(int));
+                    if (identity == null || (int)aspect.GetRaw(identity.Name) > 0) continue;
+                    var oldKey = aspect.EntityKey;
+                    aspect.Current[identity.Name] = Table(e.GetType()).Values.Select(r => (int)r.Values[identity.Name])
+                        .Concat(entities.Where(x => x.GetType() == e.GetType()).Select(x => (int)x.EntityAspect.GetRaw(identity.Name))).DefaultIfEmpty(0).Max() + 1;
+                    if (aspect.EntityManager != null) aspect.EntityManager.Reindex(e, oldKey);
+                }
                 var seen = new HashSet<EntityKey>();
                 foreach (var e in entities)
                 {

@@ -12,16 +12,16 @@ namespace DomainModel.Tests
     /// <summary>The data-maintenance messages in pseudo mode: they run inside the saves that raise them.</summary>
     public class MessageTests
     {
-        static readonly Guid EmployeeId = new Guid("b1000000-0000-0000-0000-000000000002");
+        internal static readonly Guid EmployeeId = new Guid("b1000000-0000-0000-0000-000000000002");
         static readonly Guid TrainingId = new Guid("b1000000-0000-0000-0000-000000000005");
         static readonly Guid VersionId = new Guid("b1000000-0000-0000-0000-000000000006");
-        static readonly Guid Scheduled = new Guid("42a3fd7a-4ca2-4fed-89b3-6edd901f94fb");
-        static readonly Guid Successful = new Guid("8d7be35b-f715-49b4-8b10-c1afc834b347");
+        internal static readonly Guid Scheduled = new Guid("42a3fd7a-4ca2-4fed-89b3-6edd901f94fb");
+        internal static readonly Guid Successful = new Guid("8d7be35b-f715-49b4-8b10-c1afc834b347");
         static readonly Guid Failed = new Guid("1f2783c7-139a-4c6f-8694-e9387506d9e8");
         static readonly Guid ELearning = new Guid("d0f562dc-bad8-49a4-a836-d537194a06ab");
 
         /// <summary>An appointment with the test version and the test employee in the given status, saved.</summary>
-        static Appointment SaveAppointment(DomainModelEntityManager em, Guid statusId)
+        internal static Appointment SaveAppointment(DomainModelEntityManager em, Guid statusId)
         {
             Appointment appt = Appointment.Create(em, new DateTime(2020, 5, 4, 9, 0, 0), new DateTime(2020, 5, 4, 17, 0, 0), false, "course");
             IList<RelAppointmentTrainingVersion> versions;

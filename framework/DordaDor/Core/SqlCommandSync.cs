@@ -1,13 +1,17 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
+using System.Configuration;
 using System.Data.SqlClient;
+using System.Linq;
+using IdeaBlade.EntityModel;
 
 namespace DordaDor.Core
 {
     /// <summary>
-    /// Runs a stored procedure on a database directly (not through the entity server) and waits
-    /// for it to finish.
+    /// Runs a stored procedure on the database of a connection string and waits for it to finish.
+    /// There is no SQL server here: the database is the entity server's data source whose key
+    /// names the connection string in the configuration (connectionStrings), and the procedure runs
+    /// there by name with the parameters as written, as AppHelperEntityManager.ExecuteSP runs it.
     /// </summary>
     public class SqlCommandSync
     {
@@ -30,29 +34,16 @@ namespace DordaDor.Core
         }
 
         /// <summary>
-        /// Runs the procedure with the parameters; returns the number of rows it changed.
+        /// Runs the procedure with the parameters; returns the number of rows it gave back.
         /// </summary>
         public int Execute()
         {
-            using (SqlConnection connection = new SqlConnection(m_ConnectionString))
-            using (SqlCommand command = new SqlCommand(m_StoredProcedure, connection))
-            {
-                command.CommandType = CommandType.StoredProcedure;
-                command.CommandTimeout = m_CommandTimeout;
-                foreach (SqlParameter parameter in m_SqlParameters)
-                {
-                    command.Parameters.Add(parameter);
-                }
-                connection.Open();
-                try
-                {
-                    return command.ExecuteNonQuery();
-                }
-                finally
-                {
-                    command.Parameters.Clear();
-                }
-            }
+            StoredProcQuery query = new StoredProcQuery(new EntityManager(), typeof(object), m_StoredProcedure,
+                m_SqlParameters.Select(p => new QueryParameter(p.ParameterName, p.Value == null ? typeof(object) : p.Value.GetType(), p.Value)).ToArray());
+            query.DataSourceKeyName = ConfigurationManager.ConnectionStrings.Cast<ConnectionStringSettings>()
+                .First(c => c.ConnectionString == m_ConnectionString).Name;
+            query.CommandTimeout = m_CommandTimeout;
+            return query.Execute().Cast<object>().Count();
         }
     }
 }
