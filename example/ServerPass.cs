@@ -71,22 +71,22 @@ namespace SkillCon.Example
             if (MessageProcessorFactory.Instance().IsCreatingPseudos()) return;
             IMessageQueueEx queue = MessageProcessorFactory.Instance().CreateMessageProcessor(em);
             BaseMessage message;
-            while ((message = queue.Dequeue()) != null)
+            while ((message = queue.Peek(MessageState.InProgress)) != null)
             {
                 BaseEntityMessageExecutable executable = message as BaseEntityMessageExecutable;
                 try
                 {
                     executable.DomainEntityManager = EntityManagerEventHandler.GetEntityManager();
                     executable.Execute();
-                    queue.Remove(message, MessageState.Processed);
                     log.WriteLine("Executed message " + message.GetTypeName() + ".");
                 }
                 catch (Exception e)
                 {
                     message.AppendErrorInfo(Utils.ConstructErrorInfo(e));
-                    queue.Remove(message, MessageState.Error);
                     log.WriteLine("Message " + message.GetTypeName() + " failed: " + e.Message);
                 }
+                queue.Remove(message);
+                em.SaveChanges();
             }
         }
     }
