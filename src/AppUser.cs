@@ -668,7 +668,7 @@ namespace DomainModel {
     internal AppUserPermission AddEntityPermission(BaseEntity entity, int entityAccessControl) {
       var entityPermission = AppUserPermissions.Where(p => p.EntityId.Equals(entity.KeyId)).FirstOrDefault();
       if (entityPermission != null) {
-        throw new ValidationException(Resources.ErrorMessages.SE_EntityPermissionAlreadyExists);
+        throw new ValidationException(String.Format(Resources.ErrorMessages.SE_EntityPermissionAlreadyExists, entity));
       }
       entityPermission = AppUserPermission.Create(this.EntityAspect.EntityManager, this, entity.KeyId, entity.GetType().Name, entityAccessControl);
 
@@ -690,7 +690,7 @@ namespace DomainModel {
     internal AppUserPermission AddEntityPermission(BaseEntity entity, int entityAccessControl, int containmentAccessControl) {
       var entityPermission = AppUserPermissions.Where(p => p.EntityId.Equals(entity.KeyId)).FirstOrDefault();
       if (entityPermission != null) {
-        throw new ValidationException(Resources.ErrorMessages.SE_EntityPermissionAlreadyExists);
+        throw new ValidationException(String.Format(Resources.ErrorMessages.SE_EntityPermissionAlreadyExists, entity));
       }
       entityPermission = AppUserPermission.Create(this.EntityAspect.EntityManager, this, entity.KeyId, entity.GetType().Name, entityAccessControl, containmentAccessControl);
 

@@ -148,9 +148,7 @@ namespace DomainModel {
                 }
             }
 
-            // Permissions come from the user passed in, not from the security principal as in
-            // GetTrainingGroups.
-            IList<AppUserPermission> permissions = user.AppUserPermissions;
+            IList<AppUserPermission> permissions = user.GetSecurityPrincipal().UserOrGroup.AppUserPermissions;
 
             DomainModelEntityManager dmem = (DomainModelEntityManager)user.EntityAspect.EntityManager;
             IEntityQuery<Curriculum> q = dmem.Curriculums;

@@ -280,13 +280,11 @@ namespace DomainModel
 
                     if (hasHierarchyFilter)
                     {
-                        // Once in this branch, a row must also carry a status listed in
-                        // appointmentStatusIds. With no status filter that list is empty, so every
-                        // row is dropped even when only the department or group filters are set.
-                        // Rows with a null status are always dropped.
-                        if (item.AppointmentStatusTypeId != null)
+                        // With a status filter, a row must also carry a status listed in
+                        // appointmentStatusIds; rows with a null status are then dropped.
+                        if (appointmentStatusIds.Count == 0 || item.AppointmentStatusTypeId != null)
                         {
-                            if (appointmentStatusIds.Contains(item.AppointmentStatusTypeId.Value))
+                            if (appointmentStatusIds.Count == 0 || appointmentStatusIds.Contains(item.AppointmentStatusTypeId.Value))
                             {
                                 viewDataSourceFiltered.Add(item);
                             }

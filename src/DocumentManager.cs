@@ -243,7 +243,7 @@ namespace DomainModel
 
       // include a check of the file size.
       if (fileSize > (maxFileSizeInBytes * Convert.ToInt64(Math.Pow(2, 10)) * Convert.ToInt64(Math.Pow(2, 10))))
-        throw new ValidationException(DomainModel.Resources.ErrorMessages.SE_FileSizeExceedsTheLimitSetInSystemConfiguration);
+        throw new ValidationException(string.Format(DomainModel.Resources.ErrorMessages.SE_FileSizeExceedsTheLimitSetInSystemConfiguration, maxFileSize.Value));
 
       return true;
     }

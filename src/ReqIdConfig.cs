@@ -205,7 +205,7 @@ public class ReqIdConfig : BaseEntity {
         public void ValidateNoOfDigits() {
             // At least one digit is required, so a zero or negative count is rejected.
             if (NoOfDigits <= 0) {
-                throw new ValidationException(ErrorMessages.SE_DigitsMustBeGreaterThanZero);
+                throw new ValidationException(String.Format(ErrorMessages.SE_DigitsMustBeGreaterThanZero, NoOfDigits));
             }
         }
 

@@ -65,7 +65,7 @@ namespace DomainModel.Security {
         /// saved here; the caller must save the manager.
         /// </summary>
         public static void AddCryptoKeysToDB(EntityManager em, string keyConfigName, string key, string ivConfigName, string iv) {
-            var keyConfig = em.GetQuery<SysConfig>().Where(s => s.Name.Equals(keyConfigName)).FirstOrDefault();
+            var keyConfig = em.GetQuery<SysConfig>().Where(s => s.Status == (int)SysConfig.EntityStatus.Active && s.Name.Equals(keyConfigName)).FirstOrDefault();
             if (null == keyConfig) {
                 keyConfig = SysConfig.Create(em, keyConfigName, key, SysConfig.ConfigDataType.String, true);
             }
@@ -74,7 +74,7 @@ namespace DomainModel.Security {
                 keyConfig.DataType = (int)SysConfig.ConfigDataType.String;
                 keyConfig.SystemUseOnly = true;
             }
-            var ivConfig = em.GetQuery<SysConfig>().Where(s => s.Name.Equals(ivConfigName)).FirstOrDefault();
+            var ivConfig = em.GetQuery<SysConfig>().Where(s => s.Status == (int)SysConfig.EntityStatus.Active && s.Name.Equals(ivConfigName)).FirstOrDefault();
             if (null == ivConfig) {
                 ivConfig = SysConfig.Create(em, ivConfigName, iv, SysConfig.ConfigDataType.String, true);
             } else {
@@ -90,11 +90,11 @@ namespace DomainModel.Security {
         public static void GetCryptoKeysFromDB(EntityManager em, string keyConfigName, out string key, string ivConfigName, out string iv) {
             key = string.Empty;
             iv = string.Empty;
-            var keyConfig = em.GetQuery<SysConfig>().Where(s => s.Name.Equals(keyConfigName)).FirstOrDefault();
+            var keyConfig = em.GetQuery<SysConfig>().Where(s => s.Status == (int)SysConfig.EntityStatus.Active && s.Name.Equals(keyConfigName)).FirstOrDefault();
             if (null != keyConfig) {
                 key = keyConfig.Value;
             }
-            var ivConfig = em.GetQuery<SysConfig>().Where(s => s.Name.Equals(ivConfigName)).FirstOrDefault();
+            var ivConfig = em.GetQuery<SysConfig>().Where(s => s.Status == (int)SysConfig.EntityStatus.Active && s.Name.Equals(ivConfigName)).FirstOrDefault();
             if (null != ivConfig) {
                 iv = ivConfig.Value;
             }

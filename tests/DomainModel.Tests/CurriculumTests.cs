@@ -80,5 +80,15 @@ namespace DomainModel.Tests
             Assert.Equal("Hygiene", required.Training.ID);
             Assert.Equal(nurses.InternalId, required.Curriculum.InternalId);
         }
+
+        [Fact]
+        public void UserWithPermissionsOnHisGroupGetsTheGroupsCurriculum()
+        {
+            Db.Reset("SecurityRows.json");
+            DomainModelEntityManager em = Db.Login("clerk");
+            Curriculum c1 = Curriculum.GetCurriculums(em).Single();
+            Assert.Equal("C1", c1.Name);
+            Assert.True(c1.CanAccess());
+        }
     }
 }

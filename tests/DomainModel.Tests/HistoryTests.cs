@@ -54,5 +54,14 @@ namespace DomainModel.Tests
             Assert.Equal(3, catalogue.GetTrainingHistoryWithSP(null, (IList<Organisation>)null, null, null, null, null).Count);
             Assert.Empty(Db.Fresh(em).SPQueryIds.ToList());
         }
+
+        [Fact]
+        public void AppointmentsOfADepartmentWithoutStatusFilterAreAllListed()
+        {
+            DomainModelEntityManager em = Start();
+            Organisation assembly = em.GetQuery<Organisation>().Where(o => o.Name == "Assembly").ToList().Single();
+            IList<ViewTrainingHistoryAttendance> rows = new DataCatalogue(em).GetAppointmentsInTimeRangeWithSP(null, new[] { assembly }, null, null, null, null, null);
+            Assert.Equal(new[] { "Baker/QUA-01", "Baker/SAF-01" }, rows.Select(r => r.PersonLastName + "/" + r.TrainingIDName).OrderBy(n => n));
+        }
     }
 }

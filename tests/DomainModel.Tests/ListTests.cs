@@ -57,7 +57,7 @@ namespace DomainModel.Tests
             DomainModelEntityManager em = Start("viewer");
             Assert.Equal(new[] { "Production" }, Organisation.GetOrganisationsByLoggedInUser(em, true).Select(o => o.Name));
             Assert.Equal(new[] { "Safety" }, TrainingGroup.GetTrainingGroups(em, true).Select(g => g.Name));
-            Assert.Equal(new[] { "Basics" }, Curriculum.GetCurriculumsByUser(User(em, "viewer").MemberOf).Select(c => c.Name));
+            Assert.Equal(new[] { "Basics" }, Curriculum.GetCurriculumsByUser(AppUser.GetCurrentUser(em)).Select(c => c.Name));
             // the procedures' lists follow the logged-in user's group as well (no trainer of the Academy)
             Assert.Equal(new[] { "Adams" }, ViewSearchPerson.GetPersonsByUser(em, Guid.Empty,
                 Person.OrganisationPersonType.Undefined, "", false, true, true).Select(p => p.LastName));

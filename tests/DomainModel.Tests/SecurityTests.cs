@@ -183,5 +183,19 @@ namespace DomainModel.Tests
             Assert.Equal(2, rows.Count);
             Assert.All(rows, c => Assert.True(c.IsSoftDeleted()));
         }
+
+        [Fact]
+        public void DeletedCryptoKeysAreNotReadBack()
+        {
+            Db.Reset();
+            DomainModelEntityManager em = Db.Login();
+            EncryptionKeysHolder.AddCryptoKeysToDB(em, "TestCryptoKey", "a2V5", "TestCryptoIV", "aXY=");
+            EntityManagerWrapper.SaveChanges(em);
+            EncryptionKeysHolder.DeleteCryptoKeysFromDB(em, "TestCryptoKey", "TestCryptoIV");
+            EntityManagerWrapper.SaveChanges(em);
+            EncryptionKeysHolder.GetCryptoKeysFromDB(Db.Fresh(em), "TestCryptoKey", out string key, "TestCryptoIV", out string iv);
+            Assert.Equal(string.Empty, key);
+            Assert.Equal(string.Empty, iv);
+        }
     }
 }
