@@ -956,36 +956,30 @@ namespace DomainModel
             string messageHeader = string.Empty;
             foreach (Organisation org in orgs)
             {
-                // Only organisations whose names or string form contain "150" are processed.
-                // orgCnt counts only these, while totalNoOrgs counts all of them, so the progress
-                // can read, for example, "3 of 40".
-                if (org.FullName.Contains("150") || org.Name.Contains("150") || org.ToString().Contains("150"))
+                orgCnt++;
+                messageHeader = string.Format(messageHeaderFormat, orgCnt.ToString(), totalNoOrgs.ToString(), org.Name);
+                m_ProgressSender.MessageHeader = messageHeader;
+                listOrgs.Add(org);
+                // The success dictionary is loaded once and shared by every per-organisation
+                // run instead of being reloaded each time. listOrgs is reused as a one-item
+                // list.
+                subList = GetDueTrainingCombineAND(listOrgs, false, null, null, null, null, null, successAttendances, out subRequired);
+                if (subList.FirstOrDefault() != null)
                 {
-                    orgCnt++;
-                    messageHeader = string.Format(messageHeaderFormat, orgCnt.ToString(), totalNoOrgs.ToString(), org.Name);
-                    m_ProgressSender.MessageHeader = messageHeader;
-                    listOrgs.Add(org);
-                    // The success dictionary is loaded once and shared by every per-organisation
-                    // run instead of being reloaded each time. listOrgs is reused as a one-item
-                    // list.
-                    subList = GetDueTrainingCombineAND(listOrgs, false, null, null, null, null, null, successAttendances, out subRequired);
-                    if (subList.FirstOrDefault() != null)
-                    {
-                        list = list.Concat(subList).ToList();
-                        subList.Clear();
-                    }
-
-                    listOrgs.Clear();
-
-                    if (subRequired != null && subRequired.FirstOrDefault() != null)
-                    {
-                        requiredTrainings = requiredTrainings.Concat(subRequired).ToList();
-                        subRequired.Clear();
-                        subRequired = null;
-                    }
-
-                    m_ProgressSender.MessageHeader = string.Empty;
+                    list = list.Concat(subList).ToList();
+                    subList.Clear();
                 }
+
+                listOrgs.Clear();
+
+                if (subRequired != null && subRequired.FirstOrDefault() != null)
+                {
+                    requiredTrainings = requiredTrainings.Concat(subRequired).ToList();
+                    subRequired.Clear();
+                    subRequired = null;
+                }
+
+                m_ProgressSender.MessageHeader = string.Empty;
             }
 
             // The dictionary is cleared before the return so its memory can be released.

@@ -46,10 +46,12 @@ namespace DomainModel
       public DueTrainings(DomainModelEntityManager dem, bool useTBD)
       {
          m_EntityManager = dem;
+         m_SuccessDict = dwRegisterLatestSuccessfulTraining.GetAllLightAsDict(dem);
       }
       public DueTrainings(DomainModelEntityManager dem)
       {
          m_EntityManager = dem;
+         m_SuccessDict = dwRegisterLatestSuccessfulTraining.GetAllLightAsDict(dem);
       }
       public DueTrainings(DomainModelEntityManager dem, ProgressSender sender, IDictionary<string, DateTime> successDict)
       {
@@ -58,6 +60,10 @@ namespace DomainModel
          if (null != successDict)
          {
             m_SuccessDict = successDict;
+         }
+         else
+         {
+            m_SuccessDict = dwRegisterLatestSuccessfulTraining.GetAllLightAsDict(dem);
          }
       }
       /// <summary>
@@ -143,7 +149,7 @@ namespace DomainModel
       {
          AllEmployeesRequiredTrainingsPreFetcher allEmployeesRequiredTrainingsPreFetcher;
 
-         if (null != m_FilterOrgs.FirstOrDefault() && null != m_FilterTrainings.FirstOrDefault())
+         if (null != m_FilterOrgs.FirstOrDefault())
          {
             allEmployeesRequiredTrainingsPreFetcher =
                new AllEmployeesRequiredTrainingsPreFetcher(m_EntityManager, m_FilterOrgs, m_FilterTrainings,

@@ -114,9 +114,20 @@ namespace DomainModel.Fetchers
 
             int empCount = 0;
             string progressMessage = string.Empty;
-            // An empty Employees list means every active employee; a non-empty list limits loading
-            // to those employees.
-            if (m_Employees.FirstOrDefault() == null)
+            // Organisations given select the employees: their current trainee employments there.
+            if (m_FilterOrgs.FirstOrDefault() != null)
+            {
+                DateTime now = SysConfig.GetCurrentDate(EntityManager);
+                m_Employees = EntityManager.GetQuery<Employment>()
+                    .Where(empl => empl.Status == (int)BaseEntity.EntityStatus.Active)
+                    .Where(empl => empl.RoleInOrganisation.InternalId.Equals(GUIDsSetupForDefaultValues.TraineeRoleGUID))
+                    .Where(empl => empl.EffectiveFrom <= now && empl.EffectiveTo >= now).ToList()
+                    .Where(empl => m_FilterOrgs.Any(o => o.InternalId.Equals(empl.Organisation.InternalId)))
+                    .Select(empl => empl.Person.Employee).ToList();
+            }
+            // An empty Employees list without organisations means every active employee; a
+            // non-empty list limits loading to those employees.
+            if (m_Employees.FirstOrDefault() == null && m_FilterOrgs.FirstOrDefault() == null)
             {
                 m_ProgressSender.Send(Resources.Progress.PreFetchingEmploymentsOfALLEmployees);
                 IEntityQuery<Employee> q2 = (from emp in EntityManager.Employees

@@ -59,9 +59,9 @@ namespace DomainModel.Tests
             fresh = Db.Fresh(em);
             Assert.Equal(required, Rows(new RequiredTrainingsForOrganisationsFetcher(fresh, Organisations(fresh)).Fetch(true)
                 .SelectMany(r => r.m_Trainings.Select(t => Tuple.Create(r.m_Person, t.TrainingVersions.Single().Title)))));
-            // every training when none is given (no register handed over: the dues without successes)
+            // every training when none is given: the dues of their own trainees (Baker is in Assembly)
             fresh = Db.Fresh(em);
-            Assert.Subset(new HashSet<string>(Rows(new DueTrainingsForOrganisationsFetcher(fresh, Organisations(fresh), false).Fetch())), new HashSet<string>(due));
+            Assert.Equal(new[] { "Clark: Quality basics" }, Rows(new DueTrainingsForOrganisationsFetcher(fresh, Organisations(fresh), false).Fetch()));
         }
 
         [Fact]
@@ -83,6 +83,45 @@ namespace DomainModel.Tests
             Assert.Equal("Basics", adams.Curriculums.Single().CurriculumName);
             Assert.Equal(3, catalogue.GetEmployeeGeneralInfoWithSP(null, null, null).Count);
             Assert.Empty(Db.Fresh(em).SPQueryIds.ToList());
+        }
+
+        /// <summary>The list rows with Quality basics yearly: Baker passed it 2024-05-10, so it is due again 2025-05-10.</summary>
+        private static DomainModelEntityManager StartYearly()
+        {
+            Db.Reset("ListRows.json", "DueRows.json");
+            return Db.Login();
+        }
+
+        private static string[] Dues(IEnumerable<EmployeeTrainingsData> data)
+        {
+            return data.Select(d => d.Person.Name + ": " + d.TrainingVersion.Title + " " + d.NextDue.ToString("yyyy-MM-dd")).OrderBy(s => s).ToArray();
+        }
+
+        [Fact]
+        public void DueTrainingsOfEveryoneWithoutAGivenRegisterLeaveOutPassedTrainingsUntilDueAgain()
+        {
+            DomainModelEntityManager em = StartYearly();
+            Assert.Equal(new[] { "Baker: Fire safety 2020-01-01", "Baker: Quality basics 2025-05-10", "Clark: Quality basics 2020-01-01" },
+                Dues(new DueTrainings(em).FetchAll()));
+        }
+
+        [Fact]
+        public void DueTrainingsOfOrganisationsAreTheDuesOfTheirCurrentTrainees()
+        {
+            DomainModelEntityManager em = StartYearly();
+            IList<EmployeeTrainingsData> required;
+            List<Organisation> assembly = em.GetQuery<Organisation>().ToList().Where(o => o.Name == "Assembly").ToList();
+            Assert.Equal(new[] { "Baker: Fire safety 2020-01-01", "Baker: Quality basics 2025-05-10" },
+                Dues(new DueTrainings(em).FetchAll(assembly, null, out required)));
+        }
+
+        [Fact]
+        public void DataCatalogueGivesDueTrainingsOfEachOrganisationInARange()
+        {
+            DomainModelEntityManager em = StartYearly();
+            IList<EmployeeTrainingsData> required;
+            Assert.Equal(new[] { "Baker: Quality basics 2025-05-10" }, Dues(new DataCatalogue(em)
+                .GetDueTrainingByOrgs(em.GetQuery<Organisation>().ToList(), new DordaDor.Core.TimeRange(new DateTime(2025, 1, 1), new DateTime(2025, 12, 31)), out required)));
         }
     }
 }
