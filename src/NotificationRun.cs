@@ -571,9 +571,7 @@ namespace DomainModel {
 			if(!string.IsNullOrEmpty(sourceRun.SenderEmailAddress))
 				item.SenderEmailAddress = sourceRun.SenderEmailAddress;
 
-			// Assigns the property to itself, so TransmissionPlanned keeps the new entity's
-			// default rather than the source run's date.
-			item.TransmissionPlanned = item.TransmissionPlanned;
+			item.TransmissionPlanned = sourceRun.TransmissionPlanned;
 			
 			if(sourceRun.RunType!=null)
 				item.RunType = sourceRun.RunType;

@@ -530,10 +530,7 @@ namespace DomainModel
 		public static NotificationSet Create(EntityManager manager, bool calculateReceiversBasedOnDueTraining)
 		{
 			// Builds the entity through the manager and then attaches it with AddToManager, so the
-			// returned object is tracked and will be part of the next save. The
-			// calculateReceiversBasedOnDueTraining argument is not read here, so every new set
-			// starts with SendToAllReceiversWhereTrainingAreDue set to true whatever the caller
-			// passes.
+			// returned object is tracked and will be part of the next save.
 			var obj = manager.CreateEntity<NotificationSet>();
 			// The key is generated on the client, so the entity has its final InternalId before it
 			// is saved and relation entities can point at it straight away.
@@ -543,7 +540,7 @@ namespace DomainModel
 			// and BeforeSave only checks ToBeDoneDate for the AlwaysOverride and
 			// UpdateUndefinedOnly modes.
 			obj.TBDHandlingMode = 0;
-			obj.SendToAllReceiversWhereTrainingAreDue = true;
+			obj.SendToAllReceiversWhereTrainingAreDue = calculateReceiversBasedOnDueTraining;
 			// Status 0 is the starting state; GetNotificationSets and the AfterGet filters only
 			// exclude rows whose Status equals EntityStatus.Deleted.
 			obj.Status = 0;

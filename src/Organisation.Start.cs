@@ -551,7 +551,7 @@ namespace DomainModel {
     /// </summary>
     public static void Move(IdeaBlade.EntityModel.EntityManager manager, Organisation source, Organisation target, int childLevel)
     {
-      if (source.IsAParentOfTarget(target))
+      if (target != null && source.IsAParentOfTarget(target))
         throw new ValidationException("Cannot move a Parent Node along the direct path to its Child.");
 
       // An organisation has at most one parent link, so only the first is deleted before a new one

@@ -66,15 +66,14 @@ namespace DomainModel
         protected override void Delete()
         {
             // A delete only sets Status to 1, the value that OnLogAction and BeforeSave test for
-            // in the Deleted state.
+            // in the Modified state.
             this.Status = 1;
         }
 
 
         protected override void OnLogAction(DomainModelAuditTrailEntityManager em, DordaDor.Security.UserIdentity user, DateTime dateTimeStamp)
         {
-            // One entity state picks which audit entries and messages are produced; a Modified
-            // state matches no case and logs nothing.
+            // One entity state picks which audit entries and messages are produced.
             IdeaBlade.EntityModel.EntityState detachedState = EntityAspect.EntityState;
             switch (detachedState)
             {
@@ -105,8 +104,8 @@ namespace DomainModel
                                                addCVT.MessageId, "SkillConNRtDWMessageTypes.RelCurriculumVersionTrainingAdded"));                    
 
                     break;
-                case IdeaBlade.EntityModel.EntityState.Deleted:
-                    // In the Deleted state, entries and messages are produced only when Status
+                case IdeaBlade.EntityModel.EntityState.Modified:
+                    // In the Modified state, entries and messages are produced only when Status
                     // holds the Deleted value.
                     if (GetEntityStatus() == EntityStatus.Deleted) 
                     {
@@ -218,7 +217,7 @@ namespace DomainModel
 
                 // The conditions cover a soft-deleted link under an active curriculum version, or
                 // a new link that is active.
-                if ((EntityAspect.EntityState == IdeaBlade.EntityModel.EntityState.Deleted && Status == 1 && isCVActive == true) ||
+                if ((EntityAspect.EntityState == IdeaBlade.EntityModel.EntityState.Modified && Status == 1 && isCVActive == true) ||
                     (EntityAspect.EntityState == IdeaBlade.EntityModel.EntityState.Added && Status == 0))
                 {
                     // The message is keyed on the parent curriculum's InternalId, not on this

@@ -90,5 +90,22 @@ namespace DomainModel.Tests
             Assert.Equal("C1", c1.Name);
             Assert.True(c1.CanAccess());
         }
+
+        [Fact]
+        public void TrainingRemovedFromTheCurrentVersionIsNoLongerRequired()
+        {
+            Db.Reset("ReqRows.json");
+            DomainModelEntityManager em = Db.Login();
+            Training firstAid = NewTraining(em, "FirstAid");
+            Curriculum nurses = NewCurriculum(em, "Nurses", null);
+            nurses.GetCurrentVersion(em).AssignTraining(em, firstAid);
+            em.Employees.Single(e => e.InternalId == NinaId).AssignCurriculum(em, nurses, true);
+            EntityManagerWrapper.SaveChanges(em);
+
+            nurses.GetCurrentVersion(em).RemoveTraining(firstAid);
+            EntityManagerWrapper.SaveChanges(em);
+
+            Assert.Empty(Db.Fresh(em).Employees.Single(e => e.InternalId == NinaId).GetRelEmployeeTrainings());
+        }
     }
 }

@@ -240,5 +240,29 @@ namespace DomainModel.Tests
                 Assert.Equal((int)NotificationRunStatus.InProgress, Find<NotificationRun>(read, planned.InternalId).RunStatus);
             }
         }
+
+        [Fact]
+        public void SetCreatedNotForAllDueListsItsReceivers()
+        {
+            Db.Reset("NotificationRows.json");
+            DomainModelEntityManager em = Db.Login();
+            NotificationSet set = NotificationSet.Create(em, false);
+            set.AssignReceiver(em, Find<Person>(em, AdaId));
+            set.AssignTrainingVersion(em, Find<TrainingVersion>(em, FirstAidId));
+
+            DateTime calculated;
+            Assert.Equal(new[] { AdaId }, set.GetRelevantReceiversPreCalculated(em, out calculated).Select(p => p.InternalId));
+        }
+
+        [Fact]
+        public void CopiedRunKeepsItsPlannedTransmission()
+        {
+            Db.Reset();
+            DomainModelEntityManager em = Db.Login();
+            NotificationRun run = NotificationRun.Create(em, NotificationSet.Create(em, false), false);
+            run.TransmissionPlanned = new DateTime(2026, 3, 1);
+
+            Assert.Equal(new DateTime(2026, 3, 1), NotificationRun.CreateFrom(em, run).TransmissionPlanned);
+        }
     }
 }

@@ -71,5 +71,20 @@ namespace DomainModel.Tests
             Assert.Contains("effective employments", Assert.Throws<ValidationException>(() => plant.EntityAspect.Delete()).Message);
             Assert.False(em.HasChanges());
         }
+
+        [Fact]
+        public void MoveToNullTargetMakesRoot()
+        {
+            Db.Reset();
+            DomainModelEntityManager em = Db.Login();
+            Organisation north = Organisation.CreateFromFullPath(em, "Department", "Head/North");
+            EntityManagerWrapper.SaveChanges(em);
+
+            Organisation.Move(em, north, null, 0);
+            EntityManagerWrapper.SaveChanges(em);
+
+            Organisation readNorth = Db.Fresh(em).GetQuery<Organisation>().Single(o => o.Name == "North");
+            Assert.Equal("North", readNorth.FullPath);
+        }
     }
 }
