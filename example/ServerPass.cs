@@ -64,7 +64,7 @@ namespace SkillCon.Example
 
         /// <summary>
         /// Dequeues each message that is ready and executes it; Execute logs in as the message's user.
-        /// A message ends Processed, or Error with its error info.
+        /// A message ends Processed, or Failed with its error info.
         /// </summary>
         private static void ExecuteQueuedMessages(DomainModelEntityManager em, TextWriter log)
         {

@@ -166,6 +166,10 @@ namespace DomainModel.MessageTypes
                 }
 
                 tempManager.AuthenticationContext = Authenticator.Instance.Login(loginCredential);
+                // As the client logins do, the logged-in user gets its security principal, so the
+                // message's saves are checked against that user's group.
+                AppUser loginUser = AppUser.GetCurrentUser(tempManager);
+                if (loginUser != null) loginUser.SetSecurityPrincipal(Security.AppSecurityPrincipal.CreateSecurityPrincipal(loginUser));
 
                 this.DomainEntityManager = tempManager;
                 try

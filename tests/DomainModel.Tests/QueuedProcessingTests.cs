@@ -20,14 +20,16 @@ namespace DomainModel.Tests
             typeof(MessageProcessorFactory).GetField("m_MessageProcessorTypeName", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(MessageProcessorFactory.Instance(), typeName);
         }
 
-        [Fact]
-        public void SavesQueueReadyMessagesThatTheStartsPassExecutesAsPseudoModeWould()
+        [Theory]
+        [InlineData("admin")]
+        [InlineData("clerk")]
+        public void SavesQueueReadyMessagesThatTheStartsPassExecutesAsPseudoModeWould(string userName)
         {
             Db.Reset("MessageRows.json");
             UseProcessor(typeof(SimpleMessageQueue).FullName);
             try
             {
-                DomainModelEntityManager em = Db.Login();
+                DomainModelEntityManager em = Db.Login(userName);
                 Appointment appt = MessageTests.SaveAppointment(em, MessageTests.Successful);
                 DomainModelEntityManager read = Db.Fresh(em);
                 Assert.Contains(read.GetQuery<dwMessage>().ToList(), m => m.Type == "UpdateTrainingAttendanceEmployee");
@@ -41,7 +43,7 @@ namespace DomainModel.Tests
                 Assert.Equal(appt.InternalId, read.dwTrainingAttendances.Single().AppointmentId);
                 Assert.Equal(appt.EndDateTime, read.dwRegisterLatestSuccessfulTrainings.Single().LastSuccessfulAttended);
                 Assert.Null(read.RelEmployeeTrainings.Single().ToBeDoneDate);
-                Assert.Equal(new object[] { 1, "admin" }, new object[] { read.RelEmployeeTrainingRequiredCounts.Single().CurrentAttendanceCount, read.RelEmployeeTrainingRequiredCounts.Single().LastModifiedBy });
+                Assert.Equal(new object[] { 1, userName }, new object[] { read.RelEmployeeTrainingRequiredCounts.Single().CurrentAttendanceCount, read.RelEmployeeTrainingRequiredCounts.Single().LastModifiedBy });
 
                 em.Employees.First(e => e.InternalId == MessageTests.EmployeeId).AssignCurriculum(em, em.Curriculums.Single(), true);
                 EntityManagerWrapper.SaveChanges(em);
