@@ -7,6 +7,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using DomainModel;
+using SkillCon.Example;
 using Xunit;
 using ValidationException = DordaDor.SkillCon.ValidationException;
 
@@ -134,6 +135,7 @@ namespace DomainModel.Tests
         {
             Db.Reset("NotificationRows.json");
             DomainModelEntityManager em = Db.Login();
+            dwProcessCompleted warehouse = ServerPass.RunWarehouse(em, TextWriter.Null);
             Person ada = Find<Person>(em, AdaId);
             NotificationSet set = NotificationSet.Create(em, false);
             set.Name = "Safety";
@@ -173,7 +175,7 @@ namespace DomainModel.Tests
 
             DateTime calculated;
             Assert.Equal(new[] { AdaId }, stored.GetRelevantReceiversPreCalculated(check, out calculated).Select(p => p.InternalId));
-            Assert.Equal(new DateTime(2026, 1, 5, 2, 10, 0), calculated);
+            Assert.Equal(warehouse.CompletedOn, calculated);
         }
 
         [Fact]
@@ -181,6 +183,7 @@ namespace DomainModel.Tests
         {
             Db.Reset("NotificationRows.json");
             DomainModelEntityManager em = Db.Login();
+            ServerPass.RunWarehouse(em, TextWriter.Null);
             using (SmtpListener smtp = new SmtpListener())
             {
                 NotificationRun planned = PlanRun(em, smtp, true);
@@ -217,6 +220,7 @@ namespace DomainModel.Tests
         {
             Db.Reset("NotificationRows.json");
             DomainModelEntityManager em = Db.Login();
+            ServerPass.RunWarehouse(em, TextWriter.Null);
             using (SmtpListener smtp = new SmtpListener())
             {
                 NotificationRun planned = PlanRun(em, smtp, false, AdaId, GraceId);

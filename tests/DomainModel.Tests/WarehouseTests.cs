@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using DomainModel;
-using DomainModel.Fetchers;
-using DomainModel.Logger;
 using IdeaBlade.EntityModel;
+using SkillCon.Example;
 using Xunit;
 
 namespace DomainModel.Tests
@@ -12,7 +12,7 @@ namespace DomainModel.Tests
     /// <summary>
     /// The data warehouse (jobs 20-24) over WarehouseRows.json, as of the simulated date 1 June 2024:
     /// Eve (Production, head Hanna) needs hygiene (passed 1 May 2024, every 12 months) and safety
-    /// (never attended, version from 1 Jan 2024, to be done by 31 Dec 2024); Ed (Lab, head Hugo) needs both through the
+    /// (never attended, version from 1 Jan 2024, to be done by 31 Dec 2024, expiring 31 Jan 2025); Ed (Lab, head Hugo) needs both through the
     /// curriculum Basics and passed hygiene on 1 June 2022. Sam supervises both.
     /// </summary>
     public class WarehouseTests
@@ -26,7 +26,7 @@ namespace DomainModel.Tests
         public void PreCachedDueRequiredAndLatestAttendancesComeFromTheLastWarehouseRun()
         {
             DomainModelEntityManager em = Start();
-            dwProcessCompleted run = RunWarehouse(em);
+            dwProcessCompleted run = ServerPass.RunWarehouse(em, TextWriter.Null);
             DomainModelEntityManager reader = Db.Fresh(em);
             DataCatalogue catalogue = new DataCatalogue(reader);
             DateTime calculated;
@@ -58,7 +58,7 @@ namespace DomainModel.Tests
         public void ComplianceOfEmployeesAndRequirementsFollowsTheirDueDates()
         {
             DomainModelEntityManager em = Start();
-            dwProcessCompleted run = RunWarehouse(em);
+            dwProcessCompleted run = ServerPass.RunWarehouse(em, TextWriter.Null);
             DomainModelEntityManager reader = Db.Fresh(em);
             DataCatalogue catalogue = new DataCatalogue(reader);
             DateTime asAt = new DateTime(2024, 6, 1), calculated;
@@ -84,7 +84,7 @@ namespace DomainModel.Tests
         public void StatisticsOfHeadsSupervisorsAndOrganisationsCountTheDueTrainings()
         {
             DomainModelEntityManager em = Start();
-            dwProcessCompleted run = RunWarehouse(em);
+            dwProcessCompleted run = ServerPass.RunWarehouse(em, TextWriter.Null);
             DomainModelEntityManager reader = Db.Fresh(em);
             DataCatalogueDwStatistics statistics = new DataCatalogueDwStatistics(reader);
             dwProcessCompleted used;
@@ -98,7 +98,6 @@ namespace DomainModel.Tests
             Assert.Equal(new[] { "Boss, Hugo 0", "Head, Hanna 0" }, Names(statistics.GetEmployeeStatisticsOfHeadsByNextDue(out used).Select(s => s.HeadPersonFullName + " " + s.SuccessPercent)));
             Assert.Equal(new[] { "Boss, Hugo 0", "Head, Hanna 100" }, Names(statistics.GetEmployeeStatisticsOfHeadsByTBD(out used).Select(s => s.HeadPersonFullName + " " + s.SuccessPercent)));
 
-            ComputeStatistics(em, run);
             IList<dwStatisticsTraining> computed;
             Guid computedRun;
 #pragma warning disable 618
@@ -128,7 +127,7 @@ namespace DomainModel.Tests
         public void NotificationOverviewBySupervisorListsDueTrainingsWithRemindersSent()
         {
             DomainModelEntityManager em = Start();
-            dwProcessCompleted run = RunWarehouse(em);
+            dwProcessCompleted run = ServerPass.RunWarehouse(em, TextWriter.Null);
             DateTime calculated;
             IList<dwViewEmployeeNotificationOverviewBySupervisor> overview
                 = dwViewEmployeeNotificationOverviewBySupervisor.GetEmployeeNotificationOverviewBySupervisor(Db.Fresh(em), Sam, out calculated);
@@ -151,8 +150,8 @@ namespace DomainModel.Tests
             Assert.Equal(new object[] { "host2", 2, "Idle" }, new object[] { status.EventSource, status.CurrentStatusId, status.CurrentStatusName });
             Assert.Single(Db.Fresh(em).GetQuery<dwEventStatus>().ToList());
 
-            dwProcessCompleted older = RunWarehouse(em);
-            dwProcessCompleted newer = RunWarehouse(Db.Fresh(em));
+            dwProcessCompleted older = ServerPass.RunWarehouse(em, TextWriter.Null);
+            dwProcessCompleted newer = ServerPass.RunWarehouse(Db.Fresh(em), TextWriter.Null);
             Assert.Equal(newer.InternalId, dwProcessCompleted.GetLastCompleted(Db.Fresh(em), dwProcessCompleted.ProcessTypeDueTrainingsGuid).InternalId);
             dwProcessCompleted cleanup = Db.Fresh(em).dwCleanupProcessedTasks(dwProcessCompleted.ProcessTypeDueTrainingsGuid, 1).Single();
             DomainModelEntityManager reader = Db.Fresh(em);
@@ -170,6 +169,21 @@ namespace DomainModel.Tests
             Assert.Equal(new DateTime(2024, 5, 1, 17, 0, 0), dwRegisterLatestSuccessfulTraining.GetLastSuccessfulDateTime(Db.Fresh(em), Eve, hygieneVersion));
             Assert.Equal(DordaDor.Core.Defines.EmptyDate, dwRegisterLatestSuccessfulTraining.GetLastSuccessfulDateTime(Db.Fresh(em), Eve, safetyVersion));
             Assert.Equal(created.InternalId, dwRegisterLatestSuccessfulTraining.GetOrCreateBymployeeTrainingVersion(Db.Fresh(em), Eve, safetyVersion).InternalId);
+        }
+
+        [Fact]
+        public void TheStartsPassExpiresAPassedTrainingAndWritesTheDueTrainingsRun()
+        {
+            DomainModelEntityManager em = Start();
+            SysConfig.SetSimulatedSystemDate(em, new DateTime(2025, 2, 1));
+            EntityManagerWrapper.SaveChanges(em);
+
+            ServerPass.RunOnce(TextWriter.Null);
+            DomainModelEntityManager reader = Db.Fresh(em);
+            Assert.Equal((int)BaseEntity.EntityStatus.Expired, reader.Trainings.Single(t => t.ID == "SAF").Status);
+            DateTime calculated;
+            IList<dwDueTraining> dues = new DataCatalogue(reader).GetDueTrainingCombineANDPreCached(null, null, null, null, null, null, null, null, out calculated);
+            Assert.Equal(new[] { "Early, Eve HYG", "Late, Ed HYG" }, Names(dues.Select(d => d.PersonFullName + " " + d.TrainingIDName)));
         }
 
         private static IList<Person> Persons(EntityManager em, params Guid[] ids)
@@ -191,58 +205,6 @@ namespace DomainModel.Tests
         {
             Db.Reset("WarehouseRows.json");
             return Db.Login();
-        }
-
-        /// <summary>
-        /// What the warehouse's calculator does: the program's due and required trainings of everyone
-        /// (over the latest-successful register) and latest attendances, saved as finished runs.
-        /// </summary>
-        private static dwProcessCompleted RunWarehouse(DomainModelEntityManager em)
-        {
-            IList<EmployeeTrainingsData> required;
-            IList<EmployeeTrainingsData> dues = new DueTrainings(em, new ProgressSender(), dwRegisterLatestSuccessfulTraining.GetAllLightAsDict(em)).FetchAll(out required);
-            IList<EmployeeTrainingsData> latest = new DataCatalogue(em).GetLatestAttendances(null, null, null, null);
-            dwProcessCompleted run = dwProcessCompleted.Create(em, dwProcessCompleted.ProcessTypeDueTrainingsGuid, dwProcessCompleted.ProcessTypeDueTrainingsName);
-            dwProcessCompleted latestRun = dwProcessCompleted.Create(em, dwProcessCompleted.ProcessTypeLatestSuccessfulForAllTrainingsGuid, dwProcessCompleted.ProcessTypeLatestSuccessfulForAllTrainingsName);
-            foreach (EmployeeTrainingsData data in dues)
-            {
-                dwDueTraining row;
-                data.ConvertTo(em, out row);
-                row.ProcessCompleted = run;
-                row.EntityAspect.AddToManager();
-            }
-            foreach (EmployeeTrainingsData data in required)
-            {
-                dwRequiredTraining row;
-                data.ConvertTo(em, out row);
-                row.ProcessCompleted = run;
-                row.EntityAspect.AddToManager();
-            }
-            foreach (EmployeeTrainingsData data in latest)
-            {
-                dwLatestSuccessfulTraining row;
-                data.ConvertTo(em, out row);
-                row.ProcessCompleted = latestRun;
-                row.EntityAspect.AddToManager();
-            }
-            run.CompletedOn = latestRun.CompletedOn = DateTime.Now;
-            EntityManagerWrapper.SaveChanges(em);
-            return run;
-        }
-
-        /// <summary>The calculator's statistics runs of a due-trainings run (linked to it), with the statistics they store.</summary>
-        private static void ComputeStatistics(DomainModelEntityManager em, dwProcessCompleted run)
-        {
-            em.dwComputeTrainingStatisticsBySupervisorOveralls(run.InternalId).ToList();
-            em.dwComputeEmployeeStatisticsByHeadOveralls(run.InternalId).ToList();
-            foreach (var type in new[] { Tuple.Create(dwProcessCompleted.StatisticsTrainingComputationGuid, dwProcessCompleted.StatisticsTrainingComputationName),
-                Tuple.Create(dwProcessCompleted.StatisticsEmployeeComputationGuid, dwProcessCompleted.StatisticsEmployeeComputationName) })
-            {
-                dwProcessCompleted statisticsRun = dwProcessCompleted.Create(em, type.Item1, type.Item2);
-                statisticsRun.LinkId = run.InternalId;
-                statisticsRun.CompletedOn = DateTime.Now;
-            }
-            EntityManagerWrapper.SaveChanges(em);
         }
     }
 }
