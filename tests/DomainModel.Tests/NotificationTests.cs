@@ -250,6 +250,7 @@ namespace DomainModel.Tests
         {
             Db.Reset("NotificationRows.json");
             DomainModelEntityManager em = Db.Login();
+            ServerPass.RunWarehouse(em, TextWriter.Null);
             NotificationSet set = NotificationSet.Create(em, false);
             set.AssignReceiver(em, Find<Person>(em, AdaId));
             set.AssignTrainingVersion(em, Find<TrainingVersion>(em, FirstAidId));
