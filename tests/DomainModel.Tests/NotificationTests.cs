@@ -183,16 +183,16 @@ namespace DomainModel.Tests
         {
             Db.Reset("NotificationRows.json");
             DomainModelEntityManager em = Db.Login();
-            ServerPass.RunWarehouse(em, TextWriter.Null);
             using (SmtpListener smtp = new SmtpListener())
             {
                 NotificationRun planned = PlanRun(em, smtp, true);
+                planned.RunStatus = (int)NotificationRunStatus.Queued;
+                EntityManagerWrapper.SaveChanges(em);
 
-                DomainModelEntityManager server = Db.Fresh(em);
-                NotificationRun run = Find<NotificationRun>(server, planned.InternalId);
-                int processed;
-                Assert.Equal(2, run.ExecuteOneByOne(out processed));
-                Assert.Equal(3, processed);
+                // The start's pass computes the due trainings, then executes the queued run.
+                StringWriter pass = new StringWriter();
+                ServerPass.RunOnce(pass);
+                Assert.Contains("3 processed, 2 sent.", pass.ToString());
 
                 Assert.Equal(new[] { "ada@plant.example", "grace@plant.example" }, smtp.Received.Select(m => m.Item1).OrderBy(a => a));
                 string ada = SmtpListener.Body(smtp.Received.Single(m => m.Item1 == "ada@plant.example").Item2);
