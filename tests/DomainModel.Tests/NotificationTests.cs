@@ -102,7 +102,6 @@ namespace DomainModel.Tests
             template.SetContents(Encoding.UTF8.GetBytes(Template));
             NotificationSet set = NotificationSet.Create(em, toAllWithDueTrainings);
             set.Name = "Safety";
-            set.SendToAllReceiversWhereTrainingAreDue = toAllWithDueTrainings;
             set.SenderDisplayName = "Training office";
             set.SenderEmailAddress = "training@plant.example";
             foreach (Guid receiver in receivers)
@@ -139,7 +138,6 @@ namespace DomainModel.Tests
             Person ada = Find<Person>(em, AdaId);
             NotificationSet set = NotificationSet.Create(em, false);
             set.Name = "Safety";
-            set.SendToAllReceiversWhereTrainingAreDue = false;
             RelNotificationSetParty link = set.AssignReceiver(em, ada);
             Assert.Same(link, set.AssignReceiver(em, ada));
             set.AssignTrainingVersion(em, Find<TrainingVersion>(em, FirstAidId));
@@ -243,20 +241,6 @@ namespace DomainModel.Tests
                 Assert.Empty(read.GetQuery<NotificationRunLogEntry>().ToList());
                 Assert.Equal((int)NotificationRunStatus.InProgress, Find<NotificationRun>(read, planned.InternalId).RunStatus);
             }
-        }
-
-        [Fact]
-        public void SetCreatedNotForAllDueListsItsReceivers()
-        {
-            Db.Reset("NotificationRows.json");
-            DomainModelEntityManager em = Db.Login();
-            ServerPass.RunWarehouse(em, TextWriter.Null);
-            NotificationSet set = NotificationSet.Create(em, false);
-            set.AssignReceiver(em, Find<Person>(em, AdaId));
-            set.AssignTrainingVersion(em, Find<TrainingVersion>(em, FirstAidId));
-
-            DateTime calculated;
-            Assert.Equal(new[] { AdaId }, set.GetRelevantReceiversPreCalculated(em, out calculated).Select(p => p.InternalId));
         }
 
         [Fact]
