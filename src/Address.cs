@@ -311,7 +311,7 @@ namespace DomainModel {
     public BaseEntity GetRootContainer() {
       if (Location.FirstOrDefault() != null) {
         Appointment a = Location.FirstOrDefault().Appointment;
-        if (a != null) {
+        if (!BaseEntity.IsNullEntity(a)) {
           return a;
         }
       }
