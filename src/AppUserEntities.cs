@@ -16,11 +16,12 @@ namespace DomainModel {
     {
         #region fields
         /// <summary>
-        /// The cache is shared by every caller in the process, whichever user the first call was
-        /// made for.
+        /// The organisation and curriculum caches are shared by every caller in the process,
+        /// whichever user the first call was made for.
         /// </summary>
         private static bool m_UseCache = false;
         static private IList<TrainingGroup> m_TrainingGroups = new List<TrainingGroup>();
+        private static AppUser m_TrainingGroupsUser;
         static private IList<Organisation> m_Organisations = new List<Organisation>();
         private static IList<Curriculum> m_Curriculums = new List<Curriculum>();
 
@@ -45,11 +46,12 @@ namespace DomainModel {
 
         public static IList<TrainingGroup> GetTrainingGroups(AppUser user)
         {
+            AppUser requestingUser = user;
             if (UseCache)
             {
                 // An empty cached list counts as not cached, so a user with no permitted entities
                 // causes a query on every call.
-                if (m_TrainingGroups.FirstOrDefault() != null)
+                if (m_TrainingGroups.FirstOrDefault() != null && ReferenceEquals(m_TrainingGroupsUser, requestingUser))
                 {
                     return m_TrainingGroups;
                 }
@@ -80,6 +82,7 @@ namespace DomainModel {
             if (UseCache)
             {
                 m_TrainingGroups = trainingGroups;
+                m_TrainingGroupsUser = requestingUser;
             }
             return trainingGroups;
         }
