@@ -34,7 +34,7 @@ namespace DomainModel
             // appended.
             CloneDocument(ref doc, true);
             // Only the first training version of the appointment is printed; if the appointment
-            // has none, training is null and the merge below throws.
+            // has none, the training fields are left empty.
             var training = Appointment.TrainingVersions.Select(rel => rel.TrainingVersion).FirstOrDefault();
             var attendantList = GetEmployeeAsPerson();
             foreach (var att in attendantList)
@@ -51,7 +51,7 @@ namespace DomainModel
                 // Field names must match the merge fields in the template exactly. An empty
                 // effective date prints as "-" rather than a placeholder date.
                 cert.MailMerge.Execute(new[] { "Attendant-Title", "Attendant-FirstName", "Attendant-LastName", "Training-Title","Training-Version","Training-EffectiveStart","Appt-StartDate","Appt-EndDate"},
-                new object[] { att.Title.Name, att.FirstName, att.Name, training.Title, training.Version, Defines.IsEmptyDate(training.EffectiveFrom)? "-" : training.EffectiveFrom.ToString(DateTimeHelper.ShortDateFormat), ApptInfo.apptStartDate, ApptInfo.apptEndDate});
+                new object[] { att.Title.Name, att.FirstName, att.Name, training == null ? null : training.Title, training == null ? null : training.Version, training == null || Defines.IsEmptyDate(training.EffectiveFrom)? "-" : training.EffectiveFrom.ToString(DateTimeHelper.ShortDateFormat), ApptInfo.apptStartDate, ApptInfo.apptEndDate});
 
                 // The trainer table is rebuilt for every attendee because each certificate is a
                 // separate document needing its own region merge.
@@ -84,7 +84,7 @@ namespace DomainModel
                 cert.MailMerge.RemoveEmptyParagraphs = true;
 
                 cert.MailMerge.Execute(new[] { "Attendant-Title", "Attendant-FirstName", "Attendant-LastName", "Training-Title", "Training-Version" , "Training-EffectiveStart", "Appt-StartDate", "Appt-EndDate" },
-                new object[] { att.Title.Name, att.FirstName, att.Name, training.Title, training.Version, Defines.IsEmptyDate(training.EffectiveFrom)? "-" : training.EffectiveFrom.ToString(DateTimeHelper.ShortDateFormat), ApptInfo.apptStartDate, ApptInfo.apptEndDate });
+                new object[] { att.Title.Name, att.FirstName, att.Name, training == null ? null : training.Title, training == null ? null : training.Version, training == null || Defines.IsEmptyDate(training.EffectiveFrom)? "-" : training.EffectiveFrom.ToString(DateTimeHelper.ShortDateFormat), ApptInfo.apptStartDate, ApptInfo.apptEndDate });
 
                 DataTable dtTrainers = GetTrainers();
                 //merge trainers
