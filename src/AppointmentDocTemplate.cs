@@ -24,10 +24,10 @@ namespace DomainModel
         private Appointment m_Appt = null;
         private IList<RelAppointmentEmployee> m_AttendanceList = null;
         /// <summary>
-        /// Static, so it is shared by every instance. Creating another instance or setting
-        /// FileDirectory or FileExtension replaces the template used by all of them.
+        /// Held per instance. Setting FileDirectory or FileExtension replaces the template used
+        /// by this instance.
         /// </summary>
-        private static Aspose.Words.Document m_DocumentTemplate = null;
+        private Aspose.Words.Document m_DocumentTemplate = null;
         private TemplateDefinition m_TemplateDef = null;
         private bool m_SendByEmail = false;
         protected bool m_SaveForPreview = false;
@@ -191,7 +191,7 @@ namespace DomainModel
             set
             {
                 m_FileDir = value;
-                // Changing the directory rewrites the template file there and reloads the shared
+                // Changing the directory rewrites the template file there and reloads the
                 // template.
                 DownloadTemplate();
             }
@@ -395,8 +395,8 @@ namespace DomainModel
 
         protected void CloneDocument(ref Aspose.Words.Document doc, bool clearContent)
         {
-            // Every clone comes from the one static template, so the most recent template load in
-            // any instance is the one used.
+            // Every clone comes from this instance's template, so the most recent template load in
+            // this instance is the one used.
             doc = m_DocumentTemplate.Clone();
             if (clearContent)
                 doc.Sections.Clear();
