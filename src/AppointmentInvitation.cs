@@ -275,6 +275,11 @@ namespace DomainModel
                     }
                 }
 
+                if (!EmailConfig.Settings.MailToDefaultReceiver && string.IsNullOrEmpty(toAddress))
+                {
+                    continue;
+                }
+
                 // With MailToDefaultReceiver set, every recipient goes to the default receiving
                 // address while keeping the attendee's display name.
                 Aspose.Email.Mail.MailAddress recipient = EmailConfig.Settings.MailToDefaultReceiver 
