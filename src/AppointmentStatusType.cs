@@ -38,8 +38,12 @@ namespace DomainModel
                 try
                 {
                     // Only "True" or "False" in any letter case parse; any other text throws
-                    // FormatException, which this catch does not handle.
+                    // FormatException, which is caught below and leaves false.
                     returnValue = Convert.ToBoolean(Generic1);
+                }
+                catch (FormatException)
+                {
+                    //nothing to do
                 }
                 catch (InvalidCastException)
                 {
@@ -65,6 +69,10 @@ namespace DomainModel
                 try
                 {
                     returnValue = Convert.ToBoolean(Generic2);
+                }
+                catch (FormatException)
+                {
+                    //nothing to do
                 }
                 catch (InvalidCastException)
                 {
