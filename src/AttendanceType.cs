@@ -51,6 +51,10 @@ namespace DomainModel
                 {
                     //nothing to do
                 }
+                catch (FormatException)
+                {
+                    //nothing to do
+                }
 
                 return returnValue;
             }
