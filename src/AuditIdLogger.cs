@@ -94,9 +94,9 @@ namespace DomainModel
                 previousValueID = (System.Guid)previousValue;
                 currentValueID = (System.Guid)currentValue;
 
-                // When both are set, a change to or from Guid.Empty is not logged, and nothing is
-                // logged when the values are equal.
-                if (previousValueID != Guid.Empty && currentValueID != Guid.Empty && !(currentValueID.Equals(previousValueID)))
+                // When both are set, any change, including to or from Guid.Empty, is logged, and
+                // nothing is logged when the values are equal.
+                if (!(currentValueID.Equals(previousValueID)))
                 {
                     // Check if auditaction exists, if not then created one
                     if (auAct == null)
