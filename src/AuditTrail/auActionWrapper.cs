@@ -310,10 +310,12 @@ namespace DomainModel.AuditTrail
             }
 
             // Document, address, e-mail and telephone changes are matched only through
-            // ReferencedEntityId. They are added whatever actionCategoryID was requested.
+            // ReferencedEntityId. They are added whatever actionCategoryID was requested, except
+            // those of the requested category, which the query above already returned.
             var documentActions = entityManager.GetQuery<auAction>()
                 .Where(au =>
                     au.ReferencedEntityId.HasValue && au.ReferencedEntityId.Value.Equals(entityId)
+                    && !au.ActionCategory.Equals(actionCategoryID)
                     && (   au.ActionCategory.Equals(AuditActionCategoryID.Document)
                         || au.ActionCategory.Equals(AuditActionCategoryID.Address)
                         || au.ActionCategory.Equals(AuditActionCategoryID.Email)
