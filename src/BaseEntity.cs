@@ -197,7 +197,7 @@ namespace DomainModel
 
                 AppHelperEntityManager appEm = new AppHelperEntityManager(em);
                 UserPrincipal usr = appEm.GetUserPrincipal();
-                if (!usr.IgnorePermissionChecks() && entity is IPermissable)
+                if ((usr == null || !usr.IgnorePermissionChecks()) && entity is IPermissable)
                 {
                     IPermissable pEnt = entity as IPermissable;
                     if (!pEnt.CanAccess())
