@@ -409,15 +409,17 @@ using DordaDor.ThirdParty.IdeaBlade;
                 if (!m_Effectivity.Start.Equals(this.EffectiveFrom))
                 {
                     // SetValueRaw writes the field without running the AfterSet interceptors, so
-                    // setting Effectivity does not re-enter the interceptors or reset
-                    // EffectivityValidated. It also skips the EffectiveTo normalization done by
+                    // setting Effectivity does not re-enter the interceptors. EffectivityValidated
+                    // is reset here instead. It also skips the EffectiveTo normalization done by
                     // AfterSet, so the end is stored exactly as given.
                     this.EntityAspect.SetValueRaw(CurriculumVersion.PropertyMetadata.EffectiveFrom, m_Effectivity.Start);
+                    this.EffectivityValidated = false;
                 }
 
                 if (!m_Effectivity.End.Equals(this.EffectiveTo))
                 {
                     this.EntityAspect.SetValueRaw(CurriculumVersion.PropertyMetadata.EffectiveTo, m_Effectivity.End);
+                    this.EffectivityValidated = false;
                 }
             }
         }
