@@ -306,10 +306,10 @@ namespace DomainModel
 
         public static void SetProductionDbName(DomainModelEntityManager dem, string newValue, string userName, bool commit)
         {
-            // DataSourceOnly skips the entity manager cache and reads the row from the database,
-            // so a setting created earlier in this manager but not yet saved is not found here,
-            // and a second row with the same key would be created.
-            var dw = dem.GetQuery<dwSysConfig>().With(QueryStrategy.DataSourceOnly).FirstOrDefault(sc => sc.InternalId.Equals(GUIDsSetupForDefaultValues.dwProductionDBGuid));
+            // DataSourceThenCache reads the row from the database and also looks in the entity
+            // manager cache, so a setting created earlier in this manager but not yet saved is
+            // found here too.
+            var dw = dem.GetQuery<dwSysConfig>().With(QueryStrategy.DataSourceThenCache).FirstOrDefault(sc => sc.InternalId.Equals(GUIDsSetupForDefaultValues.dwProductionDBGuid));
             if (dw == null)
             {
                 // The new row takes the fixed production database id and the name "ProductionDB".
