@@ -120,7 +120,7 @@ namespace DordaDor.SkillCon
             using (StringReader reader = new StringReader(xmlString))
             using (XmlReader xmlReader = XmlReader.Create(reader, settings))
             {
-                args = serializer.Deserialize(xmlReader) as string[];
+                args = (serializer.Deserialize(xmlReader) as string[]) ?? new string[]{};
             }
 
             return args; 
