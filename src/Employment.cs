@@ -1310,7 +1310,7 @@ namespace DomainModel
             //Take away organisation from the department list of this person
             if (!IsNullEntity(organisation.HeadPerson))
             {
-                if (organisation.HeadPerson.InternalId.Equals(person.InternalId))
+                if (organisation.HeadPerson.InternalId.Equals(this.PersonId))
                 {
                     if (organisation.HeadPerson.HeadsOrganisation.Contains(organisation))
                     {
