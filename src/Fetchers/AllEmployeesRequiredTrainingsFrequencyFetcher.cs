@@ -27,7 +27,7 @@ namespace DomainModel.Fetchers
 		/// dwRegisterLatestSuccessfulTraining. When null, that date is looked up through the entity
 		/// manager instead.
 		/// </summary>
-		IDictionary<String, DateTime> m_SuccessDict = new Dictionary<String, DateTime>();
+		IDictionary<String, DateTime> m_SuccessDict = null;
 
 		public AllEmployeesRequiredTrainingsFrequencyFetcher(BasePreFetcher preFetcher, IDictionary<String, DateTime> successDict, ProgressSender sender)
 			: this(preFetcher, sender)
