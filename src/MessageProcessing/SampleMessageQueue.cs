@@ -216,14 +216,13 @@ namespace DomainModel.MessageProcessing
             if ((baseMsg == null) || (baseMsg.MessageId == Guid.Empty)) { return; }
 
             dwMessage dwMsg = dwMessage.GetQueuedMessage(m_EM, baseMsg.MessageId);
-            if (dwMsg != null)
+            // Reuses the record written by Dequeue, if there is one, so each message gets only
+            // one processed record.
+            dwMessageProcessed processed =
+                m_EM.dwMessageProcessedQueue.FirstOrDefault(dwm => dwm.InternalId.Equals(baseMsg.MessageId));
+            if (dwMsg != null || processed != null)
             {
                 List<Entity> saveList = new List<Entity>();
-
-                // Reuses the record written by Dequeue, if there is one, so each message gets only
-                // one processed record.
-                dwMessageProcessed processed =
-                    m_EM.dwMessageProcessedQueue.FirstOrDefault(dwm => dwm.InternalId.Equals(dwMsg.InternalId));
                 
                 if(processed == null)
                     processed = dwMessageProcessed.CreateFrom(m_EM, dwMsg, dwMsg.InternalId);
@@ -245,8 +244,11 @@ namespace DomainModel.MessageProcessing
 
                 saveList.Add(processed);
 
-                dwMsg.EntityAspect.Delete();
-                saveList.Add(dwMsg);
+                if (dwMsg != null)
+                {
+                    dwMsg.EntityAspect.Delete();
+                    saveList.Add(dwMsg);
+                }
 
                 m_EmHelper.Commit(saveList);
 
