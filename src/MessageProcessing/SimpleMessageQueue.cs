@@ -82,7 +82,7 @@ namespace DomainModel.MessageProcessing
 
         public BaseMessage Peek(MessageState newState)
         {
-            return Peek(MessageState.Queued, MessageState.InProgress);
+            return Peek(MessageState.Queued, newState);
         }
 
         public BaseMessage Peek(MessageState currentState, MessageState newState)
