@@ -147,6 +147,9 @@ namespace DomainModel.MessageTypes
 
                 // Credentials
                 ILoginCredential loginCredential = null;
+                UserIdentity promotedIdent = null;
+                bool promotedWasSysAdmin = false;
+                UserIdentity.UserTypes promotedUserType = default(UserIdentity.UserTypes);
                 // Both a user id and a name are required to log in as that user. Otherwise a
                 // system-admin identity is used.
                 if ((this.AppUserId.Equals(Guid.Empty) == false) && (string.IsNullOrEmpty(this.Username) == false))
@@ -156,10 +159,13 @@ namespace DomainModel.MessageTypes
                 else
                 {
                     // With no principal on the current manager, the default system user is
-                    // created. Otherwise the existing identity is promoted to system admin.
+                    // created. Otherwise the existing identity is promoted to system admin for the run.
                     UserIdentity ident = (m_EM.AuthenticationContext == null) || (m_EM.AuthenticationContext.Principal == null) || (m_EM.AuthenticationContext.Principal.Identity == null) 
                                                        ? UserIdentity.CreateUserIdentity(Defines.DefaultSysUserName, Defines.ZennovexGUID) 
                                                        : m_EM.AuthenticationContext.Principal.Identity as UserIdentity;
+                    promotedIdent = ident;
+                    promotedWasSysAdmin = ident.IsSysAdmin;
+                    promotedUserType = ident.UserType;
                     ident.IsSysAdmin = true;
                     ident.UserType = UserIdentity.UserTypes.System;
                     loginCredential = new ServerLoginCredential(ident);
@@ -184,6 +190,11 @@ namespace DomainModel.MessageTypes
                     // Logout and restore run even if DoExecute throws, so the message never stays
                     // bound to the temporary login.
                     Authenticator.Instance.Logout(tempManager.AuthenticationContext);
+                    if (promotedIdent != null)
+                    {
+                        promotedIdent.IsSysAdmin = promotedWasSysAdmin;
+                        promotedIdent.UserType = promotedUserType;
+                    }
                     tempManager = null;
                     this.DomainEntityManager = lastEntityManager;
                 }
