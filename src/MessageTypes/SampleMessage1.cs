@@ -136,8 +136,8 @@ namespace DomainModel.MessageTypes
             }
             catch (Exception e)
             {
-                // Exceptions are logged and swallowed; the message itself never fails, and the
-                // commit in the finally block still runs.
+                // Exceptions are logged and rethrown, so the message fails and the finally block
+                // commits nothing.
                 InternalLogger.Instance().Log(e.Message, LogSeverity.Error);
                 string errInfo = e.StackTrace;
                 if (e.InnerException != null)
@@ -153,11 +153,13 @@ namespace DomainModel.MessageTypes
                     InternalLogger.Instance().Log(errInfo, LogSeverity.Error);
                     retMsg = String.IsNullOrEmpty(retMsg) ? errInfo : String.Format("{0} \r\n {1}", retMsg, errInfo);
                 }
+                helperEM = null;
+                throw;
             }
             finally
             {
-                // Commits whatever was staged, including partial work before an exception.
-                this.CommitAndCleanup(helperEM);
+                // Commits whatever was staged, unless an exception was rethrown above.
+                if (helperEM != null) this.CommitAndCleanup(helperEM);
                 helperEM = null;
                 empTrainingData = null;
                 empTrainings = null;
