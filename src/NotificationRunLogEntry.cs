@@ -497,7 +497,8 @@ namespace DomainModel
             if (logEntry != null)
             {
                 // The "as" cast yields null when the receiver is a Party that is not a Person.
-                employee = (logEntry.Reiceiver as DomainModel.Person).AsSkillConEmployee;
+                var person = logEntry.Reiceiver as DomainModel.Person;
+                employee = person != null ? person.AsSkillConEmployee : null;
             }
 
             return employee;
@@ -550,7 +551,7 @@ namespace DomainModel
                         }
                     }
                 }
-                else
+                else if (employee != null)
                 {
                     // The argument false is passed unchanged to GetDueTrainings.
                     var trainigsData = employee.TrainingsDetail.GetDueTrainings(false);
