@@ -927,7 +927,7 @@ namespace DomainModel
         }
 
         [AfterGet("Runs")]
-        public void AfterGetRuns(NavigationEntityPropertyGetInterceptorArgs<NotificationRun, RelatedEntityList<NotificationRun>> args) {
+        public void AfterGetRuns(NavigationEntityPropertyGetInterceptorArgs<NotificationSet, RelatedEntityList<NotificationRun>> args) {
             if(args != null && args.Value != null) {
                 var filtered = args.Value.Where(BaseEntity.IsActive).ToList();
 
