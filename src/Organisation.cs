@@ -159,9 +159,9 @@ namespace DomainModel {
             var traineeRole = RoleTrainee.GetTraineeRole(EntityAspect.EntityManager);
             var entMan = EntityAspect.EntityManager;
             DateTime now = SysConfig.GetCurrentDate(entMan);
-            // This query is not filtered to this organisation, so it returns current trainees from
-            // every organisation.
+            // This query is filtered to this organisation, so it returns only its current trainees.
             trainees = entMan.GetQuery<Employment>()
+                            .Where(emp => emp.Organisation.InternalId.Equals(InternalId))
                             .Where(emp => emp.RoleInOrganisationId.Equals(traineeRole.InternalId))
                             .Where(emp => emp.EffectiveFrom <= now && emp.EffectiveTo >= now)
                             .Select(emp => emp.Person)
@@ -911,7 +911,9 @@ namespace DomainModel {
 
         private void BacktrackParents(Organisation node, ref Stack tracePath)
         {
-            SubOrganisation parentSubOrg = node.SubOrganisationParent.FirstOrDefault();
+            SubOrganisation parentSubOrg = node.EntityAspect.EntityManager.GetQuery<SubOrganisation>()
+                                                .Where(s => s.ChildId == node.InternalId && s.Status == (int)EntityStatus.Active)
+                                                .FirstOrDefault();
             if (parentSubOrg == null)
             {
                 return;
