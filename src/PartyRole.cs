@@ -403,7 +403,7 @@ namespace DomainModel
 		}
 
         [AfterSet("EffectiveFrom")]
-		public void AfterSetEffectiveFrom(DataEntityPropertySetInterceptorArgs<Employment, DateTime> args)
+		public void AfterSetEffectiveFrom(DataEntityPropertySetInterceptorArgs<PartyRole, DateTime> args)
 		{
 			// Runs after every EffectiveFrom assignment, including ones from Create. It writes
 			// into whatever TimeRange instance is cached at that moment.
@@ -411,7 +411,7 @@ namespace DomainModel
 		}
 
 		[AfterSet("EffectiveTo")]
-		public void AfterSetEffectiveTo(DataEntityPropertySetInterceptorArgs<Employment, DateTime> args)
+		public void AfterSetEffectiveTo(DataEntityPropertySetInterceptorArgs<PartyRole, DateTime> args)
 		{
 			// Same rule as for EffectiveFrom: the cached range's End follows the stored column
 			// after each set.
