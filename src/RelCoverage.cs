@@ -368,8 +368,8 @@ namespace DomainModel
 
             // Duplicate detection compares Child by reference against the parent's existing
             // coverage children, so a second copy of the same training loaded into another manager
-            // would not be caught here. The check also counts records whose Status is Deleted, so
-            // a soft-deleted coverage still blocks adding the same child again.
+            // would not be caught here. RelCoverageChildren lists only active records, so a
+            // soft-deleted coverage does not block adding the same child again.
             if (parent.RelCoverageChildren != null && parent.RelCoverageChildren.FirstOrDefault() != null &&
                     parent.RelCoverageChildren.Where(r => r.Child == child).FirstOrDefault() != null)
                 throw new DordaDor.SkillCon.ValidationException(string.Format(ErrorMessages.SE_Training0AlreadyCovered, child.ID));
