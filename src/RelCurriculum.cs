@@ -340,7 +340,7 @@ namespace DomainModel
 		/// is saved as an ordinary modification.
 		/// </summary>
 		protected override void Delete() {
-			Status = (int)EntityStatus.Archived;
+			Status = (int)EntityStatus.Deleted;
 		}
 
 		/// <summary>
