@@ -276,8 +276,8 @@ namespace DomainModel {
               {
                   var appts = emp.GetAppointmentTrainingsSuccessful();
                   // When an employee has no successful attendances at all, that employee's entries
-                  // are left unchanged rather than reset to zero.
-                  if (appts.FirstOrDefault() != null)
+                  // for this training are reset to zero.
+                  if (appts != null)
                   {
                       var apptTrgs =
                           appts.Where(tv => tv.Training == thisTrg).ToList();
