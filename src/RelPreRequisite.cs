@@ -193,10 +193,10 @@ namespace DomainModel {
             if (Object.ReferenceEquals(parent, child) || parent.InternalId == child.InternalId) {
                 throw new ValidationException(ErrorMessages.SE_TrainingCannotPreRequisiteSelf);
             } else if (parent.RelPreRequisiteChildren != null && parent.RelPreRequisiteChildren.FirstOrDefault() != null) {
-                // Duplicates are matched only by object reference against the child. A link to the
-                // same course held as a different instance, for example one from another manager,
-                // is not caught.
-                if (parent.RelPreRequisiteChildren.Where(r => Object.ReferenceEquals(r.Child, child)).FirstOrDefault() != null) {
+                // Duplicates are matched by object reference or by InternalId against the child, so
+                // a link to the same course held as a different instance, for example one from
+                // another manager, is caught as well.
+                if (parent.RelPreRequisiteChildren.Where(r => Object.ReferenceEquals(r.Child, child) || (r.Child != null && r.Child.InternalId == child.InternalId)).FirstOrDefault() != null) {
                     // The message names the child by its ID property, not its InternalId.
                     throw new ValidationException(String.Format(ErrorMessages.SE_Training0AlreadyAddedAsPreRequisite, child.ID));
                 }
