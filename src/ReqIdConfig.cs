@@ -171,12 +171,12 @@ public class ReqIdConfig : BaseEntity {
 
             // When merging, every occurrence of ReqTypeMergeField in the prefix is replaced by
             // trainingTypeName. With the default empty name the placeholder is simply removed.
-            // ReqTypeMergeField must be non-empty here, because String.Replace throws on a null or
-            // empty search value. An empty or null prefix skips the replace entirely.
-            String idPrefix = string.IsNullOrEmpty(reqIdConfig.IdPrefix) ? string.Empty : mergeTrainingType ? reqIdConfig.IdPrefix.Replace(reqIdConfig.ReqTypeMergeField, trainingTypeName) : reqIdConfig.IdPrefix;
-            // The suffix follows the same merge rule as the prefix, with the same non-empty
-            // requirement on ReqTypeMergeField.
-            String idSuffix = string.IsNullOrEmpty(reqIdConfig.IdSuffix) ? string.Empty : mergeTrainingType ? reqIdConfig.IdSuffix.Replace(reqIdConfig.ReqTypeMergeField, trainingTypeName) : reqIdConfig.IdSuffix;
+            // An empty or null ReqTypeMergeField skips the replace, because String.Replace throws
+            // on a null or empty search value. An empty or null prefix skips the replace entirely.
+            String idPrefix = string.IsNullOrEmpty(reqIdConfig.IdPrefix) ? string.Empty : mergeTrainingType && !string.IsNullOrEmpty(reqIdConfig.ReqTypeMergeField) ? reqIdConfig.IdPrefix.Replace(reqIdConfig.ReqTypeMergeField, trainingTypeName) : reqIdConfig.IdPrefix;
+            // The suffix follows the same merge rule as the prefix, with the same handling of an
+            // empty ReqTypeMergeField.
+            String idSuffix = string.IsNullOrEmpty(reqIdConfig.IdSuffix) ? string.Empty : mergeTrainingType && !string.IsNullOrEmpty(reqIdConfig.ReqTypeMergeField) ? reqIdConfig.IdSuffix.Replace(reqIdConfig.ReqTypeMergeField, trainingTypeName) : reqIdConfig.IdSuffix;
             String nextNoPrefix = reqIdConfig.NextNo.ToString();
 
             // Left-pads NextNo with zeros up to NoOfDigits. For example, NoOfDigits 5 and NextNo
