@@ -18,7 +18,7 @@ namespace DomainModel
         {
             // Rejects the call only when neither list has content; one list may be null or empty.
             // A list whose first element is Guid.Empty still counts as content.
-            if ((supervisorIds == null || supervisorIds.FirstOrDefault() == null) && (trainingVersionIds == null || trainingVersionIds.FirstOrDefault() == null)) throw new ArgumentNullException(Resources.ErrorMessages.PE_AtLeastOneArgumentMustHaveContent);
+            if ((supervisorIds == null || supervisorIds.Count == 0) && (trainingVersionIds == null || trainingVersionIds.Count == 0)) throw new ArgumentNullException(Resources.ErrorMessages.PE_AtLeastOneArgumentMustHaveContent);
 
             IList<SPQueryId> spQueryIds = new List<SPQueryId>();
             // One query id is shared by every row in the batch, so server-side queries can select
@@ -47,8 +47,8 @@ namespace DomainModel
                 }
             }
 
-            // The first row stands for the batch. If both lists are non-null but empty, this stays
-            // null.
+            // The first row stands for the batch. At least one list has content here, so this is
+            // not null.
             m_Instance = spQueryIds.FirstOrDefault();    // arbitrarily select first one of the collection
 
             IList<Entity> entities = spQueryIds.Cast<Entity>().ToList();
@@ -72,7 +72,7 @@ namespace DomainModel
         {
             // Follows the same rules as the supervisor variant: at least one of the two lists must
             // have content.
-            if ((organisationIds == null || organisationIds.FirstOrDefault() == null) && (trainingVersionIds == null || trainingVersionIds.FirstOrDefault() == null)) throw new ArgumentNullException(Resources.ErrorMessages.PE_AtLeastOneArgumentMustHaveContent);
+            if ((organisationIds == null || organisationIds.Count == 0) && (trainingVersionIds == null || trainingVersionIds.Count == 0)) throw new ArgumentNullException(Resources.ErrorMessages.PE_AtLeastOneArgumentMustHaveContent);
 
             IList<SPQueryId> spQueryIds = new List<SPQueryId>();
             Guid queryId = Guid.NewGuid();
@@ -117,7 +117,7 @@ namespace DomainModel
         private void Initialize(IList<Guid> headPersonIds, IList<Guid> trainingVersionIds)
         {
             // Follows the same rules: at least one of the two lists must have content.
-            if ((headPersonIds == null || headPersonIds.FirstOrDefault() == null) && (trainingVersionIds == null || trainingVersionIds.FirstOrDefault() == null)) throw new ArgumentNullException(Resources.ErrorMessages.PE_AtLeastOneArgumentMustHaveContent);
+            if ((headPersonIds == null || headPersonIds.Count == 0) && (trainingVersionIds == null || trainingVersionIds.Count == 0)) throw new ArgumentNullException(Resources.ErrorMessages.PE_AtLeastOneArgumentMustHaveContent);
 
             IList<SPQueryId> spQueryIds = new List<SPQueryId>();
             Guid queryId = Guid.NewGuid();
@@ -163,7 +163,7 @@ namespace DomainModel
         {
             // With a single list, a null or empty list throws. The null check further down can
             // therefore never be false.
-            if (supervisorIds == null || supervisorIds.FirstOrDefault() == null) throw new ArgumentNullException(Resources.ErrorMessages.PE_AtLeastOneArgumentMustHaveContent);
+            if (supervisorIds == null || supervisorIds.Count == 0) throw new ArgumentNullException(Resources.ErrorMessages.PE_AtLeastOneArgumentMustHaveContent);
             IList<SPQueryId> spQueryIds = new List<SPQueryId>();
             Guid queryId = Guid.NewGuid();
 
@@ -197,7 +197,7 @@ namespace DomainModel
         private void Initialize(IList<Guid> headPersonIds)
         {
             // A null or empty list throws before any rows are created.
-            if (headPersonIds == null || headPersonIds.FirstOrDefault() == null) throw new ArgumentNullException(Resources.ErrorMessages.PE_AtLeastOneArgumentMustHaveContent);
+            if (headPersonIds == null || headPersonIds.Count == 0) throw new ArgumentNullException(Resources.ErrorMessages.PE_AtLeastOneArgumentMustHaveContent);
             IList<SPQueryId> spQueryIds = new List<SPQueryId>();
             Guid queryId = Guid.NewGuid();
 
