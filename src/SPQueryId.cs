@@ -158,7 +158,7 @@ namespace DomainModel {
     }
 
     internal static SPQueryId Create(EntityManager manager, IList<Guid> entityIds, SPQueryEntityType entityType) {
-      if (entityIds != null && entityIds.FirstOrDefault() != null) {
+      if (entityIds != null && entityIds.Any()) {
         // Do nothing as we are good.
       }
       else {
