@@ -36,9 +36,9 @@ namespace DomainModel.Search {
 
 			foreach (Organisation org in organisations) {
 
-				// An empty OrganisationName always yields index 0, so then every person of every
-				// trainer organisation matches.
-				bool match_org = (org.Name.IndexOf(this.SearchOptions.OrganisationName, StringComparison.OrdinalIgnoreCase) > -1);
+				// An empty OrganisationName matches no organisation, so then persons are filtered
+				// by their names.
+				bool match_org = (!string.IsNullOrEmpty(this.SearchOptions.OrganisationName) && org.Name.IndexOf(this.SearchOptions.OrganisationName, StringComparison.OrdinalIgnoreCase) > -1);
 
 				IList<Person> persons = org.GetAllPersons();
 
