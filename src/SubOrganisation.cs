@@ -583,7 +583,7 @@ namespace DomainModel
         public bool CanSaveChanges()
         {
             // A null or missing end is not checked. When an end is present, holding any one of
-            // read, update or delete on it is enough.
+            // update, create or delete on it is enough.
             AppUser user = AppUser.GetCurrentUser( EntityAspect.EntityManager );
             AppSecurityPrincipal principal = user.GetSecurityPrincipal( );
 
@@ -592,8 +592,8 @@ namespace DomainModel
             if (!IsNullEntity( parent ))
             {
                 // All three permissions must be missing before access to the parent is refused.
-                if( ! principal.HasEntityPermission( parent, EntityPermission.CanRead ) &&
-                    ! principal.HasEntityPermission( parent, EntityPermission.CanUpdate ) &&
+                if( ! principal.HasEntityPermission( parent, EntityPermission.CanUpdate ) &&
+                    ! principal.HasEntityPermission( parent, EntityPermission.Create ) &&
                     ! principal.HasEntityPermission( parent, EntityPermission.CanDelete ))
                     return false;
             }
@@ -603,8 +603,8 @@ namespace DomainModel
             if(! IsNullEntity( child ))
             {
                 // The child follows the same rule as the parent, so both present ends must pass.
-                if( ! principal.HasEntityPermission( child, EntityPermission.CanRead ) &&
-                    ! principal.HasEntityPermission( child, EntityPermission.CanUpdate ) &&
+                if( ! principal.HasEntityPermission( child, EntityPermission.CanUpdate ) &&
+                    ! principal.HasEntityPermission( child, EntityPermission.Create ) &&
                     ! principal.HasEntityPermission( child, EntityPermission.CanDelete ))
                     return false;
             }
