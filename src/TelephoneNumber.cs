@@ -405,7 +405,7 @@ namespace DomainModel {
     public BaseEntity GetRootContainer() {
       if (Location.FirstOrDefault() != null) {
         var appointment = Location.FirstOrDefault().Appointment;
-        if (appointment != null) return appointment;
+        if (!IsNullEntity(appointment)) return appointment;
       }
       return Party;
     }
@@ -488,7 +488,7 @@ namespace DomainModel {
         AuditBaseTypeLogger auditBaseTypeLogger = new AuditBaseTypeLogger(this, container, relatedEntity);
         // Records a change of the number type (PhoneNumberType / BaseType) as a detail of the edit
         // entry, against the container found above.
-        auditBaseTypeLogger.LogEdited<AddressType>(em, user.Name, dateTimeStamp, actionCategory, auditActionId, PropertyMetadata.PhoneNumberType, PathFor(e => e.BaseType), ref auAct);
+        auditBaseTypeLogger.LogEdited<PhoneNumberType>(em, user.Name, dateTimeStamp, actionCategory, auditActionId, PropertyMetadata.PhoneNumberType, PathFor(e => e.BaseType), ref auAct);
       }
       auAct = base.OnLogDataEdited(em, user, dateTimeStamp, auditActionId, auAct);
       if (auAct != null) {
