@@ -40,6 +40,10 @@ namespace DomainModel
                 {
                     //nothing to do
                 }
+                catch (FormatException)
+                {
+                    //nothing to do
+                }
 
                 return returnValue;
             }
