@@ -1112,7 +1112,7 @@ namespace DomainModel
         /// This keeps the cached range in step when EffectiveFrom is set through its property.
         /// </summary>
         [AfterSet("EffectiveFrom")]
-        public void AfterSetEffectiveFrom(DataEntityPropertySetInterceptorArgs<DomainModel.Employment, System.DateTime> args)
+        public void AfterSetEffectiveFrom(DataEntityPropertySetInterceptorArgs<DomainModel.TrainingVersion, System.DateTime> args)
         {
             Effectivity.Start = this.EffectiveFrom;
         }
@@ -1121,7 +1121,7 @@ namespace DomainModel
         /// This keeps the cached range in step when EffectiveTo is set through its property.
         /// </summary>
         [AfterSet("EffectiveTo")]
-        public void AfterSetEffectiveTo(DataEntityPropertySetInterceptorArgs<DomainModel.Employment, System.DateTime> args)
+        public void AfterSetEffectiveTo(DataEntityPropertySetInterceptorArgs<DomainModel.TrainingVersion, System.DateTime> args)
         {
             Effectivity.End = this.EffectiveTo;
         }
