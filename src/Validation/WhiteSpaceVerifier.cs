@@ -15,7 +15,8 @@ namespace DomainModel.Validation {
     public class WhiteSpaceVerifier {
         public static Verifier GetWhiteSpaceVerifier<T>(string propertyName) where T : class {
             string message = string.Format(ErrorMessages.PE_IsRequired, propertyName);
-            var verifier = new DelegateVerifier<T>(message, WhitespaceVerifier);
+            var verifier = new DelegateVerifier<T>(message, (entity, triggerContext, verifierContext) =>
+                WhitespaceVerifier(entity, triggerContext, verifierContext, propertyName));
             verifier.AddTriggers(propertyName);
             // Runs both on whole-instance checks and after the property is set. Before-set timing
             // throws, because the new value is not yet readable.
@@ -24,15 +25,15 @@ namespace DomainModel.Validation {
         }
 
         private static VerifierResult WhitespaceVerifier<T>(T entity, TriggerContext triggerContext,
-            VerifierContext verifierContext) {
+            VerifierContext verifierContext, string propertyName) {
             if (null != triggerContext && triggerContext.Timing == TriggerTiming.BeforeSet)
                 throw new VerifierException(ErrorMessages.PE_WhiteSpaceVerifierNotImplementedForPreset);
 
-            // The value is read by name from the trigger context, not taken from the entity
-            // argument.
-            object entityInstance = triggerContext.TriggerItemInstance;
-            System.Type entityType = triggerContext.TriggerItem.Type;
-            string name = triggerContext.TriggerItem.MemberName;
+            // The value is read by name from the trigger context; a whole-instance check has no
+            // trigger context, so it reads the verifier's property from the entity argument.
+            object entityInstance = null == triggerContext ? entity : triggerContext.TriggerItemInstance;
+            System.Type entityType = null == triggerContext ? typeof(T) : triggerContext.TriggerItem.Type;
+            string name = null == triggerContext ? propertyName : triggerContext.TriggerItem.MemberName;
             // Entities lacking the property and non-string values pass. Only null values and blank
             // strings fail.
             if (!PropertyHelper.HasProperty(entityType, name))
