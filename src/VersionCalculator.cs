@@ -124,9 +124,8 @@ namespace DomainModel{
 			DateTime end = newRange.End;
 			TrainingVersion first = versions.FirstOrDefault();
 			TrainingVersion last = versions.LastOrDefault();
-			// This dereferences first and last before the null check below, so it requires at
-			// least one version.
-			TimeRange effTotal = new TimeRange(first.Effectivity.Start, last.Effectivity.End);
+			// effTotal is only built when at least one version exists.
+			TimeRange effTotal = first != null && last != null ? new TimeRange(first.Effectivity.Start, last.Effectivity.End) : null;
 			if (first != null && last != null) {
 				DateTime d;
 				// check start
@@ -204,6 +203,7 @@ namespace DomainModel{
 			DateTime end = range.End;
 			TrainingVersion first = versions.FirstOrDefault();
 			TrainingVersion last = versions.LastOrDefault();
+			if (first == null || last == null) return false;
 			// A range that spans every existing version is moved to start the day after the last
 			// version ends; its end is kept unless it would not lie after the new start.
 			if (range.StartsOnOrBefore(first.Effectivity.Start)
