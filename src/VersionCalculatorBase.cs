@@ -62,7 +62,7 @@ namespace DomainModel
             IVersioning last = versions.LastOrDefault();
 
             // no gap between Min and Max Versions
-            if (range.StartsOnOrBefore(first.GetEffectivity().Start) && range.EndsOnOrAfter(last.GetEffectivity().End))
+            if (range.StartsOnOrBefore(first.GetEffectivity().Start) && range.EndsOnOrAfter(last.GetEffectivity().End) && !new VersionHelper().IsMax(last.GetEffectivity().End))
             {
                 // The range covers every version, so it moves to the day after the last one ends.
                 // At least one day is kept: an end on or before the new start becomes start + 1
@@ -414,7 +414,7 @@ namespace DomainModel
             
 
                 // if MinMax
-                if (MoveIfMinMax(ReferenceRange, versions, out recommended))
+                if (versions.Count > 0 && MoveIfMinMax(ReferenceRange, versions, out recommended))
                 {
                     return true;
                 }
