@@ -93,7 +93,7 @@ namespace DomainModel {
             var last = versions.LastOrDefault();
 
             /* now create a test variable that encompasses all of our existing version dates */
-            var testRange = new TimeRange(first.Effectivity.Start, last.Effectivity.End);
+            var testRange = (first != null && last != null) ? new TimeRange(first.Effectivity.Start, last.Effectivity.End) : null;
 
             /* if all versions fall outside of our range, we'll end up in last */
             if (first != null && last != null) {
@@ -191,6 +191,9 @@ namespace DomainModel {
 
             var first = versions.FirstOrDefault();
             var last = versions.LastOrDefault();
+            if (first == null || last == null) {
+                return false;
+            }
 
             if (range.StartsOnOrBefore(first.Effectivity.Start) && range.EndsOnOrAfter(last.Effectivity.End)) {
                 start = last.Effectivity.End.AddDays(1);
