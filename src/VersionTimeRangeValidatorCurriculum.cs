@@ -181,6 +181,14 @@ namespace DomainModel
                         oldVersion = newVersion;
                         newVersion = versionHelper.GetNext(oldVersion, versions);
                     } while (newVersion != null);
+
+                    if (base.BeyondMinMax(ReferenceRange, oldVersion.Effectivity))
+                    {
+                        // Error Message
+                        ErrBuilder = new StringBuilder();
+                        ErrBuilder.AppendLine(String.Format(Resources.ErrorMessages.SE_TimeRange0IsBeyondTheTimeRangeExistingVersion1, this.ReferenceRange.ToString(), oldVersion.ToString()));
+                        return true;
+                    }
                 }
             }
             return false;
