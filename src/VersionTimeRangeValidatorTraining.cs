@@ -112,7 +112,7 @@ namespace DomainModel
         {
             // The walk starts at the version holding the range start, or at the earliest version
             // if none holds it. It then checks the range against each version that is followed by
-            // a gap.
+            // a gap, and against the last version.
             var first = versions.Where(v => v.Effectivity.Includes(ReferenceRange.Start));
             var firstVersion = first.FirstOrDefault();
             if (firstVersion == null)
@@ -142,6 +142,12 @@ namespace DomainModel
                         nextVersion = helper.GetNext(currentVersion, versions);
                     }
                     while (nextVersion != null);
+                }
+                if (BeyondMinMax(ReferenceRange, currentVersion.Effectivity))
+                {
+                    ErrBuilder = new StringBuilder();
+                    ErrBuilder.AppendLine(string.Format(ErrorMessages.SE_TimeRange0IsBeyondTheTimeRangeExistingVersion1, ReferenceRange.ToString(), currentVersion.ToString()));
+                    return true;
                 }
             }
             return false;
