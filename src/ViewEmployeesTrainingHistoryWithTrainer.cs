@@ -6,7 +6,7 @@ namespace DomainModel
     /// Entity type with no members of its own here; its properties come from the other parts of the
     /// partial class.
     /// </summary>
-    public class ViewEmployeesTrainingHistoryWithTrainer : Entity
+    public partial class ViewEmployeesTrainingHistoryWithTrainer : Entity
     {
         public ViewEmployeesTrainingHistoryWithTrainer()
         {
