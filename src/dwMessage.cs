@@ -258,7 +258,7 @@ namespace DomainModel
                 return false;
             }
 
-            foreach (var msg in messages)
+            foreach (var msg in messages.Where(m => m != null))
             {
                 msg.State = (int)newState;
             }
@@ -312,7 +312,7 @@ namespace DomainModel
                 return false;
             }
 
-            foreach (var msg in messages)
+            foreach (var msg in messages.Where(m => m != null))
             {
                 msg.EntityAspect.Delete();
             }
