@@ -842,19 +842,19 @@ namespace DomainModel {
         this.TrainingVersionEffectiveFrom = tv.EffectiveFrom;
         this.TrainingVersionEffectiveTo = tv.EffectiveTo;
         this.TrainingRegulation = tv.BasedOnRegulation;
-      }
       
-      Training training = tv.Training;
-      this.TrainingId = training.InternalId;
-      this.TrainingIDName = training.ID;
-      this.TrainingExpiryDate = training.ExpiryDate;
-      // A training without a type stores an empty string, not null, as the type name.
-      this.TrainingTypeName = BaseEntity.IsNullEntity(training.TrainingType) == true ? String.Empty : training.TrainingType.Name;
+        Training training = tv.Training;
+        this.TrainingId = training.InternalId;
+        this.TrainingIDName = training.ID;
+        this.TrainingExpiryDate = training.ExpiryDate;
+        // A training without a type stores an empty string, not null, as the type name.
+        this.TrainingTypeName = BaseEntity.IsNullEntity(training.TrainingType) == true ? String.Empty : training.TrainingType.Name;
 
-      TrainingGroup trg = training.TrainingGroup;
-      this.TrainingGroupId = trg.InternalId;
-      this.TrainingGroupName = trg.Name;
-      this.TrainingGroupFullPath = trg.FullPath;
+        TrainingGroup trg = training.TrainingGroup;
+        this.TrainingGroupId = trg.InternalId;
+        this.TrainingGroupName = trg.Name;
+        this.TrainingGroupFullPath = trg.FullPath;
+      }
       //Appointment
       Appointment app = dem.GetQuery<Appointment>().Where(ent => ent.Status == (int)Appointment.EntityStatus.Active).Where(ent => ent.InternalId.Equals(AppointmentId.Value)).FirstOrDefault();
       if (app != null)
@@ -900,7 +900,7 @@ namespace DomainModel {
       this.OrganisationHeadFullName = null;
       this.SupervisorId = null;
       this.SupervisorFullName = null;
-      Employment emp = pers.GetCurrentEmployeeEmployment();
+      Employment emp = pers != null ? pers.GetCurrentEmployeeEmployment() : null;
       if (emp != null)
       {
         this.EmploymentId = emp.InternalId;
@@ -1050,9 +1050,10 @@ namespace DomainModel {
       {
        // The key joins the employee id and the training version id with "|", in the same form
        // GetLastSuccessfulDateTime builds for its dictionary lookup and ConvertToGuidPairList
-       // splits apart. ToDictionary throws ArgumentException on the first repeated key, and dict
-       // then stays the empty dictionary created above.
-       dict = dem.dwGetALLRegisterLatestSuccessfulTrainingLight().Where(dw => dw.EmployeeId.HasValue).Where(dw => dw.TrainingVersionId.HasValue).ToDictionary(dw => dw.EmployeeId.Value.ToString() + "|" + dw.TrainingVersionId.Value.ToString(), dw => dw.LastSuccessfulAttended.Value);
+       // splits apart. Rows without a date are left out, so their pair reads as never attended.
+       // ToDictionary throws ArgumentException on the first repeated key, and dict then stays the
+       // empty dictionary created above.
+       dict = dem.dwGetALLRegisterLatestSuccessfulTrainingLight().Where(dw => dw.EmployeeId.HasValue).Where(dw => dw.TrainingVersionId.HasValue).Where(dw => dw.LastSuccessfulAttended.HasValue).ToDictionary(dw => dw.EmployeeId.Value.ToString() + "|" + dw.TrainingVersionId.Value.ToString(), dw => dw.LastSuccessfulAttended.Value);
       }
       catch (ArgumentException )
       {
@@ -1086,10 +1087,10 @@ namespace DomainModel {
               }
             }
           }
-          else
+          else if (reg.LastSuccessfulAttended.HasValue)
           {
-            // The first row seen for a key sets its value; later rows for the same key only
-            // compare against it.
+            // The first row with a date seen for a key sets its value; later rows for the same
+            // key only compare against it.
             dict.Add(keyStr, reg.LastSuccessfulAttended.Value);
           }
         }
