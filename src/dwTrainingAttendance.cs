@@ -503,11 +503,10 @@ namespace DomainModel
                             appointment.Status != 1)
                         {
                             // This takes the first modified attendant link of the appointment
-                            // without matching the employee, so a pending change to another
-                            // employee's link on the same appointment decides whether this row is
-                            // kept.
+                            // for this row's employee.
                             var appointmentEmployee = appointmentAttendantsUnsaved.Where(a => a.AppointmentId.HasValue)
                                                                                   .Where(a => a.AppointmentId.Value.Equals(dbAttendance.AppointmentId))
+                                                                                  .Where(a => a.EmployeeId.HasValue && a.EmployeeId.Value.Equals(dbAttendance.EmployeeId))
                                                                                   .FirstOrDefault();
 
                             if (!RelAppointmentEmployee.IsNullEntity(appointmentEmployee))
