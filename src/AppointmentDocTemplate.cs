@@ -608,6 +608,11 @@ namespace DomainModel
         {
             EmailConfig.CheckMailTransmissionEnabled();
 
+            if (!EmailConfig.Settings.MailToDefaultReceiver && string.IsNullOrEmpty(recipientEmailAddress))
+            {
+                return;
+            }
+
             MailMessage message = null;
 
             // Save Sneding for each person
