@@ -23,6 +23,9 @@ namespace DomainModel.Tests
             config.NextNo = 42;
             EntityManagerWrapper.SaveChanges(em);
             Assert.Equal("GMP-042/A", ReqIdConfig.GenerateNextId(Db.Fresh(em), null, true, "GMP"));
+            // the merge field is optional
+            config.ReqTypeMergeField = "";
+            Assert.Equal("[TYPE]-042/A", ReqIdConfig.GenerateNextId(em, config, true, "GMP"));
 
             config.NextNo = 1000;
             Assert.Throws<ValidationException>(() => ReqIdConfig.GenerateNextId(em, config));

@@ -91,6 +91,9 @@ namespace DomainModel.Tests
             Assert.Equal("Trainer", found.Person.Name);
             Assert.Equal("Academy", found.Organisation.Name);
             Assert.Empty(new TrainerSearch(new SearchTrainerOptions("nobody", "nowhere")).Search(em));
+            // by last name only, the organisation name left empty or null
+            Assert.Empty(new TrainerSearch(new SearchTrainerOptions("nobody", "")).Search(em));
+            Assert.Equal("Trainer", new TrainerSearch(new SearchTrainerOptions("train", null)).Search(em).Single().Person.Name);
 
             ViewSearchTrainerWithTrainingDetails trainer = ViewSearchTrainer.SearchTrainers(em, "tom", false, null).Single();
             Assert.Equal("SAF-01", trainer.TrainingID);
