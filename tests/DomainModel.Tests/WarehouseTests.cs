@@ -172,6 +172,20 @@ namespace DomainModel.Tests
         }
 
         [Fact]
+        public void ARegisterRowWithoutADateLeavesTheTrainingDue()
+        {
+            DomainModelEntityManager em = Start();
+            dwRegisterLatestSuccessfulTraining undated = dwRegisterLatestSuccessfulTraining.Create(em, Eve, new Guid("d0000000-0000-0000-0000-000000000412"));
+            undated.LastSuccessfulAttended = null;
+            EntityManagerWrapper.SaveChanges(em);
+
+            ServerPass.RunWarehouse(em, TextWriter.Null);
+            DateTime calculated;
+            IList<dwDueTraining> dues = new DataCatalogue(Db.Fresh(em)).GetDueTrainingCombineANDPreCached(null, null, null, null, null, null, null, null, out calculated);
+            Assert.Equal(new[] { "Early, Eve HYG", "Early, Eve SAF", "Late, Ed HYG", "Late, Ed SAF" }, Names(dues.Select(d => d.PersonFullName + " " + d.TrainingIDName)));
+        }
+
+        [Fact]
         public void TheStartsPassExpiresAPassedTrainingAndWritesTheDueTrainingsRun()
         {
             DomainModelEntityManager em = Start();
