@@ -613,7 +613,7 @@ namespace DomainModel {
       // outranks the party.
       if (Location.FirstOrDefault() != null) {
         DomainModel.Appointment app = Location.FirstOrDefault().Appointment;
-        if (app != null)
+        if (!IsNullEntity(app))
           return app;
       }
       // Without an appointment, the party is returned. This may be the null entity when the
