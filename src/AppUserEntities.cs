@@ -16,14 +16,16 @@ namespace DomainModel {
     {
         #region fields
         /// <summary>
-        /// The organisation and curriculum caches are shared by every caller in the process,
-        /// whichever user the first call was made for.
+        /// The caches are shared by every caller in the process; each answers only the user (for
+        /// organisations, the entity manager) it was filled for.
         /// </summary>
         private static bool m_UseCache = false;
         static private IList<TrainingGroup> m_TrainingGroups = new List<TrainingGroup>();
         private static AppUser m_TrainingGroupsUser;
         static private IList<Organisation> m_Organisations = new List<Organisation>();
+        private static IdeaBlade.EntityModel.EntityManager m_OrganisationsManager;
         private static IList<Curriculum> m_Curriculums = new List<Curriculum>();
+        private static AppUser m_CurriculumsUser;
 
         #endregion
         #region accessors
@@ -91,7 +93,7 @@ namespace DomainModel {
         {
             if (UseCache)
             {
-                if (m_Organisations.FirstOrDefault() != null)
+                if (m_Organisations.FirstOrDefault() != null && ReferenceEquals(m_OrganisationsManager, em))
                 {
                     return m_Organisations;
                 }
@@ -137,6 +139,7 @@ namespace DomainModel {
             if (UseCache)
             {
                 m_Organisations = organisations;
+                m_OrganisationsManager = em;
             }
             return organisations;
         }
@@ -145,7 +148,7 @@ namespace DomainModel {
         {
             if (UseCache)
             {
-                if (m_Curriculums.FirstOrDefault() != null)
+                if (m_Curriculums.FirstOrDefault() != null && ReferenceEquals(m_CurriculumsUser, user))
                 {
                     return m_Curriculums;
                 }
@@ -168,6 +171,7 @@ namespace DomainModel {
             if (UseCache)
             {
                 m_Curriculums = curricula;
+                m_CurriculumsUser = user;
             }
             return curricula;
         }
