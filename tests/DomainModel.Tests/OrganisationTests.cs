@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using DomainModel;
 using DordaDor.Core;
+using DordaDor.Core.Permission;
 using Xunit;
 using ValidationException = DordaDor.SkillCon.ValidationException;
 
@@ -30,6 +31,31 @@ namespace DomainModel.Tests
         }
 
         [Fact]
+        public void RenameByUserWithoutRightsOnTheParentsKeepsTheFullPath()
+        {
+            Db.Reset("SecurityRows.json");
+            DomainModelEntityManager em = Db.Login();
+            Organisation north = Organisation.CreateFromFullPath(em, "Department", "Head/Sales/North");
+            em.AppUsers.OfType<AppUserGroup>().Single(g => g.Name == "Clerks").AddEntityPermission(north, EntityPermission.View | EntityPermission.Update, ContainmentPermission.View);
+            EntityManagerWrapper.SaveChanges(em);
+
+            DomainModelEntityManager clerk = Db.Login("clerk");
+            clerk.GetQuery<Organisation>().Single(o => o.InternalId == north.InternalId).Name = "Nord";
+            EntityManagerWrapper.SaveChanges(clerk);
+
+            Assert.Equal("Head/Sales/Nord", Db.Fresh(em).GetQuery<Organisation>().Single(o => o.InternalId == north.InternalId).FullName);
+        }
+
+        [Fact]
+        public void GetAllTraineesGivesOnlyThisOrganisationsTrainees()
+        {
+            Db.Reset("SecurityRows.json");
+            DomainModelEntityManager em = Db.Login();
+            Organisation granted = em.GetQuery<Organisation>().Single(o => o.ID == "Granted");
+            Assert.Equal(new[] { "Inside" }, granted.GetAllTrainees().Select(p => p.Name));
+        }
+
+        [Fact]
         public void HeadTrainerAndEmploymentEndAreSaved()
         {
             Db.Reset();
@@ -55,6 +81,22 @@ namespace DomainModel.Tests
             Assert.Equal("School", readTeaching.Organisation.Name);
             Assert.Equal(GUIDsSetupForDefaultValues.TrainerRoleGUID, readTeaching.RoleInOrganisationId);
             Assert.Equal(DateTime.Today.AddDays(31).AddSeconds(-1), readTeaching.EffectiveTo);
+        }
+
+        [Fact]
+        public void DeletingTheHeadEmploymentOfAnExpiredHeadClearsTheHead()
+        {
+            Db.Reset();
+            DomainModelEntityManager em = Db.Login();
+            Organisation sales = Organisation.CreateFromFullPath(em, "Department", "Sales");
+            Person boss = Person.Create(em, true, Salutation.GetMr(em), null);
+            boss.ID = "B1"; boss.Name = "Boss";
+            sales.AssignHead(boss);
+            EntityManagerWrapper.SaveChanges(em);
+
+            boss.ExpiryDate = DateTime.Today.AddDays(-1);
+            em.GetQuery<Employment>().Single(e => e.PersonId == boss.InternalId).EntityAspect.Delete();
+            Assert.True(BaseEntity.IsNullEntity(sales.HeadPerson));
         }
 
         [Fact]
