@@ -269,13 +269,12 @@ namespace DomainModel.MessageProcessing
             if ((baseMsg == null) || (baseMsg.MessageId == Guid.Empty)) { return; }
 
             dwMessage msg = dwMessage.GetQueuedMessage(m_EM, baseMsg.MessageId);          
-            if (msg != null)
+            dwMessageProcessed processed =
+                m_EM.dwMessageProcessedQueue.Where(dwm => dwm.InternalId.Equals(baseMsg.MessageId))
+                .FirstOrDefault();
+            if (msg != null || processed != null)
             {
                 List<Entity> saveList = new List<Entity>();
-
-                dwMessageProcessed processed =
-                    m_EM.dwMessageProcessedQueue.Where(dwm => dwm.InternalId.Equals(msg.InternalId))
-                    .FirstOrDefault();
                
                 if (processed == null)
                     processed = dwMessageProcessed.CreateFrom(m_EM, msg, msg.InternalId);
@@ -284,8 +283,11 @@ namespace DomainModel.MessageProcessing
                 processed.ProcessedOn = DateTime.Now;
                 saveList.Add(processed);
 
-                msg.EntityAspect.Delete();
-                saveList.Add(msg);
+                if (msg != null)
+                {
+                    msg.EntityAspect.Delete();
+                    saveList.Add(msg);
+                }
 
                 m_EmHelper.Commit(saveList);
 
