@@ -214,17 +214,17 @@ namespace DomainModel.MessageProcessing
         /// <param name="newState"><see cref="DordaDor.Core.MessageQueue.MessageState"/></param>
         public virtual void MoveToProcessed(EntityManager em, BaseMessage baseMsg, MessageState newState)
         {
-            // Looks the queued row up by the message id; if it is already gone, nothing happens.
+            // Looks the queued row and the processed row up by the message id; a message taken
+            // with Dequeue has only its processed row left. If neither is there, nothing happens.
             Entity ent = dwMessage.GetQueuedMessage(em, baseMsg.MessageId);
             dwMessage msg = ent as dwMessage;
-            if (msg == null)
+            dwMessageProcessed processedMsg = (from m in em.GetQuery<dwMessageProcessed>()
+                                               where m.InternalId.Equals(baseMsg.MessageId)
+                                               select m).FirstOrDefault();
+            if (msg == null && processedMsg == null)
             {
                 return;
             }
-
-            dwMessageProcessed processedMsg = (from m in em.GetQuery<dwMessageProcessed>()
-                                               where m.InternalId.Equals(msg.InternalId)
-                                               select m).FirstOrDefault();
 
             if (processedMsg == null)
             {
@@ -253,7 +253,7 @@ namespace DomainModel.MessageProcessing
                 processedMsg.ErrorInfo = baseMsg.ErrorInfo;
             }
 
-            msg.EntityAspect.Delete();
+            if (msg != null) msg.EntityAspect.Delete();
 
             if (CommitOnMethodCompletion)
             {
@@ -261,7 +261,7 @@ namespace DomainModel.MessageProcessing
                 List<Entity> entities = new List<Entity>();
 
                 entities.Add(processedMsg);
-                entities.Add(msg);
+                if (msg != null) entities.Add(msg);
                 mgr.Commit(entities);
 
                 entities.Clear();
