@@ -28,5 +28,18 @@ namespace DomainModel.Tests
             auActionDetailWrapper salutation = edit.ActionDetails.Single(d => d.PropertyName == "Salutation");
             Assert.Equal(new[] { null, Salutation.GetMs(em).Name }, new[] { salutation.OldValue, salutation.NewValue });
         }
+
+        [Fact]
+        public void TheEmailHistoryOfAPersonListsEachChangeOnce()
+        {
+            Db.Reset("MessageRows.json");
+            DomainModelEntityManager em = Db.Login();
+            Person person = em.GetQuery<Person>().Single(p => p.ID == "P1");
+            EmailAddress.Create(em, person, em.GetQuery<EmailAddressType>().First(), "anna@example.com");
+            EntityManagerWrapper.SaveChanges(em);
+
+            auActionWrapper added = auActionWrapper.GetAuditTrails(Db.Fresh(em), person.InternalId, AuditActionCategoryID.Email, new TimeRange(DateTime.Today, Defines.MaxDate)).Single();
+            Assert.Equal(AuditActionCategoryID.Email, added.ActionCategory);
+        }
     }
 }
