@@ -432,7 +432,7 @@ using DordaDor.ThirdParty.IdeaBlade;
         /// </summary>
         /// <param name="args">Information about each set. Intercept execution to add additional functionality to set.</param>
         [AfterSet(CurriculumVersion.EntityPropertyNames.EffectiveFrom)]
-        public void AfterSetEffectiveFrom(DataEntityPropertySetInterceptorArgs<Employment, System.DateTime> args)
+        public void AfterSetEffectiveFrom(DataEntityPropertySetInterceptorArgs<CurriculumVersion, System.DateTime> args)
         {
             this.EffectivityValidated = false;
             // Runs after the new EffectiveFrom is stored, so reading EffectiveFrom here gives the
@@ -446,7 +446,7 @@ using DordaDor.ThirdParty.IdeaBlade;
         /// </summary>
         /// <param name="args">Information about each set. Intercept execution to add additional functionality to set.</param>
         [AfterSet(CurriculumVersion.EntityPropertyNames.EffectiveTo)]
-        public void AfterSetEffectiveTo(DataEntityPropertySetInterceptorArgs<Employment, System.DateTime> args)
+        public void AfterSetEffectiveTo(DataEntityPropertySetInterceptorArgs<CurriculumVersion, System.DateTime> args)
         {
             this.EffectivityValidated = false;
             // Keeps the cached Effectivity range in step with EffectiveTo. Clearing
