@@ -204,10 +204,10 @@ namespace DomainModel{
 			TrainingVersion first = versions.FirstOrDefault();
 			TrainingVersion last = versions.LastOrDefault();
 			if (first == null || last == null) return false;
-			// A range that spans every existing version is moved to start the day after the last
-			// version ends; its end is kept unless it would not lie after the new start.
+			// A range that spans every existing version, the last not endless, is moved to start the
+			// day after the last version ends; its end is kept unless it would not lie after the new start.
 			if (range.StartsOnOrBefore(first.Effectivity.Start)
-				&& range.EndsOnOrAfter(last.Effectivity.End)) {
+				&& range.EndsOnOrAfter(last.Effectivity.End) && !new VersionHelper().IsMax(last)) {
 					start = last.Effectivity.End;
 					start = start.AddDays(1);
 					end = end <= start ? start.AddDays(1) : end;
