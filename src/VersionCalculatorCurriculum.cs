@@ -181,7 +181,7 @@ namespace DomainModel {
 
         /// <summary>
         /// Handles a range at either extreme. A range covering every version is moved after the
-        /// last one. With one endless version, a range starting on or before it is moved ahead of
+        /// last one, unless that one is endless. With one endless version, a range starting on or before it is moved ahead of
         /// it.
         /// </summary>
         private bool MoveIfMinMax(TimeRange range, IList<CurriculumVersion> versions, out TimeRange newRange) {
@@ -195,7 +195,7 @@ namespace DomainModel {
                 return false;
             }
 
-            if (range.StartsOnOrBefore(first.Effectivity.Start) && range.EndsOnOrAfter(last.Effectivity.End)) {
+            if (range.StartsOnOrBefore(first.Effectivity.Start) && range.EndsOnOrAfter(last.Effectivity.End) && !new VersionHelper().IsMax(last.EffectiveTo)) {
                 start = last.Effectivity.End.AddDays(1);
                 // Keeps at least one day. For example, if the last version ends on the 5th, start
                 // is the 6th and any end up to the 6th becomes the 7th.
