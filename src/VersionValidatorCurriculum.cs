@@ -170,8 +170,8 @@ namespace DomainModel
             CurriculumVersion version2 = helper.GetNext(version1, versions);
             if (version2 == null) return false;
 
-            // Walks consecutive pairs of versions. The reference range fails only where a gap
-            // follows version1 and the range extends beyond version1's own period.
+            // Walks consecutive pairs of versions. The reference range fails where a gap follows
+            // version1, or version1 is the last one, and the range extends beyond its own period.
             do
             {
                 if (helper.HasGap(version1.Effectivity, version2.Effectivity) && BeyondMinMax(ReferenceRange, version1.Effectivity))
@@ -186,6 +186,14 @@ namespace DomainModel
                 version2 = helper.GetNext(version1, versions);
             }
             while (version2 != null);
+
+            if (BeyondMinMax(ReferenceRange, version1.Effectivity))
+            {
+                ErrBuilder = new StringBuilder();
+                ErrBuilder.AppendLine(String.Format(ErrorMessages.SE_TimeRangeOfVersion0IsBeyondTheTimeRangeExistingVersion1, ReferenceVersion.ToString(), version1.ToString()));
+
+                return true;
+            }
 
             return false;
         }
