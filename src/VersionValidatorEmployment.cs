@@ -263,6 +263,15 @@ namespace DomainModel
                         oldVersion = newVersion;
                         newVersion = versionHelper.GetNext(oldVersion, versions);
                     } while (newVersion != null);
+
+                    if (base.BeyondMinMax(ReferenceRange, oldVersion.Effectivity))
+                    {
+                        ErrBuilder = new StringBuilder();
+                        ErrBuilder.AppendLine(String.Format(Resources.ErrorMessages.SE_TimeRangeOfEmployment0IsBeyondTheTimeRangeOfExistingEmployment1, 
+                                                            ReferenceVersion.ToString(), 
+                                                            oldVersion.ToString()));
+                        return true;
+                    }
                 }
             }
             return false;
