@@ -252,6 +252,15 @@ namespace DomainModel
                         prevVer = nextVer;
                         nextVer = helper.GetNextVersion(prevVer, versions);
                     } while (nextVer != null);
+
+                    if (BeyondMinMax(ReferenceRange, prevVer.Effectivity))
+                    {
+                        ErrBuilder = new StringBuilder();
+                        ErrBuilder.AppendLine(
+                            string.Format(Resources.ErrorMessages.SE_TimeRangeOfVersion0IsBeyondTheTimeRangeExistingVersion1,
+                                ReferenceVersion.ToString(), prevVer.ToString()));
+                        return true;
+                    }
                 }
             }
 
