@@ -235,6 +235,15 @@ namespace DomainModel
                         current = next;
                         next = helper.GetNextVersion(current, versions);
                     } while (next != null);
+
+                    if (BeyondMinMax(ReferenceRange, current.Effectivity))
+                    {
+                        ErrBuilder = new StringBuilder();
+                        ErrBuilder.AppendLine(
+                            string.Format(ErrorMessages.SE_TimeRange0IsBeyondTheTimeRangeExistingVersion1,
+                            ReferenceRange.ToString(), current.ToString()));
+                        return true;
+                    }
                 }
 
             }
