@@ -366,12 +366,12 @@ namespace DomainModel
             if (Object.ReferenceEquals(parent, child) || parent.InternalId == child.InternalId)
                 throw new DordaDor.SkillCon.ValidationException(ErrorMessages.SE_TrainingCannotCoverSelf);
 
-            // Duplicate detection compares Child by reference against the parent's existing
-            // coverage children, so a second copy of the same training loaded into another manager
-            // would not be caught here. RelCoverageChildren lists only active records, so a
+            // Duplicate detection compares Child by reference or by InternalId against the parent's
+            // existing coverage children, so a second copy of the same training loaded into another
+            // manager is caught as well. RelCoverageChildren lists only active records, so a
             // soft-deleted coverage does not block adding the same child again.
             if (parent.RelCoverageChildren != null && parent.RelCoverageChildren.FirstOrDefault() != null &&
-                    parent.RelCoverageChildren.Where(r => r.Child == child).FirstOrDefault() != null)
+                    parent.RelCoverageChildren.Where(r => r.Child == child || (r.Child != null && r.Child.InternalId == child.InternalId)).FirstOrDefault() != null)
                 throw new DordaDor.SkillCon.ValidationException(string.Format(ErrorMessages.SE_Training0AlreadyCovered, child.ID));
 
             relCov.InternalId = Guid.NewGuid();
