@@ -389,10 +389,10 @@ namespace DomainModel {
         // present and has at least one row. An empty or null collection lets any child through.
         if (parent.RelRecommendedChildren != null) {
             if (parent.RelRecommendedChildren.FirstOrDefault() != null) {
-                // Existing rows are matched on the Child navigation by reference, not by ChildId.
+                // Existing rows are matched on the Child navigation by reference or by InternalId.
                 // Rows whose Status marks them deleted are still in this collection, so they also
                 // count as duplicates.
-                if (parent.RelRecommendedChildren.Where(r => r.Child == child).FirstOrDefault() != null) {
+                if (parent.RelRecommendedChildren.Where(r => r.Child == child || (r.Child != null && r.Child.InternalId == child.InternalId)).FirstOrDefault() != null) {
                     // The message is filled with the child's ID value, not its InternalId.
                     throw new DordaDor.SkillCon.ValidationException(String.Format(DomainModel.Resources.ErrorMessages.SE_Training0AlreadyAddedAsRecommended, child.ID));
                 }
