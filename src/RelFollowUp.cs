@@ -326,11 +326,11 @@ namespace DomainModel
 
             // The duplicate check looks only at the parent's existing follow-up links. A null or
             // empty collection skips it. Links are matched on the Training instance passed in as
-            // child, and Status is not filtered, so a link already marked deleted (Status 1) still
-            // counts as a duplicate.
+            // child or on its InternalId, and Status is not filtered, so a link already marked
+            // deleted (Status 1) still counts as a duplicate.
             if (parent.RelFollowUpChildren != null)
                 if (parent.RelFollowUpChildren.FirstOrDefault() != null)
-                    if (parent.RelFollowUpChildren.Where(r => r.Child == child).FirstOrDefault() != null)
+                    if (parent.RelFollowUpChildren.Where(r => r.Child == child || (r.Child != null && r.Child.InternalId == child.InternalId)).FirstOrDefault() != null)
                         throw new DordaDor.SkillCon.ValidationException(string.Format(ErrorMessages.SE_Training0AlreadyAddedAsFollowUp, child.ID));
  
             
