@@ -65,6 +65,25 @@ namespace DomainModel.Tests
         }
 
         [Fact]
+        public void VersionCalculatorsTakeAnOpenRangeFromBeforeTheFirstVersion()
+        {
+            Db.Reset("VersioningRows.json");
+            DomainModelEntityManager em = Db.Login();
+            Guid id = TwoVersionTraining(em).InternalId;
+            Guid cid = TwoVersionCurriculum(em).InternalId;
+            DomainModelEntityManager read = Db.Fresh(em);
+            Training training = read.Trainings.Where(t => t.InternalId == id).First();
+            Curriculum curriculum = read.Curriculums.Where(c => c.InternalId == cid).First();
+            DateTime dec = new DateTime(2029, 12, 1);
+
+#pragma warning disable CS0612
+            Assert.Equal(Jul.AddDays(1), new VersionCalculatorForTraining(training, new TimeRange(dec, Defines.MaxDate)).Calculate().Start);
+            Assert.Equal(Jul.AddDays(1), new VersionCalculator(training, new TimeRange(dec, Defines.MaxDate)).Calculate().Start);
+#pragma warning restore CS0612
+            Assert.Equal(new DateTime(2029, 12, 31), new VersionCalculatorCurriculum(curriculum, new TimeRange(dec, Defines.MaxDate)).Calculate().End);
+        }
+
+        [Fact]
         public void CurriculumCalculatorEndsTheOpenVersionOrRefusesWhenItWouldCoverIt()
         {
             Db.Reset("VersioningRows.json");
@@ -186,6 +205,46 @@ namespace DomainModel.Tests
             Assert.Equal(4, read.Trainings.Where(t => t.InternalId == training.InternalId).First().TrainingVersions.Count);
             Assert.Equal(4, read.Curriculums.Where(c => c.InternalId == curriculum.InternalId).First().CurriculumVersions.Count);
             Assert.Equal(4, read.GetQuery<Employment>().Where(e => e.PersonId == person.InternalId).ToList().Count);
+        }
+
+        [Fact]
+        public void ARangeFromTheLastGapOverTheLastVersionIsRefused()
+        {
+            Db.Reset("VersioningRows.json");
+            DomainModelEntityManager em = Db.Login();
+            GappedVersions(em, out Training training, out Curriculum curriculum);
+            Organisation org = Organisation.CreateFromFullPath(em, "Department", "Sales");
+            Person person = Person.Create(em, true, Salutation.GetMr(em), null);
+            person.ID = "P1"; person.Name = "Super";
+            RoleInOrganisation supervisor = em.GetQuery<RoleInOrganisation>().Where(r => r.InternalId == GUIDsSetupForDefaultValues.SupervisorRoleGUID).First();
+            Employment.Create(em, org, person, supervisor, R(1, 1, 2, 28));
+            Employment.Create(em, org, person, supervisor, R(6, 1, 12, 31));
+            EntityManagerWrapper.SaveChanges(em);
+            DomainModelEntityManager read = Db.Fresh(em);
+            Training readTraining = read.Trainings.Where(t => t.InternalId == training.InternalId).First();
+            Curriculum readCurriculum = read.Curriculums.Where(c => c.InternalId == curriculum.InternalId).First();
+            TimeRange overLast = new TimeRange(new DateTime(2030, 5, 1), new DateTime(2031, 1, 31));
+
+            Assert.StartsWith("Time Range of version 2030-05-01 - 2031-01-31 is beyond the existing time range of version", Refusal(new VersionTimeRangeValidatorTraining(overLast, readTraining, read)));
+            Assert.StartsWith("Time Range of version 2030-05-01 - 2031-01-31 is beyond the existing time range of version", Refusal(new VersionTimeRangeValidatorCurriculum(overLast, readCurriculum, read)));
+            Assert.Null(Refusal(new VersionTimeRangeValidatorCurriculum(new TimeRange(new DateTime(2031, 1, 1), Defines.MaxDate), readCurriculum, read)));
+            CurriculumVersion.Create(em, curriculum, "x", new TimeRange(overLast.Start, overLast.End));
+            Assert.Contains("is beyond the existing time range of version", SaveRefusal(em));
+            Employment.Create(em, org, person, supervisor, new TimeRange(overLast.Start, overLast.End));
+            Assert.StartsWith("Time Range of employment", SaveRefusal(em));
+        }
+
+        [Fact]
+        public void ASavedCurriculumVersionIsCheckedAgainWhenItsEffectivityChanges()
+        {
+            Db.Reset("VersioningRows.json");
+            DomainModelEntityManager em = Db.Login();
+            Curriculum curriculum = Curriculum.Create(em, "C-again", "1", R(1, 1, 2, 28), "", null, 0);
+            CurriculumVersion second = CurriculumVersion.Create(em, curriculum, "2", R(4, 1, 4, 30));
+            EntityManagerWrapper.SaveChanges(em);
+
+            second.Effectivity = R(2, 1, 4, 30);
+            Assert.StartsWith("Start Date of version", SaveRefusal(em));
         }
 
         [Fact]
