@@ -148,12 +148,13 @@ namespace DomainModel.MessageTypes
 
 					strErrInfo = string.IsNullOrEmpty(strErrInfo) ? strErrInfo2 : String.Format("{0} \r\n {1}", strErrInfo, strErrInfo2);
 				}
+				appHelperEM = null;
+				throw;
 			}
 			finally
 			{
-				// The commit runs even after an exception, so any deletes marked before the
-				// failure are still saved.
-				CommitAndCleanup(appHelperEM);
+				// Commits the marked deletes, unless an exception was rethrown above.
+				if (appHelperEM != null) CommitAndCleanup(appHelperEM);
 				appHelperEM = null;
 			}
 		}
