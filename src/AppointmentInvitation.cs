@@ -228,7 +228,7 @@ namespace DomainModel
             {
                 System.IO.Stream outStreamForPreview = new System.IO.MemoryStream();
                 RegisterStream(outStreamForPreview);
-                mainDoc.Save(outStreamForPreview, Aspose.Words.SaveFormat.MHtml);
+                mainDoc.Save(outStreamForPreview, Aspose.Words.SaveFormat.Mhtml);
                 outStreamForPreview.Position = 0;
 
                 mail = Aspose.Email.Mail.MailMessage.Load(outStreamForPreview, new Aspose.Email.Mail.MhtmlLoadOptions());

@@ -18,8 +18,7 @@ namespace Aspose.Words
     public enum SaveFormat
     {
         Doc,
-        Mhtml,
-        MHtml = Mhtml
+        Mhtml
     }
 
     public abstract class Node
