@@ -1358,7 +1358,7 @@ namespace DomainModel {
 		}
 		#endregion
 
-		// #1285, in portal flag sendAsConfirmation is object to confirm set to ON when there confirmation in notification is OFF
+		// In portal flag sendAsConfirmation is object to confirm set to ON when there confirmation in notification is OFF
 		[AfterGet("SendAsConfirmation")]
 		public void AfterGetSendAsConfirmation(DataEntityPropertyGetInterceptorArgs<NotificationRun, Boolean> args)
 		{

@@ -119,7 +119,7 @@ namespace DomainModel
             }
 
             // no reason to check this one as it is recognized as endless range
-            if (searchedItem.GetEffectivity().End.Date != Defines.MaxDate.Date )// Bug 2216 
+            if (searchedItem.GetEffectivity().End.Date != Defines.MaxDate.Date )
             {
 
                 VersionHelper helper = new VersionHelper();

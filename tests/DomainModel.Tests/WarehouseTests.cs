@@ -10,7 +10,7 @@ using Xunit;
 namespace DomainModel.Tests
 {
     /// <summary>
-    /// The data warehouse (jobs 20-24) over WarehouseRows.json, as of the simulated date 1 June 2024:
+    /// The data warehouse over WarehouseRows.json, as of the simulated date 1 June 2024:
     /// Eve (Production, head Hanna) needs hygiene (passed 1 May 2024, every 12 months) and safety
     /// (never attended, version from 1 Jan 2024, to be done by 31 Dec 2024, expiring 31 Jan 2025); Ed (Lab, head Hugo) needs both through the
     /// curriculum Basics and passed hygiene on 1 June 2022. Sam supervises both.
