@@ -676,11 +676,11 @@ namespace DomainModel
 
                 // Duplicates are removed using Person equality.
                 persons = persons.Distinct().ToList();
-                var wtf = persons.Where(p => p == null).ToList();
+                var nullPersons = persons.Where(p => p == null).ToList();
 
                 #endregion
 
-                if (wtf.Count > 0)
+                if (nullPersons.Count > 0)
                 {
                     Console.WriteLine("Empty person");
                 }

@@ -600,14 +600,14 @@ namespace DomainModel
         /// <param name="newSupervisor">The new supervisor.</param>
         public void SetSupervisor(Person newSupervisor)
         {
-            Person rs = this.Supervisor;
+            Person oldSupervisor = this.Supervisor;
             // Removing an existing supervisor first checks whether that person still supervises
             // anyone else. If not, their supervisor-role employment is deleted before the link is
             // cleared.
-            if (!IsNullEntity(rs) && newSupervisor == null)
+            if (!IsNullEntity(oldSupervisor) && newSupervisor == null)
             {
                 // at this point, must disassociate 
-                CheckSupervisorEmployment(rs);
+                CheckSupervisorEmployment(oldSupervisor);
 
                 this.Supervisor = null;
                 return;
@@ -619,7 +619,7 @@ namespace DomainModel
             }
             // Reassigning the same supervisor is a no-op, so no supervisor-role employment gets
             // created or touched.
-            if (!IsNullEntity(rs) && rs == newSupervisor)
+            if (!IsNullEntity(oldSupervisor) && oldSupervisor == newSupervisor)
             {
                 // No need to change the supervisor
                 return;

@@ -989,18 +989,18 @@ namespace DomainModel
                 if(myAuActDetail != null) {
                     // 99 stands in when a value is missing and is cast to the enum as it is. If no
                     // member has that value, ToString gives "99".
-                    int tmpVonInt = 99;
-                    int tmpNachInt = 99;
+                    int oldMode = 99;
+                    int newMode = 99;
 
                     if(!string.IsNullOrEmpty(myAuActDetail.OldValue)) {
                         // Throws FormatException if the logged value is not an integer string.
-                        tmpVonInt = Convert.ToInt32(myAuActDetail.OldValue);
+                        oldMode = Convert.ToInt32(myAuActDetail.OldValue);
                     }
                     if(!string.IsNullOrEmpty(myAuActDetail.NewValue)) {
-                        tmpNachInt = Convert.ToInt32(myAuActDetail.NewValue);
+                        newMode = Convert.ToInt32(myAuActDetail.NewValue);
                     }
-                    myAuActDetail.OldValue = ((NotificationTBDHandlingMode)tmpVonInt).ToString();
-                    myAuActDetail.NewValue = ((NotificationTBDHandlingMode)tmpNachInt).ToString();
+                    myAuActDetail.OldValue = ((NotificationTBDHandlingMode)oldMode).ToString();
+                    myAuActDetail.NewValue = ((NotificationTBDHandlingMode)newMode).ToString();
                 }
             }
 

@@ -848,10 +848,10 @@ namespace DomainModel
                 throw new ValidationException(string.Format(ErrorMessages.SE_Person0HasNoEmploymentWithSupervisorRole, Name));
             }
 
-            foreach (Employment em in emps)
+            foreach (Employment employment in emps)
             {
-                em.EffectiveTo = DateTime.Now;
-                em.EntityAspect.Delete();
+                employment.EffectiveTo = DateTime.Now;
+                employment.EntityAspect.Delete();
             }
 
             RoleInOrganisation role = RoleTrainee.GetTraineeRole(this.EntityAspect.EntityManager);
@@ -862,11 +862,11 @@ namespace DomainModel
                                               && e.Supervisor == this
                                               select e).ToList();
 
-            foreach (Employment em in empsTrainees)
+            foreach (Employment employment in empsTrainees)
             {
                 // Trainees get the null-entity person instead of a CLR null, which keeps
                 // navigation reads on those employments non-null.
-                em.Supervisor = this.EntityAspect.EntityManager.GetNullEntity<Person>();
+                employment.Supervisor = this.EntityAspect.EntityManager.GetNullEntity<Person>();
             }
 
             VersionableEmployment.Reset();
@@ -973,13 +973,13 @@ namespace DomainModel
         public void UnsetSubordinates(IList<Employment> subOrdsEmployments)
         {
             if (subOrdsEmployments == null) { return; }
-            foreach (Employment em in subOrdsEmployments)
+            foreach (Employment employment in subOrdsEmployments)
             {
-                if (!BaseEntity.IsNullEntity(em.Supervisor))
+                if (!BaseEntity.IsNullEntity(employment.Supervisor))
                 {
-                    if (this.InternalId.Equals(em.Supervisor.InternalId))
+                    if (this.InternalId.Equals(employment.Supervisor.InternalId))
                     {
-                        em.Supervisor = this.EntityAspect.EntityManager.GetNullEntity<Person>(); // Null supervisor 
+                        employment.Supervisor = this.EntityAspect.EntityManager.GetNullEntity<Person>(); // Null supervisor 
                     }
                 }
             }

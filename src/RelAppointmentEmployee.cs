@@ -93,14 +93,13 @@ namespace DomainModel
 
 					foreach (RelEmployeeTraining t in tobedone)
 					{
-						RelEmployeeTraining dt = t;
-						if ((t.ManualNextAttendance.HasValue && !(DordaDor.Core.Defines.IsEmptyDate(dt.ManualNextAttendance.Value)))
-						&& !(DordaDor.Core.Defines.IsEmptyDate(dt.ManualNextAttendance.Value)))
+						if ((t.ManualNextAttendance.HasValue && !(DordaDor.Core.Defines.IsEmptyDate(t.ManualNextAttendance.Value)))
+						&& !(DordaDor.Core.Defines.IsEmptyDate(t.ManualNextAttendance.Value)))
 						{
 							rtv.ManualNextAttendance = t.ManualNextAttendance.Value;
 						}
-						if ((t.ToBeDoneDate.HasValue && !(DordaDor.Core.Defines.IsEmptyDate(dt.ToBeDoneDate.Value)))
-						&& !(DordaDor.Core.Defines.IsEmptyDate(dt.ToBeDoneDate.Value)))
+						if ((t.ToBeDoneDate.HasValue && !(DordaDor.Core.Defines.IsEmptyDate(t.ToBeDoneDate.Value)))
+						&& !(DordaDor.Core.Defines.IsEmptyDate(t.ToBeDoneDate.Value)))
 						{
 							rtv.ToBeDoneDate = t.ToBeDoneDate.Value;
 						}

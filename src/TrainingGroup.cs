@@ -911,13 +911,13 @@ namespace DomainModel {
     /// </summary>
     public static TrainingGroup GetRoot(DomainModelEntityManager em) {
 
-      TrainingGroupEx ex = new TrainingGroupEx(em);
+      TrainingGroupEx groupLookup = new TrainingGroupEx(em);
 
       // we dont want to go by status because
       // we can't simply set it to Deleted,
       // this is the non-delete root that should be used by anyone creating
       // a new group.
-      TrainingGroup root = ex.GetEntity(GUIDsSetupForDefaultValues.RootTrainingGroupGUID);
+      TrainingGroup root = groupLookup.GetEntity(GUIDsSetupForDefaultValues.RootTrainingGroupGUID);
 
       if (root == null) {
         throw new SkillConException(DomainModel.Resources.ErrorMessages.SE_RootTrainingGroupNotSetUp);

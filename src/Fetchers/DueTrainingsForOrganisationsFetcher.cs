@@ -521,10 +521,10 @@ namespace DomainModel.Fetchers
 
             // Only employments with the trainee role count; other roles never make an organisation
             // eligible.
-            Organisation emps = query
+            Organisation organisationWithTrainees = query
                 .FirstOrDefault(o => o.Employments.Any(emp => emp.RoleInOrganisation.InternalId.Equals( GUIDsSetupForDefaultValues.TraineeRoleGUID )));
 
-            return (emps == null) ? false : true; 
+            return (organisationWithTrainees == null) ? false : true; 
         }
         
         /// <summary>

@@ -85,21 +85,21 @@ namespace DomainModel.MessageTypes
 				{
 					// DataSourceOnly reads from the database, bypassing the cache, so a row that
 					// was only just saved can still be found.
-					RelEmployeeTraining cnc = this.DomainEntityManager.GetQuery<RelEmployeeTraining>()
+					RelEmployeeTraining relEmployeeTraining = this.DomainEntityManager.GetQuery<RelEmployeeTraining>()
 										  .With(QueryStrategy.DataSourceOnly)
 										  .Where(e => guidEnt.Equals(e.InternalId)).FirstOrDefault();
 
 					// This return skips the catch block, but the finally block still commits;
 					// strErrInfo is only a local variable and is never reported.
-					if (cnc == null)
+					if (relEmployeeTraining == null)
 					{
 						strErrInfo = String.Format("Cannot get entity by Guid [{0}]. ErrorSource[{1}]", guidEnt, this.TypeName);
 
 						return;
 					}
 
-					m_TrainingId = cnc.Training.InternalId;
-					m_EmployeeId = cnc.Employee.InternalId;
+					m_TrainingId = relEmployeeTraining.Training.InternalId;
+					m_EmployeeId = relEmployeeTraining.Employee.InternalId;
 				}
 
 				// Every required-training row for this employee and training pair is marked for

@@ -68,9 +68,9 @@ namespace DomainModel.MessageTypes
 		/// </summary>
 		protected override void DoExecute()
 		{
-			DomainModelEntityManager bhv = this.DomainEntityManager;
+			DomainModelEntityManager em = this.DomainEntityManager;
 
-			AppHelperEntityManager appHelperEM = new AppHelperEntityManager(bhv);
+			AppHelperEntityManager appHelperEM = new AppHelperEntityManager(em);
 			IList<dwTrainingAttendance> attendances = new List<dwTrainingAttendance>();
 
 			try
@@ -280,8 +280,8 @@ namespace DomainModel.MessageTypes
 		private bool GetEntity()
 		{
 			Guid guidEnt = this.EntityId;
-			DomainModelEntityManager bhv = this.DomainEntityManager;
-			m_Entity = bhv.GetQuery<RelAppointmentEmployee>()
+			DomainModelEntityManager em = this.DomainEntityManager;
+			m_Entity = em.GetQuery<RelAppointmentEmployee>()
 				.Where(e => guidEnt.Equals(e.InternalId))
 				.Where(e => e.Status == IdeaBlade.Core.ObjectStatus.Unchanged)
 				.FirstOrDefault();
