@@ -449,7 +449,6 @@ namespace DomainModel
                     {
                         foreach (EmployeeTrainingsData data in list)
                         {
-                            DateTime tbd = data.ToBeDoneDate;
                             if (!DordaDor.Core.Defines.IsEmptyDate(data.ToBeDoneDate))
                             {
                                 data.NextDue = data.ToBeDoneDate;
@@ -482,7 +481,6 @@ namespace DomainModel
                     {
                         foreach (EmployeeTrainingsData data in list)
                         {
-                            DateTime tbd = data.ToBeDoneDate;
                             if (!DordaDor.Core.Defines.IsEmptyDate(data.ToBeDoneDate))
                             {
                                 data.NextDue = data.ToBeDoneDate;
@@ -759,7 +757,6 @@ namespace DomainModel
                     {
                         foreach (EmployeeTrainingsData data in list)
                         {
-                            DateTime tbd = data.ToBeDoneDate;
                             if (!DordaDor.Core.Defines.IsEmptyDate(data.ToBeDoneDate))
                             {
                                 data.NextDue = data.ToBeDoneDate;

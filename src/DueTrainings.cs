@@ -289,7 +289,6 @@ namespace DomainModel
                for (int i = dueVersionsNo; i > 0; i--)
                {
                   TrainingVersion trainignVersion = dueVersions[i - 1];
-                  Guid trainingVersionId = trainignVersion.InternalId;
                   
                   if (appointmentTrainingStatuses.ContainsKey(trainignVersion))
                   {

@@ -1014,8 +1014,6 @@ namespace DomainModel {
 			string host = client.Host;
 			int port = client.Port;
 
-			bool useSSL = client.SecurityOptions.HasFlag(Aspose.Email.SecurityOptions.SSLExplicit);
-
 			Boolean bExecute = Execute(person, bSetTBD, docTemplate, encoding, client, null);
 
 			/*

@@ -1571,7 +1571,6 @@ namespace DomainModel
         [BeforeSet("ID")]
         public void BeforeSetID(DataEntityPropertySetInterceptorArgs<Party, string> args)
         {
-            string id = args.Value;
         }
         #endregion BeforeSetID
 

@@ -120,7 +120,6 @@ namespace DomainModel {
     [Obsolete("Use dwGetDueTrainingsSPQuery()")]
     static IList<dwDueTraining> GetAllByProcessCompletedId(DomainModelEntityManager em, Guid processCompletedId) {
 
-      var startTime = System.DateTime.Now;
       // The call is materialised at once, so the process-id lookup runs in full before the method
       // returns.
       var retList = em.dwGetDueTrainings(processCompletedId).ToList();

@@ -43,8 +43,6 @@ namespace DomainModel {
     /// </summary>
     static public IList<dwSimulatedComplianceCurriculum> GetSimulatedComplianceEmployeeReqProfileBySPQuery(DomainModelEntityManager em, SPQueryByEmployeeId spQuery)
     {
-        // emptyDate is read here but not used by the rest of this method.
-        DateTime emptyDate = DordaDor.Core.Defines.EmptyDate;
         // spQuery and its Instance are dereferenced without a check, so a null argument at either
         // level throws before any query runs.
         IList<dwSimulatedComplianceCurriculum> simulatedComplianceEmployeeReqProfile = em.dwSimulatedGetComplianceEmployeeReqProfileSPQuery(Guid.Empty, spQuery.Instance.QueryId)

@@ -96,8 +96,6 @@ namespace DomainModel.Fetchers
             // Counting starts at one, so progress reads "1 of N" for the first item.
             Int32 coCounter = 1;
 
-			DateTimeHelper dtHelper = new DateTimeHelper();
-
             RequiredTrainingHelper rth = new RequiredTrainingHelper();
 
             foreach (EmployeeTrainingsData origItem in duesList)
