@@ -1305,7 +1305,6 @@ namespace DomainModel
                 return;
             }
 
-            Person person = this.Person;
             Organisation organisation = this.Organisation;
             //Take away organisation from the department list of this person
             if (!IsNullEntity(organisation.HeadPerson))
