@@ -42,7 +42,7 @@ namespace DomainModel
             IEntityQuery<BaseType> query = entMgr.GetQuery<BaseType>().Where(ents => ents.InternalId.Equals(GUIDsSetupForDefaultValues.AppointmentAddressTypeGUID));
             // Queries the whole BaseType set by InternalId; if the matching row is some other
             // BaseType, the cast below gives null and the method throws.
-            BaseType rt = query.FirstOrDefault() as BaseType;
+            BaseType rt = query.FirstOrDefault();
 
             AddressType bodyType = rt as AddressType;
             if (bodyType == null)
@@ -59,7 +59,7 @@ namespace DomainModel
         public static AddressType GetDefaultAddressType(EntityManager entMgr)
         {
             IEntityQuery<BaseType> query = entMgr.GetQuery<BaseType>().Where(ents => ents.InternalId.Equals(GUIDsSetupForDefaultValues.DefaultAddressTypeGUID));
-            BaseType rt = query.FirstOrDefault() as BaseType;
+            BaseType rt = query.FirstOrDefault();
 
             AddressType bodyType = rt as AddressType;
             if (bodyType == null)

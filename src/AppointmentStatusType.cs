@@ -148,7 +148,7 @@ namespace DomainModel
         public static AppointmentStatusType GetSuccessful(EntityManager entMgr)
         {
             IEntityQuery<BaseCodeTable> query = entMgr.GetQuery<BaseCodeTable>().Where(ents => ents.InternalId.Equals(GUIDsSetupForDefaultValues.AppointmentStatusSuccessfulGUID));
-            BaseCodeTable rt = query.FirstOrDefault() as BaseCodeTable;
+            BaseCodeTable rt = query.FirstOrDefault();
 
             AppointmentStatusType type = rt as AppointmentStatusType;
             if (type == null)
@@ -164,7 +164,7 @@ namespace DomainModel
         public static AppointmentStatusType GetScheduled(EntityManager entMgr)
         {
             IEntityQuery<BaseCodeTable> query = entMgr.GetQuery<BaseCodeTable>().Where(ents => ents.InternalId.Equals(GUIDsSetupForDefaultValues.AppointmentStatusScheduledGUID));
-            BaseCodeTable rt = query.FirstOrDefault() as BaseCodeTable;
+            BaseCodeTable rt = query.FirstOrDefault();
 
             AppointmentStatusType type = rt as AppointmentStatusType;
             if (type == null)
@@ -180,7 +180,7 @@ namespace DomainModel
         public static AppointmentStatusType GetAbsent(EntityManager entMgr)
         {
             IEntityQuery<BaseCodeTable> query = entMgr.GetQuery<BaseCodeTable>().Where(ents => ents.InternalId.Equals(GUIDsSetupForDefaultValues.AppointmentStatusAbsentGUID));
-            BaseCodeTable rt = query.FirstOrDefault() as BaseCodeTable;
+            BaseCodeTable rt = query.FirstOrDefault();
 
             AppointmentStatusType type = rt as AppointmentStatusType;
             if (type == null)
@@ -197,7 +197,7 @@ namespace DomainModel
         public static AppointmentStatusType GetFailed(EntityManager entMgr)
         {
             IEntityQuery<BaseCodeTable> query = entMgr.GetQuery<BaseCodeTable>().Where(ents => ents.InternalId.Equals(GUIDsSetupForDefaultValues.AppointmentStatusFailedGUID));
-            BaseCodeTable rt = query.FirstOrDefault() as BaseCodeTable;
+            BaseCodeTable rt = query.FirstOrDefault();
 
             AppointmentStatusType type = rt as AppointmentStatusType;
             if (type == null)
@@ -214,7 +214,7 @@ namespace DomainModel
         public static AppointmentStatusType GetInvited(EntityManager entMgr)
         {
             IEntityQuery<BaseCodeTable> query = entMgr.GetQuery<BaseCodeTable>().Where(ents => ents.InternalId.Equals(GUIDsSetupForDefaultValues.AppointmentStatusInvitedGUID));
-            BaseCodeTable rt = query.FirstOrDefault() as BaseCodeTable;
+            BaseCodeTable rt = query.FirstOrDefault();
 
             AppointmentStatusType type = rt as AppointmentStatusType;
             if (type == null)

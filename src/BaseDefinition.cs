@@ -280,7 +280,7 @@ namespace DomainModel {
             // Without this step the new entity would not be added to the manager and would not be
             // saved.
             def.EntityAspect.AddToManager();
-            return def as T;
+            return def;
         }
         
         public override BaseEntity.EntityStatus GetEntityStatus() {

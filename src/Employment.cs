@@ -1331,7 +1331,7 @@ namespace DomainModel
             //If previous supervisor only supervised this employee.
             if (subordinates.Count > 0)
             {
-                subordinates.Remove(this.Person as Person);
+                subordinates.Remove(this.Person);
 
                 //release not supervisoring any employee, becomes ordinary employee
                 if (subordinates.Count == 0)

@@ -42,9 +42,7 @@ namespace DomainModel
         {         
 
             IEnumerable<InstitutionType> query = GetTypes(entMgr).Where(ents => ents.InternalId.Equals(GUIDsSetupForDefaultValues.InstTypeTrainingOrgGUID));
-            // GetTypes already returns InstitutionType items, so this cast never changes the
-            // result.
-            InstitutionType rt = query.FirstOrDefault() as InstitutionType;
+            InstitutionType rt = query.FirstOrDefault();
 
             if (rt == null)
             {

@@ -902,7 +902,7 @@ namespace DomainModel {
                 var modUser = AppUser.GetCurrentUser(EntityAspect.EntityManager);
                 BaseEntityMessageExecutable msg = new DeletePermissionByOwnerEntity(modUser.Name, SysConfig.GetCurrentDate(EntityAspect.EntityManager), this.InternalId, this.GetType().Name,
                                                     this.ToString(), BaseEntityMessageExecutable.MessageExecutionStrategy.Synchronous, modUser.InternalId);
-                (msg as BaseEntityMessageExecutable).DomainEntityManager = this.EntityAspect.EntityManager as DomainModelEntityManager;
+                msg.DomainEntityManager = this.EntityAspect.EntityManager as DomainModelEntityManager;
                 msg.Execute();
             }
         }

@@ -211,7 +211,7 @@ namespace DomainModel
 							user.UserId);
 						msg.DomainEntityManager = dmMgr;
 						msg.Execute();
-						var updateEmp = msg as MessageTypes.UpdateTrainingAttendanceEmployee;
+						var updateEmp = msg;
 						if (updateEmp != null)
 						{
 							attendances = updateEmp.AttendancesProcessed;
@@ -227,7 +227,7 @@ namespace DomainModel
 							user.UserId);
 						msg.DomainEntityManager = dmMgr;
 						msg.Execute();
-						var updateEmp = msg as MessageTypes.DeleteTrainingAttendanceEmployee;
+						var updateEmp = msg;
 						if (updateEmp != null)
 						{
 							attendances = updateEmp.AttendancesProcessed;

@@ -1092,7 +1092,7 @@ namespace DomainModel
 
                         msg.Execute();
 
-                        var concreteMsg = msg as UpdateTrainingAttendanceTrainingVersion;
+                        var concreteMsg = msg;
 
                         if (concreteMsg != null)
                         {
@@ -1110,7 +1110,7 @@ namespace DomainModel
 
                         msg.Execute();
 
-                        var concreteMsg = msg as DeleteTrainingAttendanceTrainingVersion;
+                        var concreteMsg = msg;
 
                         if (concreteMsg != null)
                         {

@@ -543,8 +543,7 @@ namespace DomainModel
         /// Resolves the organisation whose security settings govern this entry. A Party that is
         /// itself an Organisation is used directly, and a Person is mapped to its Organisation. Any
         /// other Party subtype falls through and is returned as is. The result is null when Party
-        /// is unset, and it is also null when the Person's Organisation is null or not an
-        /// Organisation.
+        /// is unset, and it is also null when the Person's Organisation is null.
         /// </summary>
         public BaseEntity GetRootContainer()
         {
@@ -553,7 +552,7 @@ namespace DomainModel
             if (this.Party is DomainModel.Organisation)
                 return this.Party;
             if (this.Party is DomainModel.Person)
-                return ((this.Party as DomainModel.Person).Organisation as Organisation);
+                return (this.Party as DomainModel.Person).Organisation;
 
             return this.Party;
         }

@@ -822,7 +822,7 @@ namespace DomainModel {
       if (args != null && args.Value != null) {
 
         List<Training> items;
-        IPermissable permissable = this as IPermissable;
+        IPermissable permissable = this;
 
         if (permissable != null && permissable.CanViewContainment()) {
           items = args.Value.Where(IsActive).ToList();
