@@ -744,7 +744,7 @@ using DordaDor.ThirdParty.IdeaBlade;
                     {
                         this.OnLogDataDeleted(em, user, dateTimeStamp, AuditActionCategoryID.Curriculum);
 
-                        if((int)this.Curriculum.GetEntityStatus() == (int)DomainModel.BaseEntity.EntityStatus.Active)
+                        if(this.Curriculum.GetEntityStatus() == DomainModel.BaseEntity.EntityStatus.Active)
                         {
                             // Log Curriculum Update()
                             EnqueueMessageType<UpdateCurriculumCurrent>(new UpdateCurriculumCurrent(user.Name, dateTimeStamp, this.Curriculum.InternalId, GetType().Name, ToString(), BaseEntityMessageExecutable.MessageExecutionStrategy.Queued, user.UserId));

@@ -184,7 +184,7 @@ namespace DomainModel
             = dwRegisterLatestSuccessfulTraining.ConvertToGuidPairList(ref this.m_SuccessDict);
 
          AllEmployeesRequiredTrainingsFrequencyFetcher allEmployeesRequiredTrainingsFrequencyFetcher
-            = new AllEmployeesRequiredTrainingsFrequencyFetcher((BasePreFetcher)allEmployeesRequiredTrainingsPreFetcher, m_SuccessDict, m_ProgressSender);
+            = new AllEmployeesRequiredTrainingsFrequencyFetcher(allEmployeesRequiredTrainingsPreFetcher, m_SuccessDict, m_ProgressSender);
 
          IList<EmployeeTrainingsData> newSuccessfuls;
          allEmployeesRequiredTrainingsFrequencyFetcher.Fetch(ref dataList, out newSuccessfuls);

@@ -291,7 +291,7 @@ namespace DomainModel
             // call receives whatever this relation yields.
             BaseEntity organisation = this.Employee.AsOrganisationPerson.Organisation;
             AppSecurityPrincipal principal = currUser.GetSecurityPrincipal();
-            if (principal.HasCommandPermission((Entity)organisation, ManageEmployeeDueTraining.CommandID, CommandPermission.Read))
+            if (principal.HasCommandPermission(organisation, ManageEmployeeDueTraining.CommandID, CommandPermission.Read))
             {
                 return true;
             }

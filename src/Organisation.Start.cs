@@ -436,7 +436,7 @@ namespace DomainModel {
         // A new training provider gets the trainer role from now until the maximum date.
         if (orgType.InternalId == GUIDsSetupForDefaultValues.InstTypeTrainingOrgGUID)
         {
-          RoleTrainer roleTrainer = (RoleTrainer)RoleTrainer.GetTrainerRole(manager);
+          RoleTrainer roleTrainer = RoleTrainer.GetTrainerRole(manager);
           TimeRange effective = new TimeRange(DateTime.Now, Defines.MaxDate);
           result.AddRole(roleTrainer, effective);
         }
@@ -450,7 +450,7 @@ namespace DomainModel {
 
       if (parent != null)
       {
-        SubOrganisation.Create(manager, (Organisation)ResolveEntity(parent, manager), result, childLevel);
+        SubOrganisation.Create(manager, ResolveEntity(parent, manager), result, childLevel);
       }
 
       // Runs last so permission grants see the final type; training providers and permission-free

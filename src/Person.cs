@@ -1418,27 +1418,27 @@ namespace DomainModel
             string diffActionID = AuditActionID.DataEdited;
 
             // EmailAddress is a FK object to be linked
-            AuditForeignKeyLogger emailAddressLink = new AuditForeignKeyLogger((BaseEntity) this, (BaseEntity) this.DefaultEmailAddress, null);
+            AuditForeignKeyLogger emailAddressLink = new AuditForeignKeyLogger(this, this.DefaultEmailAddress, null);
             emailAddressLink.LogEdited<EmailAddress>(em, user.Name, dateTimeStamp, actionCategory, diffActionID, Party.PropertyMetadata.DefaultEmailId
                                                 , Person.PathFor(e => e.DefaultEmailAddress), null, ref auAct);
 
-            AuditForeignKeyLogger addressLink = new AuditForeignKeyLogger((BaseEntity) this, (BaseEntity) this.DefaultAddress, null);
+            AuditForeignKeyLogger addressLink = new AuditForeignKeyLogger(this, this.DefaultAddress, null);
             addressLink.LogEdited<Address>(em, user.Name, dateTimeStamp, actionCategory, diffActionID, Party.PropertyMetadata.DefaultAddressId
                                 , Person.PathFor(e => e.DefaultAddress), null, ref auAct);
 
-            AuditForeignKeyLogger telephonenoLink = new AuditForeignKeyLogger((BaseEntity) this, (BaseEntity) this.DefaultTelephoneNumber, null);
+            AuditForeignKeyLogger telephonenoLink = new AuditForeignKeyLogger(this, this.DefaultTelephoneNumber, null);
             telephonenoLink.LogEdited<TelephoneNumber>(em, user.Name, dateTimeStamp, actionCategory, diffActionID, Party.PropertyMetadata.DefaultTelephoneId
                                 , Person.PathFor(e => e.DefaultTelephoneNumber), null, ref auAct);
 
             // Salutation is a FK object to be linked by its "Name"
-            AuditForeignKeyLogger salutationLink = new AuditForeignKeyLogger((BaseEntity) this, (BaseEntity) this.Salutation, null);
+            AuditForeignKeyLogger salutationLink = new AuditForeignKeyLogger(this, this.Salutation, null);
             // Salutation and Title changes are recorded by their Name, not their key, so the audit
             // shows a readable value. The three contact links pass null for that path.
             salutationLink.LogEdited<Salutation>(em, user.Name, dateTimeStamp, actionCategory, diffActionID, Person.PropertyMetadata.SalutationId
                                 , Person.PathFor(e => e.Salutation), DomainModel.Salutation.PathFor(s => s.Name), ref auAct);
 
             // Title is a FK object to be linked by its "Name"
-            AuditForeignKeyLogger titleLink = new AuditForeignKeyLogger((BaseEntity) this, (BaseEntity) this.Title, null);
+            AuditForeignKeyLogger titleLink = new AuditForeignKeyLogger(this, this.Title, null);
             titleLink.LogEdited<Title>(em, user.Name, dateTimeStamp, actionCategory, diffActionID, Person.PropertyMetadata.TitleId
                                 , Person.PathFor(e => e.Title), DomainModel.Title.PathFor(s => s.Name), ref auAct);
 

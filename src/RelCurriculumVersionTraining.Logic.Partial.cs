@@ -170,21 +170,21 @@ namespace DomainModel
             // a training-side entry names the curriculum.
             if (auAct.ActionCategory.Equals(DomainModel.AuditActionCategoryID.Curriculum))
             {
-                auAct.AddDetail(em, DomainModel.Training.PathFor(t => t.ID), null, (object)this.Training.ID);
+                auAct.AddDetail(em, DomainModel.Training.PathFor(t => t.ID), null, this.Training.ID);
                 var trainingVersion = this.Training.VersionInUse;
 
                 // The version detail is skipped when the training has no version in use.
                 if (!IsNullEntity(trainingVersion))
                 {
-                    auAct.AddDetail(em, DomainModel.TrainingVersion.PathFor(v => v.Version), null, (object)string.Format(DomainModel.Resources.Common.LiLTVersion01, trainingVersion.Title, trainingVersion.Version));
+                    auAct.AddDetail(em, DomainModel.TrainingVersion.PathFor(v => v.Version), null, string.Format(DomainModel.Resources.Common.LiLTVersion01, trainingVersion.Title, trainingVersion.Version));
                 }
             }
             else if (auAct.ActionCategory.Equals(DomainModel.AuditActionCategoryID.Training))
             {
                 // This dereferences CurriculumVersion.Curriculum, so both must be loaded when the
                 // entry is written.
-                auAct.AddDetail(em, DomainModel.Curriculum.PathFor(c => c.Name), null, (object)this.CurriculumVersion.Curriculum.Name);
-                auAct.AddDetail(em, DomainModel.CurriculumVersion.PathFor(cv => cv.Version), null, (object)this.CurriculumVersion.Version);
+                auAct.AddDetail(em, DomainModel.Curriculum.PathFor(c => c.Name), null, this.CurriculumVersion.Curriculum.Name);
+                auAct.AddDetail(em, DomainModel.CurriculumVersion.PathFor(cv => cv.Version), null, this.CurriculumVersion.Version);
             }
         }
         #endregion

@@ -363,7 +363,7 @@ namespace DomainModel {
     }
 
     public static RelEmployeeTraining Create(EntityManager manager, Employee employee, Training training, System.DateTime manualNextAttendance, System.DateTime tbdDate) {
-      return Create(manager, employee, training, (Curriculum) null, manualNextAttendance, tbdDate);
+      return Create(manager, employee, training, null, manualNextAttendance, tbdDate);
     }
 
     /// <summary>

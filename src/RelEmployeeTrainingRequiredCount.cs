@@ -327,7 +327,7 @@ namespace DomainModel {
           // entries of one organisation share the same rights.
           var container = GetRootContainer();
           var usr = user.GetSecurityPrincipal();
-          if (usr.HasCommandPermission((Entity)container, ManageEmployeeRequiredTraining.CommandID, CommandPermission.CanAccess))
+          if (usr.HasCommandPermission(container, ManageEmployeeRequiredTraining.CommandID, CommandPermission.CanAccess))
               return true;
 
           return false;
@@ -347,11 +347,11 @@ namespace DomainModel {
           // Saving requires at least one insert, update or delete containment permission on the
           // organisation, and in addition the update permission for the command. Either permission
           // alone is not enough.
-          if (usr.HasContainmentPermission((Entity)container, ContainmentPermission.Insert) ||
-              usr.HasContainmentPermission((Entity)container, ContainmentPermission.Update) ||
-              usr.HasContainmentPermission((Entity)container, ContainmentPermission.Delete))
+          if (usr.HasContainmentPermission(container, ContainmentPermission.Insert) ||
+              usr.HasContainmentPermission(container, ContainmentPermission.Update) ||
+              usr.HasContainmentPermission(container, ContainmentPermission.Delete))
           {
-              if (usr.HasCommandPermission((Entity)container, ManageEmployeeRequiredTraining.CommandID, CommandPermission.CanUpdate))
+              if (usr.HasCommandPermission(container, ManageEmployeeRequiredTraining.CommandID, CommandPermission.CanUpdate))
                 return true;
           }
 

@@ -190,7 +190,7 @@ namespace DomainModel
                 {
                     // ToString keeps this from returning null even if the stored value is null;
                     // the default is an empty string.
-                    value = (string)base["CurrentUICulture"].ToString();
+                    value = base["CurrentUICulture"].ToString();
                 }
                 catch (Exception ex)
                 {

@@ -323,7 +323,7 @@ namespace DomainModel {
         /// <returns>The MaxAttachedFileSizeInMB value</returns>
         /// <exception cref="SkillConException"></exception>
         public static Double GetMaxAttachedFileSizeInMB(EntityManager em) {
-            double maxAttachedFileSizeInMB = (double)0;
+            double maxAttachedFileSizeInMB = 0;
             var sysConfig = em.GetQuery<SysConfig>().Where(s => s.InternalId.Equals(GUIDsSetupForDefaultValues.MaxAttachedFileSizeInMBGUID)).FirstOrDefault();
             
             if (sysConfig == null) {
@@ -800,7 +800,7 @@ namespace DomainModel {
             if (InternalId.Equals(GUIDsSetupForDefaultValues.SimulatedSystemDateGUID)) {
                 if (MessageProcessorFactory.Instance().IsCreatingPseudos()) {
                     // employees' pseudos need to be re-created
-                    var em = (EntityManager) base.EntityAspect.EntityManager;
+                    var em = base.EntityAspect.EntityManager;
                     DordaDor.ThirdParty.IdeaBlade.AppHelperEntityManager appHelperEntityManager = new DordaDor.ThirdParty.IdeaBlade.AppHelperEntityManager(em);
                     UserIdentity userIdentity = appHelperEntityManager.GetUserIdentity();
                     DateTime effectiveDate = GetCurrentDate(base.EntityAspect.EntityManager);

@@ -530,10 +530,9 @@ namespace DomainModel {
       else
       {
         DomainModel.Security.AppSecurityPrincipal appSecPrinc = user.GetSecurityPrincipal();
-        // This is an explicit cast. If UserOrGroup holds an object that is not an AppUser, the
-        // cast throws InvalidCastException. If it holds null, appuser becomes null and the
-        // InternalId read below throws NullReferenceException.
-        appuser = (AppUser)appSecPrinc.UserOrGroup;
+        // If UserOrGroup is null, appuser becomes null and the InternalId read below throws
+        // NullReferenceException.
+        appuser = appSecPrinc.UserOrGroup;
       }
       // The enum is passed to the search as its underlying integer. Reordering or renumbering
       // Person.OrganisationPersonType would change which person type is searched for.

@@ -434,7 +434,7 @@ namespace DomainModel {
             get {
                 var instanceStateTypesDictionary = DordaDor.Core.DomainEntity.InstanceStateTypesDictionary.GetInstanceStateTypes();
                 string instanceStateName = string.Empty;
-                instanceStateTypesDictionary.TryGetValue((int)InstanceState, out instanceStateName);
+                instanceStateTypesDictionary.TryGetValue(InstanceState, out instanceStateName);
                 return instanceStateName;
             }
         }

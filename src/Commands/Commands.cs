@@ -142,7 +142,7 @@ namespace DomainModel.Commands
                 return principal.HasEntityPermission(entityId, operation);
             }
             
-            return principal.HasEntityPermission((Entity)entity, operation);
+            return principal.HasEntityPermission(entity, operation);
         }
     }
 

@@ -48,7 +48,7 @@ namespace DomainModel.Fetchers
         /// <param name="preFetcher">The pre fetcher.</param>
         /// <param name="filterTrainings">The filter trainings.</param>
         /// <param name="sender">The sender.</param>
-        public AllEmployeesRequiredTrainingFetcher( AllEmployeesRequiredTrainingsPreFetcher preFetcher, IList<Training> filterTrainings, Logger.ProgressSender sender ) : this( (BasePreFetcher)preFetcher )
+        public AllEmployeesRequiredTrainingFetcher( AllEmployeesRequiredTrainingsPreFetcher preFetcher, IList<Training> filterTrainings, Logger.ProgressSender sender ) : this( preFetcher )
         {
             // Chains to the base-typed constructor, which sets only the pre-fetcher, so the sender
             // has to be assigned here.
@@ -61,7 +61,7 @@ namespace DomainModel.Fetchers
         /// </summary>
         /// <param name="preFetcher">The pre fetcher.</param>
         /// <param name="filterTrainings">The filter trainings.</param>
-        public AllEmployeesRequiredTrainingFetcher( AllEmployeesRequiredTrainingsPreFetcher preFetcher, IList<Training> filterTrainings ) : this( (BasePreFetcher)preFetcher )
+        public AllEmployeesRequiredTrainingFetcher( AllEmployeesRequiredTrainingsPreFetcher preFetcher, IList<Training> filterTrainings ) : this( preFetcher )
         {
             m_FilterTrainings = filterTrainings;
         }

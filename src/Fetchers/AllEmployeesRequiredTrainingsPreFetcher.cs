@@ -184,11 +184,11 @@ namespace DomainModel.Fetchers
                 progressMessage = string.Format(Resources.Progress.PreFetchingTrainingGroupsOf0Employees, empCount);
                 m_ProgressSender.Send(progressMessage);
                 
-                // Ids are cast to Nullable<Guid> so both join keys have the same type as the
+                // The employee id is cast to Nullable<Guid> so both join keys have the type of the
                 // nullable foreign key.
                 IEnumerable<RelEmployeeTraining> rets = m_Employees.Join(EntityManager.GetQuery<RelEmployeeTraining>(),
                     e => (Nullable<Guid>)e.InternalId,
-                    r => (Nullable<Guid>)r.EmployeeId,
+                    r => r.EmployeeId,
                     (e, r) => r);
 
                 IList<RelEmployeeTraining> filteredRETs = rets

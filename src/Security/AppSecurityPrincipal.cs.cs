@@ -422,7 +422,7 @@ namespace DomainModel.Security
                     {
                         // If there is either no root container or the entity is the root container then this 3rd step
                         // does not need to be performed
-                        hasPerm = TryHasEntityPermission((Entity)root, out aup);
+                        hasPerm = TryHasEntityPermission(root, out aup);
                     }
                 }
             }

@@ -116,7 +116,7 @@ namespace DomainModel.Security
                  .Where(ugm => ugm.AppUserId.Equals(userFound.InternalId))
                  .Where(ugm => ugm.Status == (int)BaseEntity.EntityStatus.Active))
                .FirstOrDefault();         
-      IPrincipal principal = BaseEntity.IsNullEntity(m) ? (IPrincipal)new UserPrincipal(userIdentity, null) : (IPrincipal)new UserPrincipal(userIdentity, m.AppUserGroupId);
+      IPrincipal principal = BaseEntity.IsNullEntity(m) ? new UserPrincipal(userIdentity, null) : new UserPrincipal(userIdentity, m.AppUserGroupId);
 
       // set Principal
       System.Threading.Thread.CurrentPrincipal = principal;
@@ -126,7 +126,7 @@ namespace DomainModel.Security
     protected void UpdateLastLoggedIn(AppUser user) {
       var helper = new DordaDor.ThirdParty.IdeaBlade.AppHelperEntityManager(this.EntityManager);
       user.LastLoggedIn = SysConfig.GetCurrentDate(EntityManager);
-      helper.Commit((Entity)user);
+      helper.Commit(user);
     }
 
     protected void GetUserEmployeeIdentity(AppUser user, out Guid employeeId, out string employeeName) {

@@ -74,8 +74,8 @@ namespace DomainModel.Security
             ).FirstOrDefault();
 
             IPrincipal princ = userGroupMember == null ?
-                            (IPrincipal)new UserPrincipal(iden, default(Guid?)) :
-                            (IPrincipal)new UserPrincipal(iden, userGroupMember.AppUserGroupId);
+                            new UserPrincipal(iden, default(Guid?)) :
+                            new UserPrincipal(iden, userGroupMember.AppUserGroupId);
 
             Thread.CurrentPrincipal = princ;
 

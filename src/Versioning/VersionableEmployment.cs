@@ -44,7 +44,7 @@ namespace DomainModel.Versioning
             {
                 // Returns the first current employment whose role id matches the role's
                 // InternalId; null when none matches.
-                current = (Employment)Currents.Where(m => m.RoleInOrganisationId == role.InternalId).FirstOrDefault();
+                current = Currents.Where(m => m.RoleInOrganisationId == role.InternalId).FirstOrDefault();
             }
             return current;
         }
