@@ -176,9 +176,9 @@ namespace DomainModelAuditTrail
             act.EntityType = entityType;
             act.EntityId = entityId;
             act.ReferencedEntityType = referencedEntityType;
-            act.ReferencedEntityId = Guid.Empty.Equals(referencedEntityId) ? (Guid?)null : referencedEntityId;
+            act.ReferencedEntityId = Guid.Empty.Equals(referencedEntityId) ? null : referencedEntityId;
             act.RelatedEntityType = relatedEntityType;
-            act.RelatedEntityId = Guid.Empty.Equals(relatedEntityId) ? (Guid?)null : relatedEntityId;
+            act.RelatedEntityId = Guid.Empty.Equals(relatedEntityId) ? null : relatedEntityId;
             act.UserName = userName;
             act.DateTimeStamp = dateTimeStamp;
             act.EntityAspect.AddToManager();

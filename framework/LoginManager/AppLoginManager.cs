@@ -68,7 +68,7 @@ namespace LoginManager
             AppUserGroupMember member = em.GetQuery<AppUserGroupMember>()
                 .Where(m => m.AppUserId.Equals(userId) && m.Status == (int)BaseEntity.EntityStatus.Active)
                 .FirstOrDefault();
-            return new UserPrincipal(identity, BaseEntity.IsNullEntity(member) ? (Guid?)null : member.AppUserGroupId);
+            return new UserPrincipal(identity, BaseEntity.IsNullEntity(member) ? null : member.AppUserGroupId);
         }
     }
 }

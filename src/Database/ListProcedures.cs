@@ -350,7 +350,7 @@ namespace DomainModel.Database
                         Version = a.Version.Version ?? string.Empty, EffectiveFrom = a.Version.EffectiveFrom, EffectiveTo = a.Version.EffectiveTo,
                         TrainingTypeName = type == null ? string.Empty : type.Name, AppointmentStart = a.Appointment.StartDateTime,
                         AppointmentEnd = a.Appointment.EndDateTime, AppointmentStatus = a.Status == null ? string.Empty : a.Status.Name,
-                        SuccessFlag = a.Status == null ? null : a.Status.SystemUseOnly, TrainerInternalId = trainer == null ? (Guid?)null : trainer.InternalId,
+                        SuccessFlag = a.Status == null ? null : a.Status.SystemUseOnly, TrainerInternalId = trainer == null ? null : trainer.InternalId,
                         TrainerFirstName = trainer == null ? null : trainer.FirstName, TrainerLastName = trainer == null ? null : trainer.Name,
                         AttendanceType = attendance == null ? null : attendance.Name, ApptNotes = a.Appointment.Remarks,
                         AppointmentId = a.Appointment.InternalId, Trainers = a.Appointment.Trainers,
@@ -419,7 +419,7 @@ namespace DomainModel.Database
                 result.Add(new ViewTrainingHistoryAttendance
                 {
                     ViewInternalId = a.Id, OrganisationId = org == null ? Guid.Empty : org.InternalId, OrganisationName = org == null ? string.Empty : org.Name,
-                    OrganisationFullPath = org == null ? string.Empty : org.FullName ?? org.Name, HeadPersonId = head == null ? (Guid?)null : head.InternalId,
+                    OrganisationFullPath = org == null ? string.Empty : org.FullName ?? org.Name, HeadPersonId = head == null ? null : head.InternalId,
                     HeadPersonFirstName = head == null ? string.Empty : head.FirstName ?? string.Empty, HeadPersonLastName = head == null ? string.Empty : head.Name ?? string.Empty,
                     HeadPersonFullName = FullName(head), PersonId = a.Person.InternalId, PersonIDName = a.Person.ID ?? string.Empty,
                     PersonFirstName = a.Person.FirstName ?? string.Empty, PersonLastName = a.Person.Name ?? string.Empty, IsMale = a.Person.IsMale,

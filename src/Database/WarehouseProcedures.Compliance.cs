@@ -59,7 +59,7 @@ namespace DomainModel.Database
             {
                 Row = r,
                 NextDue = dues.Where(d => d.EmployeeId == r.EmployeeId && d.TrainingId == r.TrainingId && d.NextDue.HasValue).Select(d => d.NextDue).Min(),
-                Age = r.PersonId.HasValue && persons.ContainsKey(r.PersonId.Value) ? persons[r.PersonId.Value].Age : (int?)null,
+                Age = r.PersonId.HasValue && persons.ContainsKey(r.PersonId.Value) ? persons[r.PersonId.Value].Age : null,
             }).ToList();
         }
 
@@ -178,7 +178,7 @@ namespace DomainModel.Database
         /// <summary>part of all in percent, two decimals (none of none: null).</summary>
         private static decimal? Percent(int part, int all)
         {
-            return all == 0 ? (decimal?)null : Math.Round(part * 100m / all, 2);
+            return all == 0 ? null : Math.Round(part * 100m / all, 2);
         }
 
         /// <summary>Copies the named columns from a row (or object) of another shape.</summary>
