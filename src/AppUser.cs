@@ -926,7 +926,7 @@ namespace DomainModel {
       IEnumerable<AppUser> retval = GetAllAppUsers(entMgr).Where(ents => ents.InternalId.Equals(GUIDsSetupForDefaultValues.SysUserGUID));
       AppUser returnValue = retval.FirstOrDefault();
       if (returnValue == null) {
-        throw new SkillConException(Resources.ErrorMessages.SE_UserHasNotBeenSetUp + "SysUser");
+        throw new SkillConException(Resources.ErrorMessages.SE_UserHasNotBeenSetUp + DordaDor.Core.Defines.DefaultSysUserName);
       }
       return returnValue;
     }

@@ -124,7 +124,7 @@ namespace DomainModel
         #region Creating an Instance
 
         /// <summary>
-        /// This builds a new active group (Status 0, UserType 2) with a fresh InternalId. When a
+        /// This builds a new active group (Status 0, UserType Group) with a fresh InternalId. When a
         /// parent is given, the parent is resolved into the same manager before it is linked. The
         /// group is attached to the manager last, after the link exists.
         /// </summary>
@@ -135,7 +135,7 @@ namespace DomainModel
             group.InternalId = System.Guid.NewGuid();
             group.Status = 0;
             group.Name = name;
-            group.UserType = 2;
+            group.UserType = (int)UserTypeEnum.Group;
             
             // A null parent creates a root group.
             if (parent != null)
@@ -162,7 +162,7 @@ namespace DomainModel
         {
             return mgr.AppUsers
                       .Where(e => e.Status == 0)
-                      .Where(e => e.UserType == 2)
+                      .Where(e => e.UserType == (int)UserTypeEnum.Group)
                       .Where(e => e is AppUserGroup)
                       .ToList().Cast<AppUserGroup>().ToList();
         }

@@ -156,7 +156,7 @@ namespace DomainModel
 
     /// <summary>
     /// NotificationRunLogEntry.TransmissionState. An entry is created once its mail went out, so it
-    /// starts as SuccessfulSent; the preview and the test send read 1 as a successful completion.
+    /// starts as SuccessfulSent; the preview and the test send read that as a successful completion.
     /// </summary>
     public enum NotificationRunLogEntryTransmissionState
     {

@@ -535,11 +535,11 @@ namespace DomainModel
 			// The key is generated on the client, so the entity has its final InternalId before it
 			// is saved and relation entities can point at it straight away.
 			obj.InternalId = Guid.NewGuid();
-			// Mode 0 is stored as a raw int; AddLogDetail treats
+			// Mode LeaveAsDefined is stored as an int; AddLogDetail treats
 			// NotificationTBDHandlingMode.Undefined as the value to leave out of the audit log,
 			// and BeforeSave only checks ToBeDoneDate for the AlwaysOverride and
 			// UpdateUndefinedOnly modes.
-			obj.TBDHandlingMode = 0;
+			obj.TBDHandlingMode = (int)NotificationTBDHandlingMode.LeaveAsDefined;
 			obj.SendToAllReceiversWhereTrainingAreDue = calculateReceiversBasedOnDueTraining;
 			// Status 0 is the starting state; GetNotificationSets and the AfterGet filters only
 			// exclude rows whose Status equals EntityStatus.Deleted.
@@ -987,10 +987,10 @@ namespace DomainModel
             if(auAct != null) {
                 auActionDetail myAuActDetail = auAct.ActionDetail.FirstOrDefault(ad => NotificationSet.PathFor(ns => ns.TBDHandlingMode).Equals(ad.PropertyName));
                 if(myAuActDetail != null) {
-                    // 99 stands in when a value is missing and is cast to the enum as it is. If no
-                    // member has that value, ToString gives "99".
-                    int oldMode = 99;
-                    int newMode = 99;
+                    // Undefined stands in when a value is missing, so a missing value is logged as
+                    // "Undefined".
+                    int oldMode = (int)NotificationTBDHandlingMode.Undefined;
+                    int newMode = (int)NotificationTBDHandlingMode.Undefined;
 
                     if(!string.IsNullOrEmpty(myAuActDetail.OldValue)) {
                         // Throws FormatException if the logged value is not an integer string.

@@ -876,10 +876,10 @@ namespace DomainModel
             }
 
             BaseEntity.EntityStatus previousStatus = GetEntityStatus();
-            // Status is set to 3 before the versions are touched and rolled back to its previous
-            // value if deleting them throws. It only becomes 1 on the last line, once the
+            // Status is set to Deleting before the versions are touched and rolled back to its
+            // previous value if deleting them throws. It only becomes 1 on the last line, once the
             // frequencies are gone too. A failed delete therefore leaves the status as it was.
-            Status = 3;
+            Status = (int)BaseEntity.EntityStatus.Deleting;
             try
             {
                 if (TrainingVersions != null)
@@ -1072,7 +1072,7 @@ namespace DomainModel
             DateTime currentDate = SysConfig.GetCurrentDate(domainManager);
             List<TrainingVersion> versions = manager.GetQuery<TrainingVersion>()
                 .Where(v => v.TrainingId.Equals(InternalId))
-                .Where(v => v.Status == 0 || v.Status == 10)
+                .Where(v => v.Status == 0 || v.Status == (int)BaseEntity.EntityStatus.Expired)
                 .ToList();
             DomainModelControlledDocuments.DEMControlledDocuments documentsManager = DomainModelControlledDocuments.EntityManagerEventHandler.GetEntityManager(manager);
 

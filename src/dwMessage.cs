@@ -27,7 +27,7 @@ namespace DomainModel
         #region Create
 
         /// <summary>
-        /// Creates a queue row in the given manager with a fresh InternalId, Priority 1 and an
+        /// Creates a queue row in the given manager with a fresh InternalId, Priority Normal and an
         /// empty body. The empty byte array gives later readers a Body whose Length can be checked.
         /// SequenceId is not assigned here.
         /// </summary>
@@ -41,7 +41,7 @@ namespace DomainModel
             // clock.
             newEntity.CreatedOn = SysConfig.GetCurrentDate(em);
             newEntity.State = (int) state;
-            newEntity.Priority = 1;
+            newEntity.Priority = (int)DordaDor.Core.MessageQueue.MessagePriority.Normal;
             
             newEntity.Body = new byte[0];
 
@@ -92,7 +92,7 @@ namespace DomainModel
             }
 
             newEntity.Label = msgProcessed.Label;
-            // Unlike Create, no Priority of 1 is forced here. A processed message without a
+            // Unlike Create, no Priority of Normal is forced here. A processed message without a
             // priority leaves the new row's Priority at its default.
             if (msgProcessed.Priority.HasValue)
             {
@@ -457,7 +457,7 @@ namespace DomainModel
 		}
 
 		/// <summary>
-		/// Priority is nullable. Create sets 1, while CreateFrom copies it only when the processed
+		/// Priority is nullable. Create sets Normal, while CreateFrom copies it only when the processed
 		/// message has one.
 		/// </summary>
 		[global::System.Runtime.Serialization.DataMemberAttribute]

@@ -34,7 +34,7 @@ public class dwMessageProcessed : Entity {
             // Guid that is unique in the processed store.
             message.InternalId = messageId; // passed in BECAUSE won't assigned in constructor.
             message.SequenceId = msgDequeued.SequenceId;
-            message.State = 30;
+            message.State = (int)DordaDor.Core.MessageQueue.MessageState.Dequeued;
             
             // Optional values are copied only when the source has one, so the new entity keeps its
             // own default for any of them that is missing.

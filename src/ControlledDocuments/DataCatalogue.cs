@@ -207,9 +207,9 @@ namespace DomainModel.ControlledDocuments
             // their user group id.
             Guid userId = userIdentity.IsSysAdmin ? userIdentity.UserId : userPrincipal.UserGroupId;
             IList<ViewTrainingVersions> viewTrainingVersions = ViewTrainingVersions.GetTrainingVersionsByTrainingGroup(EM, requirementGroupId, userId);
-            // Only versions in instance state 30 are kept; Distinct avoids asking twice for a
+            // Only versions in instance state Active are kept; Distinct avoids asking twice for a
             // version that appears in several rows.
-            List<Guid> currVersionIds = viewTrainingVersions.Where(rv => rv.InstanceState == 30).Select(rv => rv.TrainingVersionId).Distinct().ToList();
+            List<Guid> currVersionIds = viewTrainingVersions.Where(rv => rv.InstanceState == (int)DordaDor.Core.DomainEntity.InstanceStateTypes.Active).Select(rv => rv.TrainingVersionId).Distinct().ToList();
             // No empty-list shortcut here: an empty id list goes straight to the catalogue and the
             // loop then adds nothing.
             IList<cdViewVersionControlHistory> viewDocuments = this.CatalogControlledDocument.GetLatestApprovedViewVersionControlHistoriesByOwnerIds(currVersionIds);

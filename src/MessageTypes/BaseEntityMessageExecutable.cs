@@ -280,16 +280,16 @@ namespace DomainModel.MessageTypes
             {
                 return;
             }
-            msg.State = 50;
+            msg.State = (int)MessageState.Completed;
             msg.ProcessedOn = DateTime.Now;
             if (string.IsNullOrEmpty(this.Description) == false)
             {
                 msg.Description = this.Description;
             }
-            // A non-empty ErrorInfo overrides the 50 state set above with 99.
+            // A non-empty ErrorInfo overrides the Completed state set above with Failed.
             if (string.IsNullOrEmpty(this.ErrorInfo) == false)
             {
-                msg.State = 99;
+                msg.State = (int)MessageState.Failed;
             }
         }
         #endregion

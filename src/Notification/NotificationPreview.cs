@@ -137,7 +137,7 @@ namespace DomainModel.Notification
             // check if the same person has already been notified in the same run
             NotificationRunLogEntry notificationRunLogEntry = (from le in this.NotificationRun.LogEntries
                                                                where le.Reiceiver.InternalId.Equals(receiver.InternalId)
-                                                               where le.TransmissionState == 1 // successfull completion
+                                                               where le.TransmissionState == (int)NotificationRunLogEntryTransmissionState.SuccessfulSent // successfull completion
                                                                select le).FirstOrDefault();
             // A receiver already notified successfully in this run gets no preview and an empty
             // version list.

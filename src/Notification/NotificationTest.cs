@@ -100,10 +100,10 @@ namespace DomainModel.Notification
             // have to check if an email has already sent to this person
             var previousLogEntry = this.NotificationRun.LogEntries
                                    .Where(le => le.Reiceiver.InternalId.Equals(receiver.InternalId))
-                                   .Where(le => le.TransmissionState == 1)
+                                   .Where(le => le.TransmissionState == (int)NotificationRunLogEntryTransmissionState.SuccessfulSent)
                                    .FirstOrDefault();
-            // A receiver who already has a log entry with TransmissionState 1 in this run is
-            // skipped and not counted as sent.
+            // A receiver who already has a log entry with TransmissionState SuccessfulSent in this
+            // run is skipped and not counted as sent.
             if (!BaseEntity.IsNullEntity(previousLogEntry))
             {
                 trainingVersionsUsedInEmail = new List<TrainingVersion>();
