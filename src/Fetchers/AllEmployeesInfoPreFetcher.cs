@@ -47,11 +47,11 @@ namespace DomainModel.Fetchers
         /// </summary>
         protected override void DoPreFetch()
         {
-            // The server query returns only employees with Status 0, with the related graph
+            // The server query returns only employees with Status Active, with the related graph
             // loaded; the check that a person exists runs in memory after ToList.
             m_Employees
                 = EntityManager.Employees
-                    .Where(emp => emp.Status == 0)
+                    .Where(emp => emp.Status == (int)BaseEntity.EntityStatus.Active)
                     .Include("Person")
                     .Include("Person.Employments")
                     .Include("Person.Employments.RoleInOrganisation")

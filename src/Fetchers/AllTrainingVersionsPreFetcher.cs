@@ -38,7 +38,7 @@ namespace DomainModel.Fetchers
         protected override void DoPreFetch()
         {
             // get employees
-            var employees = EntityManager.Employees.Where(emp => emp.Status == 0);
+            var employees = EntityManager.Employees.Where(emp => emp.Status == (int)BaseEntity.EntityStatus.Active);
             //and query all its child entites
             var employeesWithPersons = employees
                     .Include("Person")
@@ -53,7 +53,7 @@ namespace DomainModel.Fetchers
             // required training
             var requiredTraining = employees
                 .SelectMany(e => e.Trainings)
-                .Where(e => e.Status == 0)
+                .Where(e => e.Status == (int)BaseEntity.EntityStatus.Active)
                 .Include(RelEmployeeTraining.PathFor(e => e.Training));
             // Executed only to fill the cache; the result is discarded. The same applies to the
             // other bare ToList calls below.
@@ -110,9 +110,9 @@ namespace DomainModel.Fetchers
             Appointment.GetAppointments(EntityManager).ToList();
 
             // appointemnt employees relation
-            EntityManager.RelAppointmentEmployees.Where(rel => rel.Status == 0).ToList();
+            EntityManager.RelAppointmentEmployees.Where(rel => rel.Status == (int)BaseEntity.EntityStatus.Active).ToList();
             // appointemnt training relation
-            EntityManager.RelAppointmentTrainingVersions.Where(rel => rel.Status == 0).ToList();
+            EntityManager.RelAppointmentTrainingVersions.Where(rel => rel.Status == (int)BaseEntity.EntityStatus.Active).ToList();
 
             //query all organisations data
             Organisation.GetOrganisations(EntityManager, true);

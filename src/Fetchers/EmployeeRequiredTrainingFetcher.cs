@@ -44,11 +44,11 @@ namespace DomainModel.Fetchers
             excludedByRequiredCount = new List<EmployeeTrainingsData>();
 
             var entMgr = m_Employee.EntityAspect.EntityManager;
-            // Reloads the employee's status-0 training links, their trainings and those trainings'
+            // Reloads the employee's active training links, their trainings and those trainings'
             // versions, with OverwriteChanges. Unsaved local edits to these entities are discarded
             // so the evaluation uses stored values.
             var qRelEmpTrains = entMgr.GetQuery<RelEmployeeTraining>()
-                .Where(ret => ret.Status == 0)
+                .Where(ret => ret.Status == (int)BaseEntity.EntityStatus.Active)
                 .Where(ret => ret.Employee.InternalId.Equals(m_Employee.InternalId));
             entMgr.RefetchEntities(qRelEmpTrains, MergeStrategy.OverwriteChanges);
             if (qRelEmpTrains.Count() > 0)

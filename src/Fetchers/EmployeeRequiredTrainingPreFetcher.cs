@@ -35,9 +35,9 @@ namespace DomainModel.Fetchers
 
         protected override void DoPreFetch()
         {
-            // Only an employee with Status 0 is loaded, with the graph of person, employments,
+            // Only an employee with Status Active is loaded, with the graph of person, employments,
             // trainings, groups, versions and curricula in one query.
-            IEntityQuery<Employee> employeeQuery = m_Employee.ToQuery().Where(emp => emp.Status == 0).
+            IEntityQuery<Employee> employeeQuery = m_Employee.ToQuery().Where(emp => emp.Status == (int)BaseEntity.EntityStatus.Active).
                 Include("Person").
                 Include("Person.Employments").
                 Include("Person.Employments.RoleInOrganisation").
@@ -59,10 +59,10 @@ namespace DomainModel.Fetchers
 
             //Fetch Training Records
             //For Entity Type RelEmployeeTraining
-            IEntityQuery<RelEmployeeTraining> empTrainingQuery = EntityManager.GetQuery<RelEmployeeTraining>().Where(ret => ret.Status == 0).
+            IEntityQuery<RelEmployeeTraining> empTrainingQuery = EntityManager.GetQuery<RelEmployeeTraining>().Where(ret => ret.Status == (int)BaseEntity.EntityStatus.Active).
                         Where(ret => ret.Employee.InternalId.Equals(m_Employee.InternalId));
-            // Training records of this employee with Status 0 are refetched with OverwriteChanges,
-            // so unsaved local edits to them are replaced by stored values.
+            // Training records of this employee with Status Active are refetched with
+            // OverwriteChanges, so unsaved local edits to them are replaced by stored values.
             EntityManager.RefetchEntities(empTrainingQuery, MergeStrategy.OverwriteChanges);
             // Trainings and then their versions are refetched only when the previous level
             // returned rows, avoiding empty follow-up queries.

@@ -106,10 +106,10 @@ namespace DomainModel.MessageTypes
 						Employee employeeInAppt = m_Entity.Employee;
 						Guid apptId = m_Entity.Appointment.InternalId;
 
-						// Only appointment training versions with Status 0 are counted as held in
+						// Only appointment training versions with Status Active are counted as held in
 						// the appointment.
 						IList<Training> attendedInAppt = DomainEntityManager.GetQuery<RelAppointmentTrainingVersion>()
-							.Where(e => e.Status == 0)
+							.Where(e => e.Status == (int)BaseEntity.EntityStatus.Active)
 							.Where(e => e.Appointment.InternalId.Equals(apptId))
 							.Select(e => e.TrainingVersion.Training).ToList();
 

@@ -272,8 +272,9 @@ namespace DomainModel.MessageTypes
             Guid entId = this.EntityId;
 
             DomainModelEntityManager em = this.DomainEntityManager;
-            // Only links with Status 1 count; a link with any other status is treated as missing.
-            m_Entity = em.GetQuery<RelAppointmentEmployee>().FirstOrDefault(e => entId.Equals(e.InternalId) && e.Status == 1);
+            // Only links with Status Deleted count; a link with any other status is treated as
+            // missing.
+            m_Entity = em.GetQuery<RelAppointmentEmployee>().FirstOrDefault(e => entId.Equals(e.InternalId) && e.Status == (int)BaseEntity.EntityStatus.Deleted);
 
             if (BaseEntity.IsNullEntity(m_Entity))
             {

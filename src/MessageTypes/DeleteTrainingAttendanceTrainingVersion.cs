@@ -58,8 +58,8 @@ namespace DomainModel.MessageTypes
                 new List<UnregisterLSTTrainingAttendance.TrainingAttendanceValues>();
             try
             {
-                // The link must exist with Status 1; a missing one may not be committed yet, so
-                // the retryer waits up to 5 times, 2000 ms apart.
+                // The link must exist with Status Deleted; a missing one may not be committed yet,
+                // so the retryer waits up to 5 times, 2000 ms apart.
                 GetEntity();
                 if (BaseEntity.IsNullEntity(m_Entity))
                 {
@@ -208,7 +208,8 @@ namespace DomainModel.MessageTypes
         #region Private Methods
 
         /// <summary>
-        /// Returns true only for an existing link with Status 1; other statuses count as not found.
+        /// Returns true only for an existing link with Status Deleted; other statuses count as not
+        /// found.
         /// </summary>
         private bool GetEntity()
         {
@@ -216,7 +217,7 @@ namespace DomainModel.MessageTypes
             DomainModelEntityManager em = DomainEntityManager;
             m_Entity = em.GetQuery<RelAppointmentTrainingVersion>().
                 FirstOrDefault(e => entId.Equals(e.InternalId) 
-                    && e.Status == 1);
+                    && e.Status == (int)BaseEntity.EntityStatus.Deleted);
             if (BaseEntity.IsNullEntity(m_Entity))
             {
                 return false;

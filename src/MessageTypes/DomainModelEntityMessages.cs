@@ -93,10 +93,10 @@ namespace DomainModel.MessageTypes
                 // an error.
                 if (appointmentSuccessful)
                 {
-                    // Only a version with Status 0 is considered; any other status is handled as
-                    // missing.
+                    // Only a version with Status Active is considered; any other status is handled
+                    // as missing.
                     TrainingVersion trgVersion = dem.GetQuery<TrainingVersion>()
-                        .Where(e => e.Status == 0)
+                        .Where(e => e.Status == (int)BaseEntity.EntityStatus.Active)
                         .Where(e => e.InternalId.Equals(trainingVersionId))
                         .FirstOrDefault();
 
@@ -114,7 +114,7 @@ namespace DomainModel.MessageTypes
                     Guid trainingId = trgVersion.Training.InternalId;
 
                     IList<RelEmployeeTraining> relEmpTrgs = dem.GetQuery<RelEmployeeTraining>()
-                        .Where(e => e.Status == 0)
+                        .Where(e => e.Status == (int)BaseEntity.EntityStatus.Active)
                         .Where(e => e.Employee.InternalId.Equals(employeeId))
                         .Where(e => e.Training.InternalId.Equals(trainingId))
                         .ToList();

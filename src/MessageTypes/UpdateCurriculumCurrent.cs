@@ -214,14 +214,14 @@ namespace DomainModel.MessageTypes
 
         /// <summary>
         /// Also serves as the retryer's Attempt, so each successful lookup appends the
-        /// "Updating..." line. Only curricula with Status 0 are found.
+        /// "Updating..." line. Only curricula with Status Active are found.
         /// </summary>
         private bool GetEntity()
         {
             Guid entId = this.EntityId;
             DomainModelEntityManager entMgr = this.DomainEntityManager;
 
-            this.m_Curriculum = entMgr.GetQuery<Curriculum>().FirstOrDefault(e => entId.Equals(e.InternalId) && e.Status == 0);
+            this.m_Curriculum = entMgr.GetQuery<Curriculum>().FirstOrDefault(e => entId.Equals(e.InternalId) && e.Status == (int)BaseEntity.EntityStatus.Active);
             if (BaseEntity.IsNullEntity(m_Curriculum))
             {
                 return false;

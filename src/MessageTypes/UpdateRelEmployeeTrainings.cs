@@ -160,7 +160,7 @@ namespace DomainModel.MessageTypes
                     {
                         empTT = dem.GetQuery<Employee>()
                             .With((this.ExecutionStrategy == MessageExecutionStrategy.Synchronous ? QueryStrategy.Normal : QueryStrategy.DataSourceOnly))
-                            .FirstOrDefault(e => e.Status == 0 && e.InternalId.Equals(this.m_EmployeeId));
+                            .FirstOrDefault(e => e.Status == (int)BaseEntity.EntityStatus.Active && e.InternalId.Equals(this.m_EmployeeId));
                         if (BaseEntity.IsNullEntity(empTT) == true)
                         {
                             errorInfo = string.Format("Cannot get Employee by Guid [{0}]", this.m_EmployeeId);
@@ -175,21 +175,21 @@ namespace DomainModel.MessageTypes
                     {
                         List<RelEmployeeCurriculum> recs = dem.GetQuery<RelEmployeeCurriculum>()
                             .With((this.ExecutionStrategy == MessageExecutionStrategy.Synchronous ? QueryStrategy.Normal : QueryStrategy.DataSourceOnly))
-                            .Where(rec => rec.Status == 0)
+                            .Where(rec => rec.Status == (int)BaseEntity.EntityStatus.Active)
                             .Where(rec => rec.Curriculum.InternalId.Equals(ent.InternalId))
                             .ToList();
                         foreach (RelEmployeeCurriculum rec in recs)
                         {
                             Employee emp = rec.Employee;
-                            // The curriculum is loaded again with Status 0, so an inactive
+                            // The curriculum is loaded again with Status Active, so an inactive
                             // curriculum yields null and ExecuteRelEmployeeCurriculum skips the
                             // link.
                             Curriculum cur = dem.GetQuery<Curriculum>()
                                 .With((this.ExecutionStrategy == MessageExecutionStrategy.Synchronous ? QueryStrategy.Normal : QueryStrategy.DataSourceOnly))
-                                .FirstOrDefault(c => c.Status == 0 && c.InternalId.Equals(rec.Curriculum.InternalId));
-                            // The links are already filtered to Status 0, so only IsBinding
+                                .FirstOrDefault(c => c.Status == (int)BaseEntity.EntityStatus.Active && c.InternalId.Equals(rec.Curriculum.InternalId));
+                            // The links are already filtered to Status Active, so only IsBinding
                             // decides here.
-                            bool bToCreate = (rec.Status == 0 && rec.IsBinding == true);
+                            bool bToCreate = (rec.Status == (int)BaseEntity.EntityStatus.Active && rec.IsBinding == true);
                             ExecuteRelEmployeeCurriculum(dem, emp, cur, bToCreate);
                         }
 
@@ -216,7 +216,7 @@ namespace DomainModel.MessageTypes
                         .FirstOrDefault(c => c.InternalId.Equals(ent.Curriculum.InternalId));
                     // An inactive or non-binding link removes this curriculum's references instead
                     // of assigning trainings.
-                    bool bToCreate = (ent.Status == 0 && ent.IsBinding == true);
+                    bool bToCreate = (ent.Status == (int)BaseEntity.EntityStatus.Active && ent.IsBinding == true);
                     ExecuteRelEmployeeCurriculum(dem, emp, cur, bToCreate);
                 }
                 return true;
@@ -258,7 +258,7 @@ namespace DomainModel.MessageTypes
             // are removed.
             CurriculumVersion currVersion = em.GetQuery<CurriculumVersion>()
                 .With((this.ExecutionStrategy == MessageExecutionStrategy.Synchronous ? QueryStrategy.Normal : QueryStrategy.DataSourceOnly))
-                .Where(cv => cv.Status == 0)
+                .Where(cv => cv.Status == (int)BaseEntity.EntityStatus.Active)
                 .Where(cv => cv.Curriculum.InternalId.Equals(cur.InternalId))
                 .Where(cv => current >= cv.EffectiveFrom && current <= cv.EffectiveTo)
                 .ToList()
@@ -267,7 +267,7 @@ namespace DomainModel.MessageTypes
             string sCurrName = cur.Name;
             List<RelEmployeeTraining> rets = em.GetQuery<RelEmployeeTraining>()
                 .With((this.ExecutionStrategy == MessageExecutionStrategy.Synchronous ? QueryStrategy.Normal : QueryStrategy.DataSourceOnly))
-                .Where(ret => ret.Status == 0)
+                .Where(ret => ret.Status == (int)BaseEntity.EntityStatus.Active)
                 .Where(ret => ret.Curriculum != null)
                 .Where(ret => ret.Employee.InternalId.Equals(emp.InternalId))
                 .Where(ret => ret.ReferencedCurriculumIds.ToLower().Contains(sCurrId))
@@ -279,7 +279,7 @@ namespace DomainModel.MessageTypes
                 {
                     trngs = em.GetQuery<RelCurriculumVersionTraining>()
                         .With((this.ExecutionStrategy == MessageExecutionStrategy.Synchronous ? QueryStrategy.Normal : QueryStrategy.DataSourceOnly))
-                        .Where(rcvt => rcvt.Status == 0)
+                        .Where(rcvt => rcvt.Status == (int)BaseEntity.EntityStatus.Active)
                         .Where(rcvt => rcvt.CurriculumVersion.InternalId.Equals(currVersion.InternalId))
                         .ToList()
                         .Select( rcvt => rcvt.Training ).ToList();
@@ -298,7 +298,7 @@ namespace DomainModel.MessageTypes
                     // curriculum created it, so one training holds several curriculum references.
                     RelEmployeeTraining et = em.GetQuery<RelEmployeeTraining>()
                         .With((this.ExecutionStrategy == MessageExecutionStrategy.Synchronous ? QueryStrategy.Normal : QueryStrategy.DataSourceOnly))
-                        .Where(ret => ret.Status == 0 && ret.Curriculum != null &&
+                        .Where(ret => ret.Status == (int)BaseEntity.EntityStatus.Active && ret.Curriculum != null &&
                                         ret.Employee.InternalId.Equals(emp.InternalId) &&
                                         ret.Training.InternalId.Equals(trng.InternalId))
                         .ToList().FirstOrDefault();

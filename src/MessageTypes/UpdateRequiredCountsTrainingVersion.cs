@@ -204,14 +204,14 @@ namespace DomainModel.MessageTypes
 
         /// <summary>
         /// Loads the link into m_Entity and also serves as the retryer's Attempt. Only rows with
-        /// Status 0 are found, so a deleted link counts as not found.
+        /// Status Active are found, so a deleted link counts as not found.
         /// </summary>
         private bool GetEntity()
         {
             Guid entId = this.EntityId;
             DomainModelEntityManager entMgr = this.DomainEntityManager;
 
-            m_Entity = entMgr.GetQuery<RelAppointmentTrainingVersion>().FirstOrDefault(e => entId.Equals(e.InternalId) && e.Status == 0);
+            m_Entity = entMgr.GetQuery<RelAppointmentTrainingVersion>().FirstOrDefault(e => entId.Equals(e.InternalId) && e.Status == (int)BaseEntity.EntityStatus.Active);
             if (BaseEntity.IsNullEntity(m_Entity))
             {
                 return false;

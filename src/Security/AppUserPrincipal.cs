@@ -248,13 +248,13 @@ namespace DomainModel.Security
                      .Where(p => p.EntityId.HasValue)
                      .Where(p => p.EntityId.Equals(entityId))
                      .Where(p => p.CommandId.HasValue == false)
-                     .Where(p => p.Status == 0).FirstOrDefault();
+                     .Where(p => p.Status == (int)BaseEntity.EntityStatus.Active).FirstOrDefault();
              // if not, look for one that was added to the cache but not yet saved
              if (aup.IsNullEntity()) {
                  // A permission added in this session but not yet saved does not exist in the data
                  // source. Only Added entities are searched in the cache, so cached copies of
                  // saved rows are never matched twice. Both passes apply the same filters, so a
-                 // row counts only if it is active (Status 0), tied to this entity, and has no
+                 // row counts only if it is active (Status Active), tied to this entity, and has no
                  // command.
                  aup = TheEntityManager.GetQuery<AppUserPermission>()
                          .WithQueryStrategy(QueryStrategy.CacheOnly)
@@ -263,7 +263,7 @@ namespace DomainModel.Security
                          .Where(p => p.EntityId.HasValue)
                          .Where(p => p.EntityId.Equals(entityId))
                          .Where(p => p.CommandId.HasValue == false)
-                         .Where(p => p.Status == 0).FirstOrDefault();
+                         .Where(p => p.Status == (int)BaseEntity.EntityStatus.Active).FirstOrDefault();
              }
  
              return !aup.IsNullEntity();
@@ -342,7 +342,7 @@ namespace DomainModel.Security
                          .Where(p => p.AppUserId.Equals(principalId))
                          .Where(p => p.CommandId.HasValue)
                          .Where(p => p.CommandId.Equals(commandId))
-                         .Where(p => p.Status == 0).FirstOrDefault();
+                         .Where(p => p.Status == (int)BaseEntity.EntityStatus.Active).FirstOrDefault();
  
              return !aup.IsNullEntity();
          }
@@ -360,7 +360,7 @@ namespace DomainModel.Security
                             .Where(p => p.EntityId.Equals(entityId))
                             .Where(p => p.CommandId.HasValue)
                             .Where(p => p.CommandId.Equals(commandId))
-                            .Where(p => p.Status == 0).FirstOrDefault();
+                            .Where(p => p.Status == (int)BaseEntity.EntityStatus.Active).FirstOrDefault();
              // if not, look for one that was added to the cache but not yet saved
              if (aup.IsNullEntity()) {
                  aup = TheEntityManager.GetQuery<AppUserPermission>()
@@ -371,7 +371,7 @@ namespace DomainModel.Security
                                 .Where(p => p.EntityId.Equals(entityId))
                                 .Where(p => p.CommandId.HasValue)
                                 .Where(p => p.CommandId.Equals(commandId))
-                                .Where(p => p.Status == 0).FirstOrDefault();
+                                .Where(p => p.Status == (int)BaseEntity.EntityStatus.Active).FirstOrDefault();
              }
              return !aup.IsNullEntity();
          }
@@ -387,12 +387,12 @@ namespace DomainModel.Security
                  // calls from being dropped. A non-empty UserGroupId makes the group's rows load
                  // in place of the user's own.
                  var results = TheEntityManager.GetQuery<AppUserPermission>()
-                         .Where(e => e.Status == 0)
+                         .Where(e => e.Status == (int)BaseEntity.EntityStatus.Active)
                          .Where(e => e.AppUserId.HasValue)
                          .Where(e => e.AppUserId.Value.Equals(UserGroupId)).ToList();
              } else {
                  var results = TheEntityManager.GetQuery<AppUserPermission>()
-                         .Where(e => e.Status == 0)
+                         .Where(e => e.Status == (int)BaseEntity.EntityStatus.Active)
                          .Where(e => e.AppUserId.HasValue)
                          .Where(e => e.AppUserId.Value.Equals(TheUserIdentity.UserId)).ToList();
              }
