@@ -60,7 +60,7 @@ namespace DomainModel {
             }
 
             DomainModelEntityManager dmem = (DomainModelEntityManager)user.EntityAspect.EntityManager;
-            IEntityQuery<TrainingGroup> q = dmem.TrainingGroups.Where(grp => grp.Status == 0);
+            IEntityQuery<TrainingGroup> q = dmem.TrainingGroups.Where(grp => grp.Status == (int)BaseEntity.EntityStatus.Active);
 
             q = q.Include("SubGroupsChildren").Include("SubGroupsParent");
             // The result of this Include is not assigned, so the query does not gain it.
@@ -104,7 +104,7 @@ namespace DomainModel {
             string userName = usr.Identity.Name;
 
             IEntityQuery<Organisation> q = em.GetQuery<Organisation>();
-            q = q.Where(o => o.Status == 0);
+            q = q.Where(o => o.Status == (int)BaseEntity.EntityStatus.Active);
             if (withIncludes)
             {
                 // Only organisations without a type, or of the department type, are kept when
@@ -160,7 +160,7 @@ namespace DomainModel {
             IEntityQuery<Curriculum> q = dmem.Curriculums;
 
             q = q.Include("RelCurriculumParent").Include("RelCurriculumChildren").Include(
-                "RelCurriculumChildren.Child").Where(o => o.Status == 0);
+                "RelCurriculumChildren.Child").Where(o => o.Status == (int)BaseEntity.EntityStatus.Active);
 
             IList<Curriculum> curs = q.ToList();
             IList<Curriculum> curricula =
@@ -244,7 +244,7 @@ namespace DomainModel {
             IList<AppUserPermission> permissions = user.AppUserPermissions;
 
             DomainModelEntityManager dmem = (DomainModelEntityManager)user.EntityAspect.EntityManager;
-            IEntityQuery<TrainingGroup> q = dmem.TrainingGroups.Where(grp => grp.Status == 0);
+            IEntityQuery<TrainingGroup> q = dmem.TrainingGroups.Where(grp => grp.Status == (int)BaseEntity.EntityStatus.Active);
             q = q.Include("SubGroupsChildren").Include("SubGroupsParent");
             // The result of this Include is not assigned, so the query does not gain it.
             q.Include("Trainings");
@@ -289,7 +289,7 @@ namespace DomainModel {
             IEntityQuery<Organisation> orgs0 = q.Where(o => o is Organisation).ToList().Cast<Organisation>().ToList().ToQuery<Organisation>();
 
             IEntityQuery<Organisation> orgs1 = orgs0.Include("SubOrganisationParent").Include("SubOrganisationChildren").Include("SubOrganisationChildren.Child").Include("BaseOrgType")
-                .Where(o => o.Status == 0 &&
+                .Where(o => o.Status == (int)BaseEntity.EntityStatus.Active &&
                 (o.BaseOrgType == null || o.BaseOrgType.InternalId == GUIDsSetupForDefaultValues.OrgTypeDepartmentGUID));
 
             IList<Organisation> orgs = orgs1.ToList();

@@ -124,16 +124,16 @@ namespace DomainModel
         #region Creating an Instance
 
         /// <summary>
-        /// This builds a new active group (Status 0, UserType Group) with a fresh InternalId. When a
-        /// parent is given, the parent is resolved into the same manager before it is linked. The
-        /// group is attached to the manager last, after the link exists.
+        /// This builds a new active group (Status Active, UserType Group) with a fresh InternalId.
+        /// When a parent is given, the parent is resolved into the same manager before it is
+        /// linked. The group is attached to the manager last, after the link exists.
         /// </summary>
         public static AppUserGroup Create(EntityManager manager, string name, AppUserGroup parent)
         {
             AppUserGroup group = manager.CreateEntity<AppUserGroup>();
          
             group.InternalId = System.Guid.NewGuid();
-            group.Status = 0;
+            group.Status = (int)BaseEntity.EntityStatus.Active;
             group.Name = name;
             group.UserType = (int)UserTypeEnum.Group;
             
@@ -161,7 +161,7 @@ namespace DomainModel
         public static IList<AppUserGroup> GetAppUserGroups(DomainModelEntityManager mgr)
         {
             return mgr.AppUsers
-                      .Where(e => e.Status == 0)
+                      .Where(e => e.Status == (int)BaseEntity.EntityStatus.Active)
                       .Where(e => e.UserType == (int)UserTypeEnum.Group)
                       .Where(e => e is AppUserGroup)
                       .ToList().Cast<AppUserGroup>().ToList();
@@ -336,8 +336,7 @@ namespace DomainModel
         }
 
         /// <summary>
-        /// The raw Status value is cast to EntityStatus. With the values set in this class, 0 means
-        /// active and 1 means deleted.
+        /// The raw Status value is cast to EntityStatus. This class sets only Active and Deleted.
         /// </summary>
         public override BaseEntity.EntityStatus GetEntityStatus()
         {
@@ -364,13 +363,13 @@ namespace DomainModel
         #region Protected Methods
 
         /// <summary>
-        /// This is a soft delete. Memberships are removed first and the row is kept with Status 1.
-        /// OnLogAction relies on that status to record the change as a deletion.
+        /// This is a soft delete. Memberships are removed first and the row is kept with Status
+        /// Deleted. OnLogAction relies on that status to record the change as a deletion.
         /// </summary>
         protected override void Delete()
         {
             DeleteRelatedEntities(AppUserGroupMembers);
-            Status = 1;
+            Status = (int)BaseEntity.EntityStatus.Deleted;
         }
 
         /// <summary>

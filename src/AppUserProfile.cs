@@ -105,9 +105,9 @@ namespace DomainModel {
     }
 
     /// <summary>
-    /// Soft delete flag read by GetEntityStatus through a cast to EntityStatus; Create writes 0 and
-    /// Delete writes 1. Any other number must be a defined EntityStatus member or the cast yields
-    /// an unnamed value.
+    /// Soft delete flag read by GetEntityStatus through a cast to EntityStatus; Create writes Active
+    /// and Delete writes Deleted. Any other number must be a defined EntityStatus member or the
+    /// cast yields an unnamed value.
     /// </summary>
     [Bindable(true, BindingDirection.TwoWay)]
     [Display(Name = "Status", AutoGenerateField = true)]
@@ -293,8 +293,8 @@ namespace DomainModel {
       // ResolveEntity is called with the manager, so the assigned AppUser belongs to the same
       // manager as the new profile.
       entity.AppUser = ResolveEntity<AppUser>(appUser, manager);
-      // 0 is the state that Delete does not write; new rows start with that value.
-      entity.Status = 0;
+      // Active is the state that Delete does not write; new rows start with that value.
+      entity.Status = (int)EntityStatus.Active;
       entity.EntityAspect.AddToManager();
       return entity;
     }
@@ -307,12 +307,12 @@ namespace DomainModel {
       return status;
     }
     /// <summary>
-    /// Soft delete: the row is kept and only Status becomes 1, so the change still needs a save and
-    /// the record can still be loaded.
+    /// Soft delete: the row is kept and only Status becomes Deleted, so the change still needs a
+    /// save and the record can still be loaded.
     /// </summary>
     protected override void Delete()
     {
-      this.Status = 1;
+      this.Status = (int)EntityStatus.Deleted;
     }
     #endregion
   }

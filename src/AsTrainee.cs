@@ -102,7 +102,8 @@ namespace DomainModel {
     }
 
     /// <summary>
-    /// Soft delete flag: 0 on create, 1 after Delete, and cast to EntityStatus by GetEntityStatus.
+    /// Soft delete flag: Active on create, Deleted after Delete, and cast to EntityStatus by
+    /// GetEntityStatus.
     /// </summary>
     [Bindable(true, BindingDirection.TwoWay)]
     [Display(Name = "Status", AutoGenerateField = true)]
@@ -300,8 +301,8 @@ namespace DomainModel {
       entity.InternalId = Guid.NewGuid();
       entity.PartyRole = ResolveEntity<PartyRole>(role, manager);
       entity.Employee = ResolveEntity<Employee>(employee, manager);
-      // New rows start at 0, the state that Delete does not write.
-      entity.Status = 0;
+      // New rows start at Active, the state that Delete does not write.
+      entity.Status = (int)EntityStatus.Active;
       entity.EntityAspect.AddToManager();
       return entity;
     }
@@ -333,12 +334,12 @@ namespace DomainModel {
     }
 
     /// <summary>
-    /// Soft delete: only Status changes to 1, and the row stays in the store until a save writes
-    /// that value.
+    /// Soft delete: only Status changes to Deleted, and the row stays in the store until a save
+    /// writes that value.
     /// </summary>
     protected override void Delete()
     {
-      this.Status = 1;
+      this.Status = (int)EntityStatus.Deleted;
     }
     #endregion
   }

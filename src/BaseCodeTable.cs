@@ -303,8 +303,8 @@ namespace DomainModel {
     
     /// <summary>
     /// Sets the key, order, name and flags before AddToManager, so the entity joins the manager
-    /// complete. Status 0 is the starting state; Delete later sets 1. A fresh Guid is used each
-    /// call, so two codes with the same name are still distinct rows.
+    /// complete. Status Active is the starting state; Delete later sets Deleted. A fresh Guid is
+    /// used each call, so two codes with the same name are still distinct rows.
     /// </summary>
     protected static T CreateInternal<T>(EntityManager manager, int seq, string name, bool systemUseOnly) where T : DomainModel.BaseCodeTable {
       T entity = manager.CreateEntity<T>();
@@ -312,7 +312,7 @@ namespace DomainModel {
       entity.Sequence = seq;
       entity.Name = name;
       entity.SystemUseOnly = systemUseOnly;
-      entity.Status = 0;
+      entity.Status = (int)EntityStatus.Active;
       entity.EntityAspect.AddToManager();
       return entity;
     }
@@ -372,7 +372,7 @@ namespace DomainModel {
       }
       // Reached only when no guard threw. The row stays in the database and is hidden through
       // Status, which GetEntityStatus and GetCodes read.
-      this.Status = 1;
+      this.Status = (int)EntityStatus.Deleted;
     }
     
     /// <summary>

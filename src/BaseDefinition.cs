@@ -265,8 +265,8 @@ namespace DomainModel {
         
         /// <summary>
         /// Shared body of the Create overloads: makes an entity of type T, gives it a fresh Guid
-        /// key and Status 0, then adds it to the manager so it is tracked and saved with the next
-        /// save.
+        /// key and Status Active, then adds it to the manager so it is tracked and saved with the
+        /// next save.
         /// </summary>
         protected static T CreateInternal<T>(EntityManager manager, int seq, string name, bool systemUseOnly) where T : BaseDefinition {
             var def = manager.CreateEntity<T>();
@@ -276,7 +276,7 @@ namespace DomainModel {
             def.Sequence = seq;
             def.Name = name;
             def.SystemUseOnly = systemUseOnly;
-            def.Status = 0;
+            def.Status = (int)EntityStatus.Active;
             // Without this step the new entity would not be added to the manager and would not be
             // saved.
             def.EntityAspect.AddToManager();
@@ -320,7 +320,7 @@ namespace DomainModel {
                     foreach (var take in items) {
                         // The `is T` test filters the base-type query down to the requested
                         // subtype, so one query serves every lookup kind; deleted entries (Status
-                        // 1, as set by Delete) are left out.
+                        // Deleted, as set by Delete) are left out.
                         if (take is T && take.GetEntityStatus() != EntityStatus.Deleted) {
                             var cast = take as T;
                             if (cast != null) list.Add(cast);
@@ -346,9 +346,9 @@ namespace DomainModel {
             if (this.PersonTitles != null && this.PersonTitles.FirstOrDefault() != null) {
                 throw new DordaDor.SkillCon.ValidationException(Resources.ErrorMessages.SE_TitleIsUsedCannotDelete);
             }
-            // Delete is a soft delete: the row stays and Status becomes 1, which GetEntityStatus
-            // reads back as the deleted status that GetDefinitions skips.
-            Status = 1;
+            // Delete is a soft delete: the row stays and Status becomes Deleted, which
+            // GetEntityStatus reads back as the deleted status that GetDefinitions skips.
+            Status = (int)EntityStatus.Deleted;
         }
         
         [AfterGet("PersonSalutations")]

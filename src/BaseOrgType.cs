@@ -291,9 +291,9 @@ namespace DomainModel {
 			type.Sequence = seq;
 			type.Name = name;
 			type.SystemUseOnly = systemUseOnly;
-			// New categories start with Status 0, read through GetEntityStatus as the active
+			// New categories start with Status Active, read through GetEntityStatus as the active
 			// state.
-			type.Status = 0;
+			type.Status = (int)EntityStatus.Active;
 			// Each call adds a fresh entity with a new Guid key, so calling twice with the same
 			// name makes two categories; nothing checks for duplicate names.
 			type.EntityAspect.AddToManager();
@@ -370,7 +370,7 @@ namespace DomainModel {
             // If deleting it we need to update the status, otherwise when saving the
             // entity it will be removed from cache like in any other sequence of events
             // outside the table maintenance.
-            this.Status = 1; 
+            this.Status = (int)EntityStatus.Deleted; 
 
 		}
 

@@ -229,12 +229,12 @@ namespace DomainModel {
 		#endregion
 		#region protected methods
 		/// <summary>
-		/// Deleting does not remove the row. It only sets Status to 1, and base.Delete is never
+		/// Deleting does not remove the row. It only sets Status to Deleted, and base.Delete is never
 		/// called, so the mapping stays in the manager and the database. Code that reads mappings
 		/// has to check Status or GetEntityStatus to skip rows marked this way.
 		/// </summary>
 		protected override void Delete() {
-        	this.Status = 1;
+        	this.Status = (int)BaseEntity.EntityStatus.Deleted;
         }
 
 
@@ -259,7 +259,7 @@ namespace DomainModel {
 
 		/// <summary>
 		/// Reads the raw Status integer as a BaseEntity.EntityStatus member, so the stored numbers
-		/// must match that enum's values. After Delete the value is 1, and an unset Status on a new
+		/// must match that enum's values. After Delete the value is Deleted, and an unset Status on a new
 		/// entity reads as 0.
 		/// </summary>
 		public override BaseEntity.EntityStatus GetEntityStatus() {

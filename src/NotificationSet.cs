@@ -541,9 +541,9 @@ namespace DomainModel
 			// UpdateUndefinedOnly modes.
 			obj.TBDHandlingMode = (int)NotificationTBDHandlingMode.LeaveAsDefined;
 			obj.SendToAllReceiversWhereTrainingAreDue = calculateReceiversBasedOnDueTraining;
-			// Status 0 is the starting state; GetNotificationSets and the AfterGet filters only
+			// Status Active is the starting state; GetNotificationSets and the AfterGet filters only
 			// exclude rows whose Status equals EntityStatus.Deleted.
-			obj.Status = 0;
+			obj.Status = (int)EntityStatus.Active;
 
 			obj.EntityAspect.AddToManager();
 			return obj;

@@ -187,7 +187,7 @@ namespace DomainModel {
 			// elsewhere.
 			if (newHead.VersionableEmployment != null && newHead.VersionableEmployment.Currents.FirstOrDefault() != null)
 			{
-			    var current = newHead.VersionableEmployment.Currents.Where(empl => empl.Status == 0).
+			    var current = newHead.VersionableEmployment.Currents.Where(empl => empl.Status == (int)EntityStatus.Active).
                                                Where(empl => empl.Organisation.InternalId.Equals(InternalId)).ToList();
 				if (current.Where(m => m.RoleInOrganisationId == GUIDsSetupForDefaultValues.HeadOfDepartmentRoleGUID).Any())
 				{
@@ -205,7 +205,7 @@ namespace DomainModel {
                     throw new ValidationException(string.Format(ErrorMessages.SE_Person0IsAlreadyInRole1ForThisOrganisation, newHead.Name,
                         RoleHeadOfDepartment.GetHeadOfDepartmentRole(EntityAspect.EntityManager).Name));
                 }
-			    var currEmps = currentHead.VersionableEmployment.Currents.Where(m => m.Status == 0).ToList();
+			    var currEmps = currentHead.VersionableEmployment.Currents.Where(m => m.Status == (int)EntityStatus.Active).ToList();
                 if (currEmps.FirstOrDefault() != null)
 			    {
 				    Employment prevEmp =
@@ -242,7 +242,7 @@ namespace DomainModel {
 			DateTime currentDateTime = SysConfig.GetCurrentDate(EntityAspect.EntityManager);
 
 			Employment headEmployment = EntityAspect.EntityManager.GetQuery<Employment>()
-												.Where(m => m.Status == 0)
+												.Where(m => m.Status == (int)EntityStatus.Active)
 												.Where(m => m.Organisation.InternalId.Equals(InternalId))
 												.Where(m => m.RoleInOrganisationId.Equals(GUIDsSetupForDefaultValues.HeadOfDepartmentRoleGUID))
                                                 .Where(m => (currentDateTime >= m.EffectiveFrom) && (currentDateTime <= m.EffectiveTo))
@@ -290,7 +290,7 @@ namespace DomainModel {
 		{
 			//gets OrgHeadOfDepaartment Employments
 			headEmps = EntityAspect.EntityManager.GetQuery<Employment>()
-												.Where(m => m.Status == 0)
+												.Where(m => m.Status == (int)EntityStatus.Active)
 												.Where(m => m.Organisation.InternalId.Equals(InternalId))
 												.Where(m => m.RoleInOrganisationId.Equals(GUIDsSetupForDefaultValues.HeadOfDepartmentRoleGUID))
 												.Include(Employment.PathFor(e => e.Person))
@@ -306,7 +306,7 @@ namespace DomainModel {
 				var persDistinctIds = headEmps.Select(h => h.Person.InternalId).ToArray();
                 DateTime today = SysConfig.GetCurrentDate(EntityAspect.EntityManager).Date;
 				traineeEmps = EntityAspect.EntityManager.GetQuery<Employment>()
-													.Where(e => ((e.Status == 0) && (e.RoleInOrganisationId.Equals(GUIDsSetupForDefaultValues.TraineeRoleGUID)) &&
+													.Where(e => ((e.Status == (int)EntityStatus.Active) && (e.RoleInOrganisationId.Equals(GUIDsSetupForDefaultValues.TraineeRoleGUID)) &&
                                                             ((e.EffectiveFrom <= today) && (e.EffectiveTo >= today))))
                                     .WhereIn(e => e.Person.InternalId, persDistinctIds)
 									.Include(Employment.PathFor(e => e.Organisation))
@@ -347,7 +347,7 @@ namespace DomainModel {
 			//uses Effective dates for HeadPerson
 			DateTime currentDateTime = SysConfig.GetCurrentDate(EntityAspect.EntityManager);
 
-			IList<Employment> employments = Employments.Where(e => (e.Status == 0) && (e.RoleInOrganisationId.Equals(GUIDsSetupForDefaultValues.HeadOfDepartmentRoleGUID)) && (currentDateTime >= e.EffectiveFrom) && (currentDateTime <= e.EffectiveTo))
+			IList<Employment> employments = Employments.Where(e => (e.Status == (int)EntityStatus.Active) && (e.RoleInOrganisationId.Equals(GUIDsSetupForDefaultValues.HeadOfDepartmentRoleGUID)) && (currentDateTime >= e.EffectiveFrom) && (currentDateTime <= e.EffectiveTo))
 													  .ToList();
 
 			return employments;
@@ -364,7 +364,7 @@ namespace DomainModel {
 				if (currentHead != null)
 				{
 					IList<Employment> currEmps = currentHead.VersionableEmployment.Currents.
-                                                Where(m => m.Status == 0).ToList();
+                                                Where(m => m.Status == (int)EntityStatus.Active).ToList();
 					if (currEmps.FirstOrDefault() != null)
 					{
 						Employment headEmployment = currEmps.Where(m => ((m.Organisation == this) && (m.RoleInOrganisationId == GUIDsSetupForDefaultValues.HeadOfDepartmentRoleGUID))).

@@ -221,7 +221,7 @@ namespace DomainModel
       }
       // Deletion is soft: only Status changes, and the row stays in the entity manager and is
       // saved as a modification.
-      Status = 1;
+      Status = (int)EntityStatus.Deleted;
     }
 
     /// <summary>

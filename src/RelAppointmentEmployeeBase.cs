@@ -513,7 +513,7 @@ namespace DomainModel
 				entity.Comment = comment;
 			
 			//Must set to avoid an EntityValidation exception when saved to database
-			entity.Status = 0;
+			entity.Status = (int) EntityStatus.Active;
 
 			// The entity joins the manager only here, after every property is set, so it is first
 			// tracked in the Added state with a complete set of values.
@@ -536,7 +536,7 @@ namespace DomainModel
         public override EntityStatus GetEntityStatus()
         {
             // Status is nullable, so this cast throws when Status has no value; Create always sets
-            // it to 0 for that reason.
+            // it to Active for that reason.
             var value = (EntityStatus) Status.Value;
             return value;
         }

@@ -717,9 +717,9 @@ namespace DomainModel
             // null after Create.
             relation.ManualNextAttendance = manualNextAttendance;
             relation.ToBeDoneDate = tbdDate;
-            // 0 is the starting status. GetEntityStatus casts this field straight to
+            // Active is the starting status. GetEntityStatus casts this field straight to
             // BaseEntity.EntityStatus.
-            relation.Status = 0;
+            relation.Status = (int)BaseEntity.EntityStatus.Active;
 
             // The entity is attached to the manager only after every reference and field has been
             // filled in.

@@ -26,9 +26,8 @@ namespace DomainModel
             // values belong to the manager that owns the new link.
             entity.Training= ResolveEntity<Training>(training, manager);
 
-            // Status 0 is the active value; GetEntityStatus casts this integer straight to
-            // EntityStatus, so the numbers must match that enum.
-            entity.Status = 0; // active
+            // Status is stored as an int; GetEntityStatus casts it straight back to EntityStatus.
+            entity.Status = (int)EntityStatus.Active;
             // The entity is added only after its key, relations and status are set, so the Added
             // state always carries a complete link.
             entity.EntityAspect.AddToManager();
@@ -65,9 +64,9 @@ namespace DomainModel
         /// </summary>
         protected override void Delete()
         {
-            // A delete only sets Status to 1, the value that OnLogAction and BeforeSave test for
-            // in the Modified state.
-            this.Status = 1;
+            // A delete only sets Status to Deleted, the value that OnLogAction and BeforeSave test
+            // for in the Modified state.
+            this.Status = (int)EntityStatus.Deleted;
         }
 
 
@@ -211,14 +210,14 @@ namespace DomainModel
                 IdeaBlade.EntityModel.EntityManager em = this.EntityAspect.EntityManager;
                 var adapter = new DordaDor.ThirdParty.IdeaBlade.AppHelperEntityManager(em);
                 var user = adapter.GetUserIdentity();
-                // Only a removal from a curriculum version whose own status is 0 rebuilds the
+                // Only a removal from a curriculum version whose own status is Active rebuilds the
                 // assignments.
-                bool isCVActive = this.CurriculumVersion.Status == 0;
+                bool isCVActive = this.CurriculumVersion.Status == (int)EntityStatus.Active;
 
                 // The conditions cover a soft-deleted link under an active curriculum version, or
                 // a new link that is active.
-                if ((EntityAspect.EntityState == IdeaBlade.EntityModel.EntityState.Modified && Status == 1 && isCVActive == true) ||
-                    (EntityAspect.EntityState == IdeaBlade.EntityModel.EntityState.Added && Status == 0))
+                if ((EntityAspect.EntityState == IdeaBlade.EntityModel.EntityState.Modified && Status == (int)EntityStatus.Deleted && isCVActive == true) ||
+                    (EntityAspect.EntityState == IdeaBlade.EntityModel.EntityState.Added && Status == (int)EntityStatus.Active))
                 {
                     // The message is keyed on the parent curriculum's InternalId, not on this
                     // link, so the whole curriculum is recomputed.

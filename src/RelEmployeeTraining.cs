@@ -417,9 +417,9 @@ namespace DomainModel {
             employeeIdsCopy.RemoveAt(i-1);
             currIdx++;
             if (currIdx==chunkSize) {
-              // Only rows with Status 0 are loaded, and DataSourceOnly makes every chunk go to the
-              // database rather than the local cache.
-              lRel=em.GetQuery<RelEmployeeTraining>().Where(ret=>ret.Status==0).WhereIn(ret => ret.Employee.InternalId, lEmployeeIds).With(QueryStrategy.DataSourceOnly).ToList();
+              // Only rows with Status Active are loaded, and DataSourceOnly makes every chunk go to
+              // the database rather than the local cache.
+              lRel=em.GetQuery<RelEmployeeTraining>().Where(ret=>ret.Status==(int) EntityStatus.Active).WhereIn(ret => ret.Employee.InternalId, lEmployeeIds).With(QueryStrategy.DataSourceOnly).ToList();
               res=res.Concat(lRel).ToList();
               lEmployeeIds.Clear();
               lRel.Clear();
@@ -429,15 +429,15 @@ namespace DomainModel {
           // Sends the remainder that did not fill a whole chunk; when the total is an exact
           // multiple of chunkSize this list is empty and no query runs.
           if (lEmployeeIds.FirstOrDefault()!=default(Guid)) {
-            lRel=em.GetQuery<RelEmployeeTraining>().Where(ret=>ret.Status==0).WhereIn(ret => ret.Employee.InternalId, lEmployeeIds).With(QueryStrategy.DataSourceOnly).ToList();
+            lRel=em.GetQuery<RelEmployeeTraining>().Where(ret=>ret.Status==(int) EntityStatus.Active).WhereIn(ret => ret.Employee.InternalId, lEmployeeIds).With(QueryStrategy.DataSourceOnly).ToList();
             res=res.Concat(lRel).ToList();
           }
           lEmployeeIds.Clear();
           lRel.Clear();
         } else {
-          // At or below chunkSize all ids go in one query, with the same Status 0 and
+          // At or below chunkSize all ids go in one query, with the same Status Active and
           // data-source-only rules as the chunked path.
-          res=em.GetQuery<RelEmployeeTraining>().Where(ret=>ret.Status==0).WhereIn(ret => ret.Employee.InternalId, employeeIds).With(QueryStrategy.DataSourceOnly).ToList();
+          res=em.GetQuery<RelEmployeeTraining>().Where(ret=>ret.Status==(int) EntityStatus.Active).WhereIn(ret => ret.Employee.InternalId, employeeIds).With(QueryStrategy.DataSourceOnly).ToList();
         }
       }
       return res;

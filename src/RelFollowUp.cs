@@ -327,7 +327,7 @@ namespace DomainModel
             // The duplicate check looks only at the parent's existing follow-up links. A null or
             // empty collection skips it. Links are matched on the Training instance passed in as
             // child or on its InternalId, and Status is not filtered, so a link already marked
-            // deleted (Status 1) still counts as a duplicate.
+            // deleted (Status Deleted) still counts as a duplicate.
             if (parent.RelFollowUpChildren != null)
                 if (parent.RelFollowUpChildren.FirstOrDefault() != null)
                     if (parent.RelFollowUpChildren.Where(r => r.Child == child || (r.Child != null && r.Child.InternalId == child.InternalId)).FirstOrDefault() != null)
@@ -345,7 +345,7 @@ namespace DomainModel
             //Add the top-level editable property
             followup.Comments = comments; 
             //Default: New followup
-            followup.Status = 0;
+            followup.Status = (int)EntityStatus.Active;
             //Finish editing and add it to the manager.
             followup.EntityAspect.AddToManager();
 
@@ -359,9 +359,8 @@ namespace DomainModel
         /// <returns>EntityStatus</returns>
         public override EntityStatus GetEntityStatus()
         {
-            // Status holds the EntityStatus value as an int. Create writes 0 for a new link and
-            // Delete writes 1, so those two values must stay in step with the EntityStatus members
-            // they map to.
+            // Status holds the EntityStatus value as an int. Create writes Active for a new link
+            // and Delete writes Deleted.
             EntityStatus retVal = (EntityStatus)this.Status;
             return retVal;
         }
@@ -381,11 +380,11 @@ namespace DomainModel
         /// </summary>
         protected override void Delete()
         {
-            // This is a soft delete. The row stays in the store with Status 1 and is saved as an
-            // update, which also bumps RowVersion. It is not removed, and because the duplicate
+            // This is a soft delete. The row stays in the store with Status Deleted and is saved as
+            // an update, which also bumps RowVersion. It is not removed, and because the duplicate
             // check in Create does not filter on Status, the same child still counts as already
             // added.
-            Status = 1;
+            Status = (int)EntityStatus.Deleted;
         }
     }
 }

@@ -268,9 +268,9 @@ namespace DomainModel {
             // Mandatory associations.
             entity.Employee = ResolveEntity<DomainModel.Employee>(employee, manager);
             entity.Training = ResolveEntity<DomainModel.Training>(training, manager);
-            // Status 0 is the initial status of a new exemption. OnLogAction treats the row as
+            // Status Active is the initial status of a new exemption. OnLogAction treats the row as
             // removed only once Status equals Deleted.
-            entity.Status = 0;
+            entity.Status = (int)BaseEntity.EntityStatus.Active;
             entity.EntityAspect.AddToManager();
             return entity;
         }

@@ -165,7 +165,7 @@ namespace DomainModel
         #region Property Status
 
         /// <summary>
-        /// Status is 0 for active and 1 for soft-deleted, as written by Create and Delete. Other
+        /// Status is Active or, once soft-deleted, Deleted, as written by Create and Delete. Other
         /// values pass through GetEntityStatus unchecked.
         /// </summary>
         [Bindable(true, BindingDirection.TwoWay)]
@@ -360,18 +360,17 @@ namespace DomainModel
         public override BaseEntity.EntityStatus GetEntityStatus()
         {
             // Status is cast straight to BaseEntity.EntityStatus, so the stored integers must stay
-            // in step with that enum's values. Create writes 0 and Delete writes 1, so those two
-            // must map to the active and deleted members.
+            // in step with that enum's values. Create writes Active and Delete writes Deleted.
             BaseEntity.EntityStatus entityStatus = (BaseEntity.EntityStatus)Status;
             return entityStatus;
         }
 
         protected override void Delete()
         {
-            // Delete does not remove the row. It soft-deletes by setting Status to 1, and the
+            // Delete does not remove the row. It soft-deletes by setting Status to Deleted, and the
             // entity stays in the manager and is saved as an update. GetResourceLinks skips it
-            // afterwards because it keeps only Status 0.
-            Status = 1;
+            // afterwards because it keeps only Status Active.
+            Status = (int)BaseEntity.EntityStatus.Deleted;
         }
 
         /// <summary>
@@ -393,7 +392,7 @@ namespace DomainModel
         }
 
         /// <summary>
-        /// Creates an active link, with Status 0, and a fresh Guid key inside the given
+        /// Creates an active link, with Status Active, and a fresh Guid key inside the given
         /// EntityManager. Link is required and may be at most 500 characters, but that is checked
         /// by the verifier at validation time, not here. The audit fields CreatedBy, CreatedOn and
         /// the others are not set by this method.
@@ -412,8 +411,8 @@ namespace DomainModel
             // LinkTypeId, and Title later reads its Name.
             resourceLink.BaseType = BaseEntity.ResolveEntity<ResourceLinkType>(resLinkType, em);
             resourceLink.Link = link;
-            // 0 marks the row as active. It is the only value that GetResourceLinks returns.
-            resourceLink.Status = 0;
+            // Active is the only value that GetResourceLinks returns.
+            resourceLink.Status = (int)BaseEntity.EntityStatus.Active;
             // The entity is added to the manager only after the key, relations, Link and Status
             // are set. Until then its values are not part of the manager's pending changes.
             resourceLink.EntityAspect.AddToManager();
@@ -429,10 +428,10 @@ namespace DomainModel
             {
                 return new List<RelTrainingVersionResourceLink>();
             }
-            // Only rows with Status 0 count as active. A row whose Status is 1 after Delete, or
+            // Only rows with Status Active count. A row whose Status is Deleted after Delete, or
             // holds any other value, is left out. The result is a new list, so adding to it or
             // removing from it does not change the navigation collection.
-            return trainingVersion.RelTrainingVersionResourceLinks.Where(r => r.Status == 0).ToList();
+            return trainingVersion.RelTrainingVersionResourceLinks.Where(r => r.Status == (int)BaseEntity.EntityStatus.Active).ToList();
         }
 
         #region Class PropertyMetadata

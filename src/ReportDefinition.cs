@@ -299,14 +299,13 @@ namespace DomainModel {
       var user = helper.GetUserPrincipal();
       // Users who skip permission checks get every non-deleted row, with no ownership filter.
       if (user.IgnorePermissionChecks()) {
-        // Status 0 is compared as a literal here, not through EntityStatus.
-        reportDefinitions = em.ReportDefinition.Where(rd => rd.Status == 0).ToList();
+        reportDefinitions = em.ReportDefinition.Where(rd => rd.Status == (int)EntityStatus.Active).ToList();
         return reportDefinitions;
       }
 
       var currentUserId = AppUser.GetCurrentUser(em).InternalId;
       var query = em.ReportDefinition
-        .Where(rd => rd.Status == 0)
+        .Where(rd => rd.Status == (int)EntityStatus.Active)
         .Where(rd => rd.IsPublic || rd.OwnerId == null || rd.OwnerId.Value.Equals(currentUserId));
       
       reportDefinitions = query.ToList();
@@ -324,13 +323,13 @@ namespace DomainModel {
       var helper = new AppHelperEntityManager(em);
       var user = helper.GetUserPrincipal();
       if (user.IgnorePermissionChecks()) {
-        reportDefinitions = em.ReportDefinition.Where(rd => rd.Status == 0).With(queryStrategy).ToList();
+        reportDefinitions = em.ReportDefinition.Where(rd => rd.Status == (int)EntityStatus.Active).With(queryStrategy).ToList();
         return reportDefinitions;
       }
 
       var currentUserId = AppUser.GetCurrentUser(em).InternalId;
       var query = em.ReportDefinition
-        .Where(rd => rd.Status == 0)
+        .Where(rd => rd.Status == (int)EntityStatus.Active)
         .Where(rd => rd.IsPublic || rd.OwnerId == null || rd.OwnerId.Value.Equals(currentUserId));
 
       reportDefinitions = query.With(queryStrategy).ToList();

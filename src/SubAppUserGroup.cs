@@ -240,8 +240,9 @@ namespace DomainModel {
       entity.InternalId = System.Guid.NewGuid();
       entity.Parent = ResolveEntity(parent, manager);
       entity.Child = ResolveEntity(child, manager);
-      // Status carries the soft-delete state that GetEntityStatus reads; a new link starts at 0.
-      entity.Status = 0;
+      // Status carries the soft-delete state that GetEntityStatus reads; a new link starts at
+      // Active.
+      entity.Status = (int)EntityStatus.Active;
 
       // Invoke the following method to automatically add the newly
       // created entity to the EntityManager. You can also set properties

@@ -28,8 +28,8 @@ namespace DomainModel
 {
     /// <summary>
     /// Link row between a parent and a child Organisation with the child's depth in ChildLevel.
-    /// Rows are never physically removed: Delete sets Status to 1, and physical deletion is refused
-    /// when the audit entry is written.
+    /// Rows are never physically removed: Delete sets Status to Deleted, and physical deletion is
+    /// refused when the audit entry is written.
     /// </summary>
     [DataContract(IsReference = true)]
     [DataSourceKeyName( "DataModelSkillConContext" )]
@@ -170,8 +170,8 @@ namespace DomainModel
         [Bindable( true, BindingDirection.TwoWay )]
         public int Status
         {
-            // Cast straight to EntityStatus by GetEntityStatus. 0 is written by Create and 1 by
-            // Delete, so any new value must exist in that enum.
+            // Cast straight to EntityStatus by GetEntityStatus. Active is written by Create and
+            // Deleted by Delete, so any new value must exist in that enum.
             get { return PropertyMetadata.Status.GetValue( this ); }
             set { PropertyMetadata.Status.SetValue( this, value ); }
         }
@@ -521,8 +521,8 @@ namespace DomainModel
             subOrganisation.Parent = ResolveEntity( parent, manager );
             subOrganisation.Child = ResolveEntity( child, manager );
             subOrganisation.ChildLevel = childLevel;
-            // A new link always starts in state 0; Delete later moves it to 1.
-            subOrganisation.Status = 0;
+            // A new link always starts in state Active; Delete later moves it to Deleted.
+            subOrganisation.Status = (int)BaseEntity.EntityStatus.Active;
             
             // The child's full path is reset after the link is in the manager, so the reset can
             // see the new parent link.
@@ -712,7 +712,7 @@ namespace DomainModel
         {
             // Soft delete: the row stays and its state becomes Modified. OnLogAction treats this
             // as a move and writes an audit entry.
-            Status = 1;
+            Status = (int)BaseEntity.EntityStatus.Deleted;
         }
 
         #endregion

@@ -467,9 +467,9 @@ namespace DomainModel
             // The group is resolved into this manager so that the relation does not point at an
             // entity from another manager.
             training.TrainingGroup = BaseEntity.ResolveEntity<TrainingGroup>(group, manager);
-            // New trainings start with MaxDate as expiry and status 0.
+            // New trainings start with MaxDate as expiry and status Active.
             training.ExpiryDate = DordaDor.Core.Defines.MaxDate;
-            training.Status = 0;
+            training.Status = (int)BaseEntity.EntityStatus.Active;
             // The training is added to the manager before its first version is created against it.
             training.EntityAspect.AddToManager();
             // A version number or a title selects the titled overload. With both empty, only the
@@ -497,7 +497,7 @@ namespace DomainModel
             }
             training.TrainingGroup = BaseEntity.ResolveEntity<TrainingGroup>(group, manager);
             training.ExpiryDate = DordaDor.Core.Defines.MaxDate;
-            training.Status = 0;
+            training.Status = (int)BaseEntity.EntityStatus.Active;
             training.EntityAspect.AddToManager();
             if (!string.IsNullOrEmpty(version) || !string.IsNullOrEmpty(versionTitle))
             {
@@ -512,17 +512,17 @@ namespace DomainModel
 
         public static IList<Training> GetTrainings(DomainModelEntityManager entMgr)
         {
-            // This excludes trainings with status 1, which is the value Delete sets last.
-            return entMgr.Trainings.Where(ent => ent.Status != 1).ToList();
+            // This excludes trainings with status Deleted, which is the value Delete sets last.
+            return entMgr.Trainings.Where(ent => ent.Status != (int)BaseEntity.EntityStatus.Deleted).ToList();
         }
 
         public IList<Frequency> GetFrequencies(bool bForIntegratedTraining)
         {
             // This queries the manager rather than the filtered navigation list, so frequencies of
-            // the kind not selected by UseIntegratedFrequency can be fetched too. Only status 0
-            // rows are returned.
+            // the kind not selected by UseIntegratedFrequency can be fetched too. Only status
+            // Active rows are returned.
             return EntityAspect.EntityManager.GetQuery<Frequency>()
-                .Where(f => f.Status == 0)
+                .Where(f => f.Status == (int)BaseEntity.EntityStatus.Active)
                 .Where(f => f.Training.InternalId.Equals(InternalId))
                 .Where(f => f.IsIntegrated == bForIntegratedTraining)
                 .ToList();
@@ -877,8 +877,8 @@ namespace DomainModel
 
             BaseEntity.EntityStatus previousStatus = GetEntityStatus();
             // Status is set to Deleting before the versions are touched and rolled back to its
-            // previous value if deleting them throws. It only becomes 1 on the last line, once the
-            // frequencies are gone too. A failed delete therefore leaves the status as it was.
+            // previous value if deleting them throws. It only becomes Deleted on the last line, once
+            // the frequencies are gone too. A failed delete therefore leaves the status as it was.
             Status = (int)BaseEntity.EntityStatus.Deleting;
             try
             {
@@ -912,7 +912,7 @@ namespace DomainModel
             this.DeleteRelatedEntities<Frequency>(frequencies);
             frequencies = GetFrequencies(false);
             this.DeleteRelatedEntities<Frequency>(frequencies);
-            Status = 1;
+            Status = (int)BaseEntity.EntityStatus.Deleted;
         }
 
         protected void GetSimulatedDate()
@@ -1072,7 +1072,7 @@ namespace DomainModel
             DateTime currentDate = SysConfig.GetCurrentDate(domainManager);
             List<TrainingVersion> versions = manager.GetQuery<TrainingVersion>()
                 .Where(v => v.TrainingId.Equals(InternalId))
-                .Where(v => v.Status == 0 || v.Status == (int)BaseEntity.EntityStatus.Expired)
+                .Where(v => v.Status == (int)BaseEntity.EntityStatus.Active || v.Status == (int)BaseEntity.EntityStatus.Expired)
                 .ToList();
             DomainModelControlledDocuments.DEMControlledDocuments documentsManager = DomainModelControlledDocuments.EntityManagerEventHandler.GetEntityManager(manager);
 
@@ -1087,9 +1087,9 @@ namespace DomainModel
                         message = new DomainModelControlledDocuments.MessageTypes.OwnerEntityExpiryDateChanged(identity.Name, identity.UserId, currentDate, version.InternalId, GetType().Name, ToString(), ExpiryDate, ExpiryDate);
                         break;
                     case EntityState.Modified:
-                        // Once Delete has finished, Status is 1. At that point no expiry-change
-                        // message is built for a training being removed.
-                        if (Status != 1)
+                        // Once Delete has finished, Status is Deleted. At that point no
+                        // expiry-change message is built for a training being removed.
+                        if (Status != (int)BaseEntity.EntityStatus.Deleted)
                         {
                             message = new DomainModelControlledDocuments.MessageTypes.OwnerEntityExpiryDateChanged(identity.Name, identity.UserId, currentDate, version.InternalId, GetType().Name, ToString(), (DateTime?)originalExpiry, ExpiryDate);
                         }

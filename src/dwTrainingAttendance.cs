@@ -407,7 +407,7 @@ namespace DomainModel
                         if(attendant.EmployeeId.Equals(employeeId))
                         { 
                             // if it does not have a status set or if it does have an status it cant be sent
-                            if(!(attendant.Status.HasValue) || (attendant.Status.Value != 1))
+                            if(!(attendant.Status.HasValue) || (attendant.Status.Value != (int)BaseEntity.EntityStatus.Deleted))
                             {
                                 // find the related employee
                                 var employee = em.GetQuery<Person>()
@@ -429,7 +429,7 @@ namespace DomainModel
 
                                         // move on with the attendant only if the appointment has not been sent
                                         if(!Appointment.IsNullEntity(appointment) &&
-                                           appointment.Status != 1)
+                                           appointment.Status != (int)BaseEntity.EntityStatus.Deleted)
                                         {
                                             // find any related training versions
                                             var appointmentTvs = appointmentTV.Where(c => c.AppointmentId.HasValue)
@@ -442,7 +442,7 @@ namespace DomainModel
                                             foreach(var atv in appointmentTvs)
                                             {
                                                 // not sent
-                                                if(atv.Status != 1)
+                                                if(atv.Status != (int)BaseEntity.EntityStatus.Deleted)
                                                 {
                                                     // get the training content, if not set, move on
                                                     var trainingVersion = atv.TrainingVersion;
@@ -497,10 +497,10 @@ namespace DomainModel
                                                              .FirstOrDefault();
 
                         // A stored row is kept when its appointment has no pending change or the
-                        // changed appointment has a Status other than 1; a modified appointment
-                        // with Status 1 hides all of its stored rows.
+                        // changed appointment has a Status other than Deleted; a modified
+                        // appointment with Status Deleted hides all of its stored rows.
                         if (Appointment.IsNullEntity(appointment) ||
-                            appointment.Status != 1)
+                            appointment.Status != (int)BaseEntity.EntityStatus.Deleted)
                         {
                             // This takes the first modified attendant link of the appointment
                             // for this row's employee.
@@ -512,10 +512,10 @@ namespace DomainModel
                             if (!RelAppointmentEmployee.IsNullEntity(appointmentEmployee))
                             {
                                 // if the attendant has been sent to the tablet it can no longer be canceled
-                                if (appointmentEmployee.Status == 1)
+                                if (appointmentEmployee.Status == (int)BaseEntity.EntityStatus.Deleted)
                                 {
-                                    // A pending link with Status 1 drops the stored row, whatever
-                                    // its status id.
+                                    // A pending link with Status Deleted drops the stored row,
+                                    // whatever its status id.
                                     continue;
                                 }
 

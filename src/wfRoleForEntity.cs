@@ -269,9 +269,9 @@ namespace DomainModel
         item.EntityId = entityId;
         item.EntityType = entityType;
         item.IsDefault = isDefault;
-        // 0 marks the record as active, which makes it visible to the RowStatus 0 filters in the
-        // queries and in BeforeSave.
-        item.RowStatus = 0;
+        // Active makes the record visible to the RowStatus Active filters in the queries and in
+        // BeforeSave.
+        item.RowStatus = (int)EntityStatus.Active;
         // Attaching the record to the manager makes it pending in that manager, so it is saved
         // with the manager's next save. Without this step, the record is not added to the manager
         // by this method.
@@ -298,25 +298,25 @@ namespace DomainModel
       public override EntityStatus GetEntityStatus()
       {
           // RowStatus is stored as an int and cast directly, so each stored value must have a
-          // matching EntityStatus member. Delete writes 1 and Create writes 0.
+          // matching EntityStatus member. Delete writes Deleted and Create writes Active.
           var result = (EntityStatus)this.RowStatus;
           return result;
       }
 
       /// <summary>
-      /// Soft delete. The row stays in storage with RowStatus 1, and every query in this class
-      /// filters on RowStatus 0, so the row drops out of duplicate checks, role lookups and default
-      /// lookups.
+      /// Soft delete. The row stays in storage with RowStatus Deleted, and every query in this
+      /// class filters on RowStatus Active, so the row drops out of duplicate checks, role lookups
+      /// and default lookups.
       /// </summary>
       protected override void Delete()
       {
-          this.RowStatus = 1;
+          this.RowStatus = (int)EntityStatus.Deleted;
       }
 
       /// <summary>
       /// Runs before each save of this record and rejects it when it would break either uniqueness
-      /// rule below. Only rows with RowStatus 0 count, so a soft-deleted assignment never blocks a
-      /// new one with the same key.
+      /// rule below. Only rows with RowStatus Active count, so a soft-deleted assignment never
+      /// blocks a new one with the same key.
       /// </summary>
       protected override void BeforeSave()
       {
@@ -327,7 +327,7 @@ namespace DomainModel
           // Duplicate Validation: 
           // Only one role per User || Person || Role || Entity is allowed
           lMatches = em.GetQuery<wfRoleForEntity>()
-                      .Count(e => e.RowStatus == 0
+                      .Count(e => e.RowStatus == (int)EntityStatus.Active
                                   && e.AppUserId.Equals(this.AppUserId)
                                   && e.PersonId.Equals(this.PersonId)
                                   && e.RoleId.Equals(this.RoleId)
@@ -344,7 +344,7 @@ namespace DomainModel
 
           // Only one default per Role || Entity is allowed
           lMatches = em.GetQuery<wfRoleForEntity>()
-                      .Count(e => e.RowStatus == 0
+                      .Count(e => e.RowStatus == (int)EntityStatus.Active
                                   && e.IsDefault
                                   && e.RoleId.Equals(this.RoleId)
                                   && e.EntityId.Equals(this.EntityId));
@@ -375,9 +375,9 @@ namespace DomainModel
       /// </summary>
       public static IList<wfRoleForEntity> GetRoleAssignmentsByRoleId(EntityManager em, Guid roleId)
       {
-          // Returns only active rows (RowStatus 0), across all entities and entity types that use
-          // this role. An unknown roleId yields an empty list, not null.
-          var entities = em.GetQuery<wfRoleForEntity>().Where(e => e.RowStatus == 0).Where(e => e.RoleId.Equals(roleId));
+          // Returns only active rows (RowStatus Active), across all entities and entity types that
+          // use this role. An unknown roleId yields an empty list, not null.
+          var entities = em.GetQuery<wfRoleForEntity>().Where(e => e.RowStatus == (int)EntityStatus.Active).Where(e => e.RoleId.Equals(roleId));
           var result = entities.ToList();
           return result;
       }

@@ -81,7 +81,7 @@ namespace DomainModel.ControlledDocuments
 
         /// <summary>
         /// An empty id is rejected before any query runs; an unknown employee, or one whose Status
-        /// is not 0, also throws.
+        /// is not Active, also throws.
         /// </summary>
         public IList<EmployeeRequirementDocument> GetEmployeeRequirementDocuments(Guid employeeId, bool realTime)
         {
@@ -89,7 +89,7 @@ namespace DomainModel.ControlledDocuments
             {
                 throw new ArgumentNullException("employeeId");
             }
-            Employee employee = EM.GetQuery<Employee>().Where(e => e.InternalId.Equals(employeeId)).Where(e => e.Status == 0).FirstOrDefault();
+            Employee employee = EM.GetQuery<Employee>().Where(e => e.InternalId.Equals(employeeId)).Where(e => e.Status == (int)BaseEntity.EntityStatus.Active).FirstOrDefault();
             if (BaseEntity.IsNullEntity(employee))
             {
                 throw new ArgumentNullException("Employee Entity");

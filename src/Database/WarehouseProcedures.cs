@@ -129,7 +129,7 @@ namespace DomainModel.Database
         {
             Guid runId = Arg<Guid?>(parameters, "ProcessCompletedId") ?? Guid.Empty;
             List<NotificationRunLogEntryDetail> sent = em.GetQuery<NotificationRunLogEntryDetail>()
-                .Where(n => n.Status == 0 && n.TransmissionState == (int)NotificationRunLogEntryTransmissionState.SuccessfulSent).ToList();
+                .Where(n => n.Status == (int)BaseEntity.EntityStatus.Active && n.TransmissionState == (int)NotificationRunLogEntryTransmissionState.SuccessfulSent).ToList();
             return RunRows<dwDueTraining>(em, runId).Where(d => d.SupervisorId != null && d.SupervisorId == Arg<Guid?>(parameters, "SupervisorId")).Select(d =>
             {
                 dwViewEmployeeNotificationOverviewBySupervisor row = em.CreateEntity<dwViewEmployeeNotificationOverviewBySupervisor>();
