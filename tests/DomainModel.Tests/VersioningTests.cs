@@ -145,6 +145,15 @@ namespace DomainModel.Tests
             EntityManagerWrapper.SaveChanges(em);
         }
 
+        /// <summary>The department Sales, the person P1 "Super" and the supervisor role, unsaved.</summary>
+        private static RoleInOrganisation SalesSupervisor(DomainModelEntityManager em, out Organisation org, out Person person)
+        {
+            org = Organisation.CreateFromFullPath(em, "Department", "Sales");
+            person = Person.Create(em, true, Salutation.GetMr(em), null);
+            person.ID = "P1"; person.Name = "Super";
+            return em.GetQuery<RoleInOrganisation>().Where(r => r.InternalId == GUIDsSetupForDefaultValues.SupervisorRoleGUID).First();
+        }
+
         [Fact]
         public void TimeRangeValidatorsRefuseBeyondOverlapAndGapAndAcceptAFit()
         {
@@ -176,10 +185,7 @@ namespace DomainModel.Tests
             Db.Reset("VersioningRows.json");
             DomainModelEntityManager em = Db.Login();
             GappedVersions(em, out Training training, out Curriculum curriculum);
-            Organisation org = Organisation.CreateFromFullPath(em, "Department", "Sales");
-            Person person = Person.Create(em, true, Salutation.GetMr(em), null);
-            person.ID = "P1"; person.Name = "Super";
-            RoleInOrganisation supervisor = em.GetQuery<RoleInOrganisation>().Where(r => r.InternalId == GUIDsSetupForDefaultValues.SupervisorRoleGUID).First();
+            RoleInOrganisation supervisor = SalesSupervisor(em, out Organisation org, out Person person);
             foreach (TimeRange range in new[] { R(1, 1, 2, 28), R(4, 1, 4, 30), R(6, 1, 12, 31) })
             {
                 Employment.Create(em, org, person, supervisor, range);
@@ -213,10 +219,7 @@ namespace DomainModel.Tests
             Db.Reset("VersioningRows.json");
             DomainModelEntityManager em = Db.Login();
             GappedVersions(em, out Training training, out Curriculum curriculum);
-            Organisation org = Organisation.CreateFromFullPath(em, "Department", "Sales");
-            Person person = Person.Create(em, true, Salutation.GetMr(em), null);
-            person.ID = "P1"; person.Name = "Super";
-            RoleInOrganisation supervisor = em.GetQuery<RoleInOrganisation>().Where(r => r.InternalId == GUIDsSetupForDefaultValues.SupervisorRoleGUID).First();
+            RoleInOrganisation supervisor = SalesSupervisor(em, out Organisation org, out Person person);
             Employment.Create(em, org, person, supervisor, R(1, 1, 2, 28));
             Employment.Create(em, org, person, supervisor, R(6, 1, 12, 31));
             EntityManagerWrapper.SaveChanges(em);
@@ -254,10 +257,7 @@ namespace DomainModel.Tests
             DomainModelEntityManager em = Db.Login();
             Guid id = TwoVersionTraining(em).InternalId;
             Guid cid = TwoVersionCurriculum(em).InternalId;
-            Organisation org = Organisation.CreateFromFullPath(em, "Department", "Sales");
-            Person person = Person.Create(em, true, Salutation.GetMr(em), null);
-            person.ID = "P1"; person.Name = "Super";
-            RoleInOrganisation supervisor = em.GetQuery<RoleInOrganisation>().Where(r => r.InternalId == GUIDsSetupForDefaultValues.SupervisorRoleGUID).First();
+            RoleInOrganisation supervisor = SalesSupervisor(em, out Organisation org, out Person person);
             Employment.Create(em, org, person, supervisor, new TimeRange(DateTime.Today.AddYears(-2), DateTime.Today.AddYears(-1)));
             Guid endsToday = Employment.Create(em, org, person, supervisor, new TimeRange(DateTime.Today.AddMonths(-1), DateTime.Today)).InternalId;
             EntityManagerWrapper.SaveChanges(em);
