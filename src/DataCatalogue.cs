@@ -682,9 +682,8 @@ namespace DomainModel
                 {
                     Console.WriteLine("Empty person");
                 }
-                // The condition ExpiryDate == null already implies the second condition, so only
-                // persons with an Employee record and no expiry date are computed.
-                var employees2 = persons.Where(p => p.Employee != null && p.ExpiryDate == null && !(p.ExpiryDate > DateTime.Today))
+                // Persons with an Employee record and no expiry date or one after today are computed.
+                var employees2 = persons.Where(p => p.Employee != null && (p.ExpiryDate == null || p.ExpiryDate > DateTime.Today))
                     .Select(p => p.Employee).ToList();
 
                 m_ProgressSender.Send(string.Format(Progress.StartingToCompute0Employees, employees2.Count));

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DomainModel;
+using DomainModel.Fetchers;
 using DordaDor.Core;
 using Xunit;
 
@@ -53,6 +54,19 @@ namespace DomainModel.Tests
             Assert.Equal(new[] { "Baker/SAF-01" }, names(catalogue.GetTrainingHistoryWithSP(year2023, new[] { assembly }, null, null, null, null)));
             Assert.Equal(3, catalogue.GetTrainingHistoryWithSP(null, (IList<Organisation>)null, null, null, null, null).Count);
             Assert.Empty(Db.Fresh(em).SPQueryIds.ToList());
+        }
+
+        [Fact]
+        public void DueTrainingsCombinedByTrainingAloneOrForAPersonExpiringLater()
+        {
+            DomainModelEntityManager em = Start();
+            DataCatalogue catalogue = new DataCatalogue(em);
+            Func<IEnumerable<EmployeeTrainingsData>, string[]> rows = data => data.Select(d => d.Person.Name + ": " + d.TrainingVersion.Title).OrderBy(n => n).ToArray();
+            List<Training> trainings = em.GetQuery<Training>().ToList();
+            Person clark = em.GetQuery<Person>().Where(p => p.Name == "Clark").ToList().Single();
+            clark.ExpiryDate = DateTime.Today.AddDays(30);
+
+            Assert.Equal(new[] { "Clark: Quality basics" }, rows(catalogue.GetDueTrainingCombineAND(null, false, new[] { clark }, null, null, null, null)));
         }
 
         [Fact]
