@@ -733,8 +733,8 @@ namespace DomainModel
 
                 #region Merge
 
-                // If the employee step gave nothing, list stays empty and intersecting keeps it
-                // empty. If the employee step was non-empty and the training step gave nothing,
+                // Without an organisation or person filter the training step alone gives the
+                // result. If the employee step was non-empty and the training step gave nothing,
                 // the employee result is kept without any training restriction.
                 if (listEmp.FirstOrDefault() != null)
                 {
@@ -745,7 +745,8 @@ namespace DomainModel
                 {
                     // Rows are matched with EmployeeTrainingsDataComparer, not by reference,
                     // because the two fetchers build separate objects.
-                    list = list.Intersect(listTrainings, new EmployeeTrainingsDataComparer<EmployeeTrainingsData>()).ToList();
+                    list = (IsNothing(orgs) && IsNothing(employees) && IsNothing(supervisors) && IsNothing(heads)) ? listTrainings
+                        : list.Intersect(listTrainings, new EmployeeTrainingsDataComparer<EmployeeTrainingsData>()).ToList();
                 }
 
                 #endregion

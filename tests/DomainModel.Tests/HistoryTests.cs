@@ -66,6 +66,7 @@ namespace DomainModel.Tests
             Person clark = em.GetQuery<Person>().Where(p => p.Name == "Clark").ToList().Single();
             clark.ExpiryDate = DateTime.Today.AddDays(30);
 
+            Assert.Equal(new[] { "Baker: Fire safety" }, rows(catalogue.GetDueTrainingCombineAND(null, false, null, null, null, null, trainings.Where(t => t.ID == "SAF-01").ToList())));
             Assert.Equal(new[] { "Clark: Quality basics" }, rows(catalogue.GetDueTrainingCombineAND(null, false, new[] { clark }, null, null, null, null)));
         }
 
