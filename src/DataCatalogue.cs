@@ -734,14 +734,14 @@ namespace DomainModel
                 #region Merge
 
                 // Without an organisation or person filter the training step alone gives the
-                // result. If the employee step was non-empty and the training step gave nothing,
-                // the employee result is kept without any training restriction.
+                // result. With both, the two steps are intersected, so an empty step gives an
+                // empty result.
                 if (listEmp.FirstOrDefault() != null)
                 {
                     list = listEmp;
                 }
 
-                if (listTrainings.FirstOrDefault() != null)
+                if (!IsNothing(listTraining))
                 {
                     // Rows are matched with EmployeeTrainingsDataComparer, not by reference,
                     // because the two fetchers build separate objects.

@@ -68,6 +68,8 @@ namespace DomainModel.Tests
 
             Assert.Equal(new[] { "Baker: Fire safety" }, rows(catalogue.GetDueTrainingCombineAND(null, false, null, null, null, null, trainings.Where(t => t.ID == "SAF-01").ToList())));
             Assert.Equal(new[] { "Clark: Quality basics" }, rows(catalogue.GetDueTrainingCombineAND(null, false, new[] { clark }, null, null, null, null)));
+            // a training nobody has due leaves nothing of the person's dues
+            Assert.Empty(catalogue.GetDueTrainingCombineAND(null, false, new[] { clark }, null, null, null, trainings.Where(t => t.ID == "SAF-02").ToList()));
         }
 
         [Fact]
