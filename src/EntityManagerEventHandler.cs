@@ -414,7 +414,7 @@ namespace DomainModel
             // Also raises the command timeout; the value is in seconds, so 3600 is one hour.
             e.Query.CommandTimeout = 3600; //1 hour timeout
 
-            QueryStrategy qs = e.Query.QueryStrategy;
+            QueryStrategy qs = e.Query.QueryStrategy ?? (sender as EntityManager).DefaultQueryStrategy;
             // Only fetches that can reach the data source get the longer transaction timeout; a
             // cache-only fetch keeps its strategy.
             if (qs.FetchStrategy == FetchStrategy.DataSourceOnly
