@@ -469,6 +469,7 @@ namespace DomainModel.Security
             // Try to look up the first command level permission that can be found at the initial UserOrGroup level
             aup = (from p in UserOrGroup.EntityAspect.EntityManager.GetQuery<AppUserPermission>().With(QueryStrategy.DataSourceOnly)
                    where p.AppUserId.Equals(UserOrGroup.InternalId)
+                   && p.EntityId.HasValue == false
                    && p.CommandId.HasValue
                    && p.CommandId.Equals(commandId)
                    && p.Status == (int)AppUserPermission.EntityStatus.Active

@@ -335,11 +335,12 @@ namespace DomainModel.Security
              // check to see if we already have a collection of these users permissions
              var principalId = GetPrincipalId();
              // There is no cache fallback here, unlike the entity-scoped overload, so a command
-             // permission that has not been saved is not found. Any active row for the command
-             // matches, whatever its EntityId.
+             // permission that has not been saved is not found. Only an active row for the command
+             // without an EntityId matches; entity-scoped rows are for the entity overload.
              aup = TheEntityManager.GetQuery<AppUserPermission>()
                          .WithQueryStrategy(QueryStrategy.DataSourceOnly)
                          .Where(p => p.AppUserId.Equals(principalId))
+                         .Where(p => p.EntityId.HasValue == false)
                          .Where(p => p.CommandId.HasValue)
                          .Where(p => p.CommandId.Equals(commandId))
                          .Where(p => p.Status == (int)BaseEntity.EntityStatus.Active).FirstOrDefault();

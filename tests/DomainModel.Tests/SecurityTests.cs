@@ -156,6 +156,9 @@ namespace DomainModel.Tests
             Assert.True(principal.HasEntityPermission(other.InternalId, EntityPermission.Update));
             Assert.True(principal.HasContainmentPermission(other.InternalId, ContainmentPermission.View));
             Assert.True(principal.HasCommandPermission(other.InternalId, command, CommandPermission.Write));
+            // A command permission scoped to one entity is no global command permission.
+            Assert.False(principal.HasCommandPermission(command));
+            Assert.False(AppUserPrincipal.GetCurrentPrincipal(clerk).HasCommandPermission(command));
             Assert.False(principal.HasEntityPermission(granted.InternalId, EntityPermission.View));
 
             clerks.RemoveCommandPermission(other.InternalId, command);
