@@ -118,10 +118,9 @@ namespace DomainModel.Security {
         }
 
         /// <summary>
-        /// Only rawKey reaches the caller. The IV is not passed out, because rawIv is not an out
-        /// parameter.
+        /// Decodes the base64 key and IV into rawKey and rawIv.
         /// </summary>
-        public static void GetCryptoKeysAsBytes(string key, string iv, out byte[] rawKey, byte[] rawIv) {
+        public static void GetCryptoKeysAsBytes(string key, string iv, out byte[] rawKey, out byte[] rawIv) {
             rawKey = Convert.FromBase64String(key);
             rawIv = Convert.FromBase64String(iv);
         }

@@ -178,6 +178,9 @@ namespace DomainModel.Tests
             Assert.True(EncryptionKeysHolder.KeysAreEqual(key, storedKey));
             Assert.Equal(iv, storedIv);
             Assert.Equal(32, Convert.FromBase64String(storedKey).Length);
+            EncryptionKeysHolder.GetCryptoKeysAsBytes(storedKey, storedIv, out byte[] rawKey, out byte[] rawIv);
+            Assert.Equal(Convert.FromBase64String(key), rawKey);
+            Assert.Equal(Convert.FromBase64String(iv), rawIv);
 
             EncryptionKeysHolder.DeleteCryptoKeysFromDB(em, "TestCryptoKey", "TestCryptoIV");
             EntityManagerWrapper.SaveChanges(em);
