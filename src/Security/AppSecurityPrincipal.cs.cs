@@ -26,8 +26,8 @@ namespace DomainModel.Security
         [NonSerialized]
         private AppUser m_User;
         /// <summary>
-        /// Resolved lazily by UserOrGroup and not serialized, so it is looked up again after
-        /// deserialization.
+        /// Resolved lazily by UserOrGroup from m_User and not serialized. m_User is not serialized
+        /// either, so a deserialized principal cannot resolve it; CreateSecurityPrincipal makes a new one.
         /// </summary>
         [NonSerialized]
         private AppUser m_UserOrGroup;
