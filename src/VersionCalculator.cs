@@ -276,7 +276,8 @@ namespace DomainModel{
 							return true;
 						}
 						// Reaching an endless next version yields a range from the day after its
-						// start up to MaxDate.
+						// start up to MaxDate; when an auto-end was requested, that version is ended
+						// the day before, so the two do not overlap.
 						if (vh.IsMax(prev)) {
 							start = prev.Effectivity.Start;
 							start = new DateTime(start.Ticks);
@@ -284,6 +285,10 @@ namespace DomainModel{
 							end = Defines.MaxDate;
 							end = end < start ? start : end;
 							recommended = new TimeRange(start, end);
+							if (this.AutoUpdateFlag == AutoUpdate.AutoEndLastEndlessVersionRequested) {
+								prev.EffectiveTo = start.AddDays(-1);
+								this.AutoUpdateFlag = AutoUpdate.AutoEndLastEndlessVersionDone;
+							}
 							return true;
 						}
 						current = prev;

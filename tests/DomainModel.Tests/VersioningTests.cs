@@ -110,7 +110,32 @@ namespace DomainModel.Tests
             Assert.Equal(new DateTime(2030, 7, 31), versions[1].EffectiveTo.Date);
             Assert.Equal(new DateTime(2030, 8, 1), versions[2].EffectiveFrom);
         }
-    
+
+        [Fact]
+        public void CalculatorsEndTheFollowingOpenVersionWhenAskedSoTheRangeFits()
+        {
+            Db.Reset("VersioningRows.json");
+            DomainModelEntityManager em = Db.Login();
+            Guid id = TwoVersionTraining(em).InternalId;
+            DomainModelEntityManager fresh = Db.Fresh(em);
+            Training training = fresh.Trainings.Where(t => t.InternalId == id).First();
+
+            // Wanted inside the first version: the walk meets the open version that follows it.
+#pragma warning disable CS0612, CS0618
+            VersionCalculator old = new VersionCalculator(training, R(3, 1, 4, 30));
+            old.AutoUpdateFlag = VersionCalculator.AutoUpdate.AutoEndLastEndlessVersionRequested;
+            TimeRange range = old.Calculate();
+            Assert.Equal(VersionCalculator.AutoUpdate.AutoEndLastEndlessVersionDone, old.AutoUpdateFlag);
+            Assert.True(new VersionTimeRangeValidator(range, training, fresh).Valid());
+#pragma warning restore CS0612, CS0618
+            TrainingVersion.Create(fresh, training, "3", range, "Third").InstanceState = (int)InstanceStateTypes.Inactive;
+
+            EntityManagerWrapper.SaveChanges(fresh);
+
+            DomainModelEntityManager read = Db.Fresh(em);
+            Assert.Equal(Jul, read.Trainings.Where(t => t.InternalId == id).First().TrainingVersions.Where(v => v.Version == "2").First().EffectiveTo.Date);
+        }
+
         private static TimeRange R(int m1, int d1, int m2, int d2, int y = 2030)
         {
             return new TimeRange(new DateTime(y, m1, d1), new DateTime(y, m2, d2));
