@@ -268,13 +268,18 @@ namespace DomainModel {
                             return true;
                         }
                         // When next is endless, the range starts the day after next starts and
-                        // runs to MaxDate.
+                        // runs to MaxDate; when an auto-end was requested, next is ended the day
+                        // before, so the two do not overlap.
                         if (helper.IsMax(next.EffectiveTo)) {
                             var start = new DateTime(next.Effectivity.Start.Ticks);
                             start = start.AddDays(1);
                             var end = new DateTime(Defines.MaxDate.Ticks);
                             end = end < start ? start : end;
                             recommended = new TimeRange(start, end);
+                            if (AutoUpdateFlag == AutoUpdate.AutoEndLastEndlessVersionRequested) {
+                                next.EffectiveTo = start.AddDays(-1);
+                                AutoUpdateFlag = AutoUpdate.AutoEndLastEndlessVersionDone;
+                            }
                             return true;
                         }
                         current = next;

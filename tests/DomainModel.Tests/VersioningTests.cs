@@ -117,8 +117,10 @@ namespace DomainModel.Tests
             Db.Reset("VersioningRows.json");
             DomainModelEntityManager em = Db.Login();
             Guid id = TwoVersionTraining(em).InternalId;
+            Guid cid = TwoVersionCurriculum(em).InternalId;
             DomainModelEntityManager fresh = Db.Fresh(em);
             Training training = fresh.Trainings.Where(t => t.InternalId == id).First();
+            Curriculum curriculum = fresh.Curriculums.Where(c => c.InternalId == cid).First();
 
             // Wanted inside the first version: the walk meets the open version that follows it.
 #pragma warning disable CS0612, CS0618
@@ -130,10 +132,18 @@ namespace DomainModel.Tests
 #pragma warning restore CS0612, CS0618
             TrainingVersion.Create(fresh, training, "3", range, "Third").InstanceState = (int)InstanceStateTypes.Inactive;
 
+            VersionCalculatorCurriculum calculator = new VersionCalculatorCurriculum(curriculum, R(3, 1, 4, 30));
+            calculator.AutoUpdateFlag = VersionCalculatorBase.AutoUpdate.AutoEndLastEndlessVersionRequested;
+            TimeRange crange = calculator.Calculate();
+            Assert.Equal(Jul.AddDays(1), crange.Start);
+            Assert.Equal(VersionCalculatorBase.AutoUpdate.AutoEndLastEndlessVersionDone, calculator.AutoUpdateFlag);
+            Assert.Null(Refusal(new VersionTimeRangeValidatorCurriculum(crange, curriculum, fresh)));
+            CurriculumVersion.Create(fresh, curriculum, "3", crange);
             EntityManagerWrapper.SaveChanges(fresh);
 
             DomainModelEntityManager read = Db.Fresh(em);
             Assert.Equal(Jul, read.Trainings.Where(t => t.InternalId == id).First().TrainingVersions.Where(v => v.Version == "2").First().EffectiveTo.Date);
+            Assert.Equal(Jul, read.Curriculums.Where(c => c.InternalId == cid).First().CurriculumVersions.Where(v => v.Version == "2").First().EffectiveTo.Date);
         }
 
         private static TimeRange R(int m1, int d1, int m2, int d2, int y = 2030)
