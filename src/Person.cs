@@ -1268,6 +1268,11 @@ namespace DomainModel
             // deleted yet when the check fails.
             ValidateSupervisions();
 
+            // Rows with changes pending before the cascade; a refusal below rejects only what the
+            // cascade itself changed.
+            EntityManager manager = this.EntityAspect.EntityManager;
+            IList<Entity> pendingBefore = manager == null ? new List<Entity>() : manager.FindEntities<Entity>(EntityState.AnyAddedModifiedOrDeleted).ToList();
+
             DeleteRelatedEntities(Employments);
             DeleteRelatedEntities(Addresses);
             DeleteRelatedEntities(EmailAddresses);
@@ -1287,13 +1292,15 @@ namespace DomainModel
             }
             DeleteRelatedEntities(aups);
 
-            // The check on headed organisations runs only after employments, addresses, e-mail
-            // addresses, telephone numbers and app-user links have already been handed to
-            // DeleteRelatedEntities. If it throws, those earlier deletions have already been
-            // requested on the entity manager. Moving it above them changes what is left pending
-            // when the throw happens.
+            // The check on headed organisations runs only after the employments are deleted,
+            // because deleting a current head employment clears that head. If it still fails, the
+            // deletions above are rejected again before the throw, so the person is left intact.
             if (HeadsOrganisation != null && HeadsOrganisation.FirstOrDefault() != null)
             {
+                foreach (Entity changed in manager.FindEntities<Entity>(EntityState.AnyAddedModifiedOrDeleted).Except(pendingBefore))
+                {
+                    changed.EntityAspect.RejectChanges();
+                }
                 throw new ValidationException(ErrorMessages.SE_PersonStillHeadOrganisationCannotDelete);
             }
 

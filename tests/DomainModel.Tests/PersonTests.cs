@@ -101,5 +101,25 @@ namespace DomainModel.Tests
             Assert.Equal("Badge", readWorker.GetAssignedTrackingDetails().Single().Issue.Title);
             Assert.Equal("WELD", read.GetQuery<Organisation>().Single(o => o.ID == "P").GetTrainingsOffered().Single().ID);
         }
+
+        [Fact]
+        public void DeletingAPersonWhoStillHeadsAnOrganisationIsRefusedAndLeavesTheirDataAlone()
+        {
+            Db.Reset("PersonRows.json");
+            DomainModelEntityManager em = Db.Login();
+            Organisation sales = Organisation.CreateFromFullPath(em, "Department", "Sales");
+            Person boss = NewPerson(em, "B1");
+            boss.AddTelephoneNumber(PhoneNumberType.GetDefaultPhoneType(em), "0123 456");
+            boss.AddAddress(AddressType.GetDefaultAddressType(em), "Main 5", "1010", "Town");
+            boss.AddEmail(EmailAddressType.GetDefaultEmailAddressType(em), "b1@example.invalid");
+            sales.AssignHead(boss);
+            EntityManagerWrapper.SaveChanges(em);
+            // Head from tomorrow: deleting that employment leaves the head set, so the delete is refused.
+            em.GetQuery<Employment>().Single(e => e.PersonId == boss.InternalId && e.RoleInOrganisationId == GUIDsSetupForDefaultValues.HeadOfDepartmentRoleGUID).EffectiveFrom = DateTime.Today.AddDays(1);
+            EntityManagerWrapper.SaveChanges(em);
+
+            Assert.Contains("still Head", Assert.Throws<ValidationException>(() => boss.EntityAspect.Delete()).Message);
+            Assert.False(em.HasChanges());
+        }
     }
 }
