@@ -101,7 +101,7 @@ namespace DomainModel.Commands
 		// Check permission
 		public override bool IsPermitable()
 		{
-			ContainmentPermission permission = ContainmentPermission.Write;
+			ContainmentPermission permission = ContainmentPermission.DeleteInContainer;
 			return base.IsPermitableCore(permission);
 		}
 	}

@@ -53,5 +53,21 @@ namespace DomainModel.Tests
             Assert.True(Permitable(new DeleteOrganisation(admin), c => c.TheEntity = Get<Organisation>(admin, "b0000000-0000-0000-0000-000000000002")));
             Assert.True(EditIntegratedData.UserIsPermitted(admin));
         }
+
+        [Fact]
+        public void CurriculumTrainingDeleteNeedsTheDeleteRight()
+        {
+            Db.Reset("SecurityRows.json");
+            DomainModelEntityManager admin = Db.Login();
+            CurriculumVersion.Create(admin, Get<Curriculum>(admin, "b0000000-0000-0000-0000-000000000071"), new DordaDor.Core.TimeRange(new DateTime(2000, 1, 1), DordaDor.Core.Defines.MaxDate))
+                .AssignTraining(admin, Get<Training>(admin, "b0000000-0000-0000-0000-000000000063"));
+            Get<AppUserPermission>(admin, "b0000000-0000-0000-0000-000000000072").ContainmentAccessControl = 3;
+            EntityManagerWrapper.SaveChanges(admin);
+
+            DomainModelEntityManager em = Db.Login("clerk");
+            Training training = Get<Training>(em, "b0000000-0000-0000-0000-000000000063");
+            Assert.True(Permitable(new EditCurriculaTraining(em), c => c.TheContainmentEntity = training));
+            Assert.False(Permitable(new DeleteCurriculaTraining(em), c => c.TheContainmentEntity = training));
+        }
     }
 }
