@@ -1067,8 +1067,8 @@ namespace DomainModel {
 			var oldStat = this.GetEntityStatus();
 			// Status is set to Deleted before the version and employee checks so that, during this
 			// call, the entity already reads as deleted. If any check throws, the catch block
-			// restores the previous status before rethrowing, so a refused delete leaves the
-			// curriculum unchanged.
+			// restores the previous status and the parent link before rethrowing, so a refused
+			// delete leaves the curriculum unchanged.
 			this.Status = (int)(EntityStatus.Deleted);
 
             try {
@@ -1092,6 +1092,8 @@ namespace DomainModel {
             }
             catch {
                 this.Status = (int)oldStat;
+                // The parent link was active when read.
+                if (rp != null) rp.Status = (int)EntityStatus.Active;
                 throw;
             }
             // On success the status ends as Inactive, not Deleted, so the row is kept rather than

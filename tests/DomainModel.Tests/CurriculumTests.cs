@@ -107,5 +107,25 @@ namespace DomainModel.Tests
 
             Assert.Empty(Db.Fresh(em).Employees.Single(e => e.InternalId == NinaId).GetRelEmployeeTrainings());
         }
+
+        [Fact]
+        public void RefusedCurriculumDeleteKeepsParentLinkAndVersion()
+        {
+            Db.Reset("ReqRows.json");
+            DomainModelEntityManager em = Db.Login();
+            Training firstAid = NewTraining(em, "FirstAid");
+            Curriculum care = NewCurriculum(em, "Care", null);
+            Curriculum nurses = NewCurriculum(em, "Nurses", care);
+            nurses.GetCurrentVersion(em).AssignTraining(em, firstAid);
+            em.Employees.Single(e => e.InternalId == NinaId).AssignCurriculum(em, nurses, true);
+            EntityManagerWrapper.SaveChanges(em);
+
+            Assert.Throws<ValidationException>(() => nurses.EntityAspect.Delete());
+            EntityManagerWrapper.SaveChanges(em);
+
+            Curriculum read = Db.Fresh(em).Curriculums.Single(c => c.Name == "Nurses");
+            Assert.Equal(BaseEntity.EntityStatus.Active, read.GetEntityStatus());
+            Assert.Equal("Care", read.RelCurriculumParent.Single().Parent.Name);
+        }
     }
 }
