@@ -1065,10 +1065,12 @@ namespace DomainModel {
 
 			//begin delete here
 			var oldStat = this.GetEntityStatus();
+			CurriculumVersion cv = null;
+			List<RelCurriculumVersionTraining> cvTrainings = null;
 			// Status is set to Deleted before the version and employee checks so that, during this
 			// call, the entity already reads as deleted. If any check throws, the catch block
-			// restores the previous status and the parent link before rethrowing, so a refused
-			// delete leaves the curriculum unchanged.
+			// restores the previous status, the parent link, and the version and its training links
+			// before rethrowing, so a refused delete leaves the curriculum unchanged.
 			this.Status = (int)(EntityStatus.Deleted);
 
             try {
@@ -1079,7 +1081,8 @@ namespace DomainModel {
                     // allowed.
                     var c = this.CurriculumVersions.Count;
                     if (c == 1) {
-                        var cv = this.CurriculumVersions.First();
+                        cv = this.CurriculumVersions.First();
+                        cvTrainings = cv.RelCurriculumVersionTraining.ToList();
                         cv.EntityAspect.Delete();
                     }
                     else if (c > 1) {
@@ -1092,8 +1095,12 @@ namespace DomainModel {
             }
             catch {
                 this.Status = (int)oldStat;
-                // The parent link was active when read.
+                // The parent link, the version and its training links were active when read.
                 if (rp != null) rp.Status = (int)EntityStatus.Active;
+                if (cv != null) {
+                    cv.Status = (int)EntityStatus.Active;
+                    cvTrainings.ForEach(r => r.Status = (int)EntityStatus.Active);
+                }
                 throw;
             }
             // On success the status ends as Inactive, not Deleted, so the row is kept rather than

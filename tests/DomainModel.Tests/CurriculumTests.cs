@@ -126,6 +126,7 @@ namespace DomainModel.Tests
             Curriculum read = Db.Fresh(em).Curriculums.Single(c => c.Name == "Nurses");
             Assert.Equal(BaseEntity.EntityStatus.Active, read.GetEntityStatus());
             Assert.Equal("Care", read.RelCurriculumParent.Single().Parent.Name);
+            Assert.Equal("FirstAid", read.CurriculumVersions.Single().GetTrainings().Single().ID);
         }
     }
 }
