@@ -1103,9 +1103,9 @@ namespace DomainModel {
                 }
                 throw;
             }
-            // On success the status ends as Inactive, not Deleted, so the row is kept rather than
-            // removed. Because BaseEntity.IsActive filtering is applied to the navigation lists,
-            // an inactive curriculum drops out of those lists.
+            // On success the status ends as Deleted, so the row is kept rather than removed, the
+            // save is logged as a deletion, and BaseEntity.IsActive filtering drops the curriculum
+            // out of the navigation lists.
             this.Status = (int)EntityStatus.Deleted;
         }
 		#endregion
