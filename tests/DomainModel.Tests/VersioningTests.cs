@@ -67,13 +67,9 @@ namespace DomainModel.Tests
         [Fact]
         public void VersionCalculatorsTakeAnOpenRangeFromBeforeTheFirstVersion()
         {
-            Db.Reset("VersioningRows.json");
-            DomainModelEntityManager em = Db.Login();
-            Guid id = TwoVersionTraining(em).InternalId;
-            Guid cid = TwoVersionCurriculum(em).InternalId;
-            DomainModelEntityManager read = Db.Fresh(em);
-            Training training = read.Trainings.Where(t => t.InternalId == id).First();
-            Curriculum curriculum = read.Curriculums.Where(c => c.InternalId == cid).First();
+            Training training;
+            Curriculum curriculum;
+            ReadTwoVersionTrainingAndCurriculum(out training, out curriculum);
             DateTime dec = new DateTime(2029, 12, 1);
 
 #pragma warning disable CS0612
@@ -114,13 +110,9 @@ namespace DomainModel.Tests
         [Fact]
         public void CalculatorsEndTheFollowingOpenVersionWhenAskedSoTheRangeFits()
         {
-            Db.Reset("VersioningRows.json");
-            DomainModelEntityManager em = Db.Login();
-            Guid id = TwoVersionTraining(em).InternalId;
-            Guid cid = TwoVersionCurriculum(em).InternalId;
-            DomainModelEntityManager fresh = Db.Fresh(em);
-            Training training = fresh.Trainings.Where(t => t.InternalId == id).First();
-            Curriculum curriculum = fresh.Curriculums.Where(c => c.InternalId == cid).First();
+            Training training;
+            Curriculum curriculum;
+            DomainModelEntityManager fresh = ReadTwoVersionTrainingAndCurriculum(out training, out curriculum);
 
             // Wanted inside the first version: the walk meets the open version that follows it.
 #pragma warning disable CS0612, CS0618
@@ -141,9 +133,22 @@ namespace DomainModel.Tests
             CurriculumVersion.Create(fresh, curriculum, "3", crange);
             EntityManagerWrapper.SaveChanges(fresh);
 
+            DomainModelEntityManager read = Db.Fresh(fresh);
+            Assert.Equal(Jul, read.Trainings.Where(t => t.InternalId == training.InternalId).First().TrainingVersions.Where(v => v.Version == "2").First().EffectiveTo.Date);
+            Assert.Equal(Jul, read.Curriculums.Where(c => c.InternalId == curriculum.InternalId).First().CurriculumVersions.Where(v => v.Version == "2").First().EffectiveTo.Date);
+        }
+
+        /// <summary>A two-version training and curriculum, read back into a fresh manager.</summary>
+        private static DomainModelEntityManager ReadTwoVersionTrainingAndCurriculum(out Training training, out Curriculum curriculum)
+        {
+            Db.Reset("VersioningRows.json");
+            DomainModelEntityManager em = Db.Login();
+            Guid id = TwoVersionTraining(em).InternalId;
+            Guid cid = TwoVersionCurriculum(em).InternalId;
             DomainModelEntityManager read = Db.Fresh(em);
-            Assert.Equal(Jul, read.Trainings.Where(t => t.InternalId == id).First().TrainingVersions.Where(v => v.Version == "2").First().EffectiveTo.Date);
-            Assert.Equal(Jul, read.Curriculums.Where(c => c.InternalId == cid).First().CurriculumVersions.Where(v => v.Version == "2").First().EffectiveTo.Date);
+            training = read.Trainings.Where(t => t.InternalId == id).First();
+            curriculum = read.Curriculums.Where(c => c.InternalId == cid).First();
+            return read;
         }
 
         private static TimeRange R(int m1, int d1, int m2, int d2, int y = 2030)
